@@ -5,17 +5,6 @@ using System.Security;
 
 namespace OMSp_managed_linux
 {
-    namespace Delegates
-    {
-        /// <summary>
-        /// The callback takes the native instance pointer plus one pointer argument and returns a
-        /// 64-bit status. Its calling convention must match the native vtable slot.
-        /// </summary>
-        [SuppressUnmanagedCodeSecurity]
-        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public unsafe delegate System.Int64 Func_long_IntPtr_IntPtr(IntPtr arg0, IntPtr arg1);
-    }
-
     namespace OMSpWrapper
     {
         internal unsafe class TextLibrary : Object, IDisposable
@@ -174,6 +163,14 @@ namespace OMSp_managed_linux
             {
                 var __ret = __Internal.Initialize((__Instance + __PointerAdjustment), key_sizes, length);
                 return __ret;
+            }
+
+            public System.Int64 GetBlobsSize(ref uint size, uint MallocAlign, bool trimBlobs)
+            {
+                fixed (uint* __size = &size)
+                {
+                    return __Internal.GetBlobsSize((__Instance + __PointerAdjustment), __size, MallocAlign, trimBlobs);
+                }
             }
 
             /// <summary>
@@ -405,6 +402,37 @@ namespace OMSp_managed_linux
                 *((TextLibMultiLanguageEntry.__Internal*) __Instance) = *((TextLibMultiLanguageEntry.__Internal*) _0.__Instance);
             }
 
+            public ushort Mlcid
+            {
+                get
+                {
+                    return ((TextLibMultiLanguageEntry.__Internal*) __Instance)->mlcid;
+                }
+
+                set
+                {
+                    ((TextLibMultiLanguageEntry.__Internal*) __Instance)->mlcid = value;
+                }
+            }
+
+            public TextLibraryEntryData Mtled
+            {
+                get
+                {
+                    var __ptr = ((TextLibMultiLanguageEntry.__Internal*) __Instance)->mtled;
+                    if (__ptr == IntPtr.Zero)
+                        return null;
+                    if (TextLibraryEntryData.NativeToManagedMap.ContainsKey(__ptr))
+                        return TextLibraryEntryData.NativeToManagedMap[__ptr];
+                    return TextLibraryEntryData.__CreateInstance(__ptr);
+                }
+
+                set
+                {
+                    ((TextLibMultiLanguageEntry.__Internal*) __Instance)->mtled = ReferenceEquals(value, null) ? IntPtr.Zero : value.__Instance;
+                }
+            }
+
             public void Dispose()
             {
                 Dispose(disposing: true);
@@ -587,6 +615,14 @@ namespace OMSp_managed_linux
                 var __arg0 = obj == null ? global::System.IntPtr.Zero : obj.__Instance;
                 var __ret = __Internal.Initialize((__Instance + __PointerAdjustment), __arg0);
                 return __ret;
+            }
+
+            public System.Int64 GetTextsSize(ref uint Size, uint MallocAlign)
+            {
+                fixed (uint* __size = &Size)
+                {
+                    return __Internal.GetTextsSize(__Instance, __size, MallocAlign);
+                }
             }
 
             public System.Int64 CreateObjectsTree()

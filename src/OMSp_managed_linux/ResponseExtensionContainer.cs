@@ -141,6 +141,14 @@ namespace OMSp_managed_linux
                 SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.ResponseExtensionContainer");
             }
 
+            public long GetResponseExtensions(void** extensions, ref int extensions_len)
+            {
+                fixed (int* __len = &extensions_len)
+                {
+                    return __Internal.GetResponseExtensions((__Instance + __PointerAdjustment), extensions, __len);
+                }
+            }
+
             public override long SetObject1(global::System.IntPtr @object)
             {
                 return base.SetObject1(@object);

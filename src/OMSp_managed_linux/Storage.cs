@@ -96,6 +96,22 @@ namespace OMSp_managed_linux
                 return __ret;
             }
             
+            public static long ReadCommandFile(byte[] driveName, uint drivelen, ref int cardType)
+            {
+                fixed (int* __cardType = &cardType)
+                {
+                    return __Internal.ReadCommandFile(driveName, drivelen, __cardType);
+                }
+            }
+
+            public static long GetCardTypePath(byte** pathName, ref uint pathLen, byte[] driveName, uint drivelen, int cardType)
+            {
+                fixed (uint* __pathLen = &pathLen)
+                {
+                    return __Internal.GetCardTypePath(pathName, __pathLen, driveName, drivelen, cardType);
+                }
+            }
+
             /// <summary>
             /// Takes the same name-plus-length pair as the other store calls.
             /// </summary>

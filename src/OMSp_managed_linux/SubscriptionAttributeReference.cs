@@ -209,6 +209,22 @@ namespace OMSp_managed_linux
                 __Instance = IntPtr.Zero;
             }
 
+            public long GetHandle(ref uint handle)
+            {
+                fixed (uint* __handle = &handle)
+                {
+                    return __Internal.GetHandle(__Instance, __handle);
+                }
+            }
+
+            public uint* GetTargetAddress(ref uint arrayLength)
+            {
+                fixed (uint* __arrayLength = &arrayLength)
+                {
+                    return __Internal.GetTargetAddress(__Instance, __arrayLength);
+                }
+            }
+
             public global::System.Int64 GetTargetValue(global::OMSp_managed_linux.OMSpWrapper.Value value)
             {
                 var __arg0 = value is null ? global::System.IntPtr.Zero : value.__Instance;

@@ -108,6 +108,71 @@ namespace OMSp_managed_linux
                 *(TextLibraryEntry.__Internal*) __Instance = *(TextLibraryEntry.__Internal*) _0.__Instance;
             }
 
+            public uint* Key
+            {
+                get
+                {
+                    return (uint*) ((TextLibraryEntry.__Internal*) __Instance)->Key;
+                }
+
+                set
+                {
+                    ((TextLibraryEntry.__Internal*) __Instance)->Key = (global::System.IntPtr) value;
+                }
+            }
+
+            public ushort KeyLength
+            {
+                get
+                {
+                    return ((TextLibraryEntry.__Internal*) __Instance)->KeyLength;
+                }
+
+                set
+                {
+                    ((TextLibraryEntry.__Internal*) __Instance)->KeyLength = value;
+                }
+            }
+
+            public uint RangeSize
+            {
+                get
+                {
+                    return ((TextLibraryEntry.__Internal*) __Instance)->RangeSize;
+                }
+
+                set
+                {
+                    ((TextLibraryEntry.__Internal*) __Instance)->RangeSize = value;
+                }
+            }
+
+            public byte* Data
+            {
+                get
+                {
+                    return (byte*) ((TextLibraryEntry.__Internal*) __Instance)->Data;
+                }
+
+                set
+                {
+                    ((TextLibraryEntry.__Internal*) __Instance)->Data = (global::System.IntPtr) value;
+                }
+            }
+
+            public ushort DataLen
+            {
+                get
+                {
+                    return ((TextLibraryEntry.__Internal*) __Instance)->DataLen;
+                }
+
+                set
+                {
+                    ((TextLibraryEntry.__Internal*) __Instance)->DataLen = value;
+                }
+            }
+
             public void Dispose()
             {
                 Dispose(disposing: true);

@@ -101,6 +101,32 @@ namespace OMSp_managed_linux
                 *(TextLibraryEntryData.__Internal*) __Instance = *(TextLibraryEntryData.__Internal*) _0.__Instance;
             }
 
+            public byte* MData
+            {
+                get
+                {
+                    return (byte*) ((TextLibraryEntryData.__Internal*) __Instance)->mData;
+                }
+
+                set
+                {
+                    ((TextLibraryEntryData.__Internal*) __Instance)->mData = (global::System.IntPtr) value;
+                }
+            }
+
+            public ushort MDataLen
+            {
+                get
+                {
+                    return ((TextLibraryEntryData.__Internal*) __Instance)->mDataLen;
+                }
+
+                set
+                {
+                    ((TextLibraryEntryData.__Internal*) __Instance)->mDataLen = value;
+                }
+            }
+
             public void Dispose()
             {
                 Dispose(disposing: true);

@@ -96,6 +96,45 @@ namespace OMSp_managed_linux
                 *(TextLibraryKey.__Internal*) __Instance = *(TextLibraryKey.__Internal*) _0.__Instance;
             }
 
+            public uint* MKey
+            {
+                get
+                {
+                    return (uint*) ((TextLibraryKey.__Internal*) __Instance)->mKey;
+                }
+
+                set
+                {
+                    ((TextLibraryKey.__Internal*) __Instance)->mKey = (global::System.IntPtr) value;
+                }
+            }
+
+            public ushort MKeyLength
+            {
+                get
+                {
+                    return ((TextLibraryKey.__Internal*) __Instance)->mKeyLength;
+                }
+
+                set
+                {
+                    ((TextLibraryKey.__Internal*) __Instance)->mKeyLength = value;
+                }
+            }
+
+            public uint MRangeSize
+            {
+                get
+                {
+                    return ((TextLibraryKey.__Internal*) __Instance)->mRangeSize;
+                }
+
+                set
+                {
+                    ((TextLibraryKey.__Internal*) __Instance)->mRangeSize = value;
+                }
+            }
+
             public void Dispose()
             {
                 Dispose(disposing: true);

@@ -244,6 +244,62 @@ namespace OMSp_managed_linux.OMSpWrapper
             return __ret;
         }
 
+        public byte ErrorFileName(byte** name, ref uint len)
+        {
+            fixed (uint* __len = &len)
+            {
+                return __Internal.ErrorFileName((__Instance + __PointerAdjustment), name, __len);
+            }
+        }
+
+        public byte ErrorObjectName(byte** name, ref uint len)
+        {
+            fixed (uint* __len = &len)
+            {
+                return __Internal.ErrorObjectName((__Instance + __PointerAdjustment), name, __len);
+            }
+        }
+
+        public byte ErrorObjectName2(byte** name, ref uint len)
+        {
+            fixed (uint* __len = &len)
+            {
+                return __Internal.ErrorObjectName2((__Instance + __PointerAdjustment), name, __len);
+            }
+        }
+
+        public byte ErrorAttributeName(byte** name, ref uint len)
+        {
+            fixed (uint* __len = &len)
+            {
+                return __Internal.ErrorAttributeName((__Instance + __PointerAdjustment), name, __len);
+            }
+        }
+
+        public byte ErrorClassName(byte** name, ref uint len)
+        {
+            fixed (uint* __len = &len)
+            {
+                return __Internal.ErrorClassName((__Instance + __PointerAdjustment), name, __len);
+            }
+        }
+
+        public byte ErrorClassName2(byte** name, ref uint len)
+        {
+            fixed (uint* __len = &len)
+            {
+                return __Internal.ErrorClassName2((__Instance + __PointerAdjustment), name, __len);
+            }
+        }
+
+        public byte ErrorText(byte** text, ref uint len)
+        {
+            fixed (uint* __len = &len)
+            {
+                return __Internal.ErrorText((__Instance + __PointerAdjustment), text, __len);
+            }
+        }
+
         public static void ReleaseString(byte* ptr)
         {
             __Internal.ReleaseString(ptr);

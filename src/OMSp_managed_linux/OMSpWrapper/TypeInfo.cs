@@ -268,6 +268,50 @@ namespace OMSp_managed_linux.OMSpWrapper
             return base.SetObject1(@object);
         }
 
+        public long GetTypeInfoLength(ref uint classicSize, ref uint retainSize, ref uint volatileSize)
+        {
+            fixed (uint* __classic = &classicSize)
+            fixed (uint* __retain = &retainSize)
+            fixed (uint* __volatile = &volatileSize)
+            {
+                return __Internal.GetTypeInfoLength((__Instance + __PointerAdjustment), __classic, __retain, __volatile);
+            }
+        }
+
+        public long GetSizeWithReserve(ref uint classicSize, ref uint retainSize, ref uint volatileSize)
+        {
+            fixed (uint* __classic = &classicSize)
+            fixed (uint* __retain = &retainSize)
+            fixed (uint* __volatile = &volatileSize)
+            {
+                return __Internal.GetSizeWithReserve((__Instance + __PointerAdjustment), __classic, __retain, __volatile);
+            }
+        }
+
+        public bool GetAdditionalInfo(ref ushort addinfo)
+        {
+            fixed (ushort* __addinfo = &addinfo)
+            {
+                return __Internal.GetAdditionalInfo((__Instance + __PointerAdjustment), __addinfo);
+            }
+        }
+
+        public long CalculateCRC(uint[] lidPath, uint count, ref uint crc, bool isV2)
+        {
+            fixed (uint* __crc = &crc)
+            {
+                return __Internal.CalculateCRC((__Instance + __PointerAdjustment), lidPath, count, __crc, isV2);
+            }
+        }
+
+        public static long AnyPtrPlus_toOMS(uint[] anyPtrPlusAddr, uint anyPtrPlusLen, uint** lidPathAddr, ref uint lidPathAddrLen)
+        {
+            fixed (uint* __len = &lidPathAddrLen)
+            {
+                return __Internal.AnyPtrPlus_toOMS(anyPtrPlusAddr, anyPtrPlusLen, lidPathAddr, __len);
+            }
+        }
+
         public uint GetTypeInfoLength(bool isClassic)
         {
             var __ret = __Internal.GetTypeInfoLength((__Instance + __PointerAdjustment), isClassic);

@@ -224,6 +224,14 @@ namespace OMSp_managed_linux.OMSpWrapper
             return __Internal.GetSiblingVariableType((__Instance + __PointerAdjustment), __arg0);
         }
 
+        public byte GetEnumValues(int** enum_values, ref int size)
+        {
+            fixed (int* __size = &size)
+            {
+                return __Internal.GetEnumValues((__Instance + __PointerAdjustment), enum_values, __size);
+            }
+        }
+
         /// <summary>
         /// Intended for buffers returned by the native GetEnumValues, so they are released by the
         /// same native side that allocated them.
