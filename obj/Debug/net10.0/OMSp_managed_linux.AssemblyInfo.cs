@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("OMSp_managed_linux")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+d07faec288cdce168170a7b9949714e6a9003095")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+c6cfa095d4f4ab0a1dc71c087e3677c2071209b4")]
 [assembly: System.Reflection.AssemblyProductAttribute("OMSp_managed_linux")]
 [assembly: System.Reflection.AssemblyTitleAttribute("OMSp_managed_linux")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

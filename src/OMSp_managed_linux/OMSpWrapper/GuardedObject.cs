@@ -14,6 +14,11 @@ namespace OMSp_managed_linux.OMSpWrapper
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
+                EntryPoint="??0GuardedObject@OMSpWrapper@@QEAA@XZ")]
+            internal static extern global::System.IntPtr ctor(global::System.IntPtr __instance);
+
+            [SuppressUnmanagedCodeSecurity]
+            [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="??0GuardedObject@OMSpWrapper@@QEAA@AEAPEAV01@@Z")]
             internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
 
@@ -99,6 +104,15 @@ namespace OMSp_managed_linux.OMSpWrapper
             }
             __ownsNativeInstance = false;
             __Instance = IntPtr.Zero;
+        }
+
+        public GuardedObject()
+            : this((void*) null)
+        {
+            __Instance = Marshal.AllocHGlobal(sizeof(GuardedObject.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
+            __Internal.ctor(__Instance);
         }
 
         public long GetGuardedObject(Object obj)

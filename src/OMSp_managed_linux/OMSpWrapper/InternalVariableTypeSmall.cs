@@ -14,6 +14,11 @@ namespace OMSp_managed_linux.OMSpWrapper
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
+                EntryPoint="??0InternalVariableTypeSmall@OMSpWrapper@@QEAA@XZ")]
+            internal static extern global::System.IntPtr ctor(global::System.IntPtr __instance);
+
+            [SuppressUnmanagedCodeSecurity]
+            [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="??0InternalVariableTypeSmall@OMSpWrapper@@QEAA@AEAPEAV01@@Z")]
             internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
 
@@ -112,6 +117,21 @@ namespace OMSp_managed_linux.OMSpWrapper
             [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="?GetVtSmallType@InternalVariableTypeSmall@OMSpWrapper@@QEAAIXZ")]
             internal static extern uint GetVtSmallType(global::System.IntPtr __instance);
+
+            [SuppressUnmanagedCodeSecurity]
+            [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
+                EntryPoint="?GetAccessability@InternalVariableTypeSmall@OMSpWrapper@@QEAAIXZ")]
+            internal static extern uint GetAccessability(global::System.IntPtr __instance);
+
+            [SuppressUnmanagedCodeSecurity]
+            [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
+                EntryPoint="?GetPlainMemberOffset@InternalVariableTypeSmall@OMSpWrapper@@QEAAXAEAIAEAE@Z")]
+            internal static extern void GetPlainMemberOffset(global::System.IntPtr __instance, uint* offset, byte* bitOffset);
+
+            [SuppressUnmanagedCodeSecurity]
+            [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
+                EntryPoint="?GetStructMemberOffset@InternalVariableTypeSmall@OMSpWrapper@@QEAAXAEAI0AEAE1@Z")]
+            internal static extern void GetStructMemberOffset(global::System.IntPtr __instance, uint* classic, uint* nena, byte* bitClassic, byte* bitNena);
         }
 
         public global::System.IntPtr __Instance { get; protected set; }
@@ -175,6 +195,15 @@ namespace OMSp_managed_linux.OMSpWrapper
             }
             __ownsNativeInstance = false;
             __Instance = IntPtr.Zero;
+        }
+
+        public InternalVariableTypeSmall()
+            : this((void*) null)
+        {
+            __Instance = Marshal.AllocHGlobal(sizeof(InternalVariableTypeSmall.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
+            __Internal.ctor(__Instance);
         }
 
         public bool Advance()
@@ -316,6 +345,42 @@ namespace OMSp_managed_linux.OMSpWrapper
             get
             {
                 return __Internal.GetVtSmallType(__Instance);
+            }
+        }
+
+        public uint Accessability
+        {
+            get
+            {
+                return __Internal.GetAccessability(__Instance);
+            }
+        }
+
+        public void GetPlainMemberOffset(ref uint offset, ref byte bitOffset)
+        {
+            fixed (uint* __refParamPtr0 = &offset)
+            {
+                fixed (byte* __refParamPtr1 = &bitOffset)
+                {
+                    __Internal.GetPlainMemberOffset(__Instance, __refParamPtr0, __refParamPtr1);
+                }
+            }
+        }
+
+        public void GetStructMemberOffset(ref uint classic, ref uint nena, ref byte bitClassic, ref byte bitNena)
+        {
+            fixed (uint* __refParamPtr0 = &classic)
+            {
+                fixed (uint* __refParamPtr1 = &nena)
+                {
+                    fixed (byte* __refParamPtr2 = &bitClassic)
+                    {
+                        fixed (byte* __refParamPtr3 = &bitNena)
+                        {
+                            __Internal.GetStructMemberOffset(__Instance, __refParamPtr0, __refParamPtr1, __refParamPtr2, __refParamPtr3);
+                        }
+                    }
+                }
             }
         }
     }

@@ -42,6 +42,11 @@ namespace Siemens.Automation.OMSPlus.Managed
             Dispose();
         }
         
+        internal new OMSp_managed_linux.OMSpWrapper.Class UnmanagedObject
+        {
+            get { return WrapperClassObject; }
+        }
+
         private OMSp_managed_linux.OMSpWrapper.Class WrapperClassObject
         {
             get

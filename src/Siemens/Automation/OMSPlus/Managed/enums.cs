@@ -251,7 +251,11 @@ namespace Siemens.Automation.OMSPlus.Managed
         Default = 0,
         XML = 1,
         Binary = 2,
-        PackedBinary = 3
+        PackedBinary = 3,
+        /// <summary>
+        /// No format asked for: the store's default.
+        /// </summary>
+        Unformat = 0
     }
 
     /// <summary>
@@ -274,7 +278,11 @@ namespace Siemens.Automation.OMSPlus.Managed
         /// 1536 includes the 512 bit, so WithoutFormatInfo also sets WithoutVersionInfo.
         /// </summary>
         WithoutFormatInfo = 1536,
-        UnsecuredStore = 4096
+        UnsecuredStore = 4096,
+        /// <summary>
+        /// No flag set.
+        /// </summary>
+        NoCompression = 0
     }
 
     /// <summary>

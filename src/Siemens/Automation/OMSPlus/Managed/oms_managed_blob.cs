@@ -12,21 +12,21 @@ namespace Siemens.Automation.OMSPlus.Managed
         private const string SourceFile = "D:\\2427\\19371\\Sources\\_SrcComponents\\OMSP\\omsp\\oms\\source\\OMSp_managed_linux\\src\\oms_managed_blob.cs";
 
         public Blob()
-            : base(null)
+            : base((OMSpWrapper.StructValue)null)
         {
             m_blob_ptr = new OMSpWrapper.Blob();
             m_struct_ptr = m_blob_ptr;
         }
 
         internal Blob(OMSpWrapper.Blob blob)
-            : base(null)
+            : base((OMSpWrapper.StructValue)null)
         {
             m_blob_ptr = blob;
             m_struct_ptr = m_blob_ptr;
         }
 
         internal Blob(IntPtr valuePointer)
-            : base(null)
+            : base((OMSpWrapper.StructValue)null)
         {
             m_blob_ptr = new OMSpWrapper.Blob(valuePointer);
             m_struct_ptr = m_blob_ptr;

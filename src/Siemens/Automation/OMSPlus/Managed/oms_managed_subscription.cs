@@ -344,7 +344,7 @@ namespace Siemens.Automation.OMSPlus.Managed
                  OMSp_managed_linux.OMSpWrapper.Object wobj = 
                      OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(
                          **wptr,false);
-                 OMSp_managed_linux.OMSpWrapper.Object.DeleteUnmanagedObject((IntPtr) *wptr);
+                 OMSp_managed_linux.OMSpWrapper.Object.DeleteUnmanagedObject((IntPtr)(*wptr));
                  objects[i] = new Siemens.Automation.OMSPlus.Managed.Object(wobj);
                   // Steps one pointer width to the next element of the native array.
                   OMSp_managed_linux.OMSpWrapper.Object.__Internal** tmp =(OMSp_managed_linux.OMSpWrapper.Object.__Internal**) ((void**) wptr + 1);

@@ -217,7 +217,7 @@ using OMSp_managed_linux.OMSpWrapper;
                lcid = (ushort*)(rid & s_MaskLCID);
                if ((rid & sRidTextListsLib) == sRidTextListsLib)
                {
-                   type = (TextLibraryType*)(uint)TextLibraryType.TextListLibrary;
+                   type = (TextLibraryType*)(uint)TextLibraryType.TextListLib;
                }
                else
                {
