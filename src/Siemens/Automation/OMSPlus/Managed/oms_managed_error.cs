@@ -53,9 +53,9 @@ namespace Siemens.Automation.OMSPlus.Managed
 
 		internal static int GetFileNumber(string fileName)
 		{
-			// Lookup is by bare file name, so any file calling OmsSetOmsError must be listed here;
-			// an unlisted name throws KeyNotFoundException.
-			return m_dictFiles[fileName];
+			// Lookup is by bare file name; a file that is not listed gets number 0.
+			int number;
+			return m_dictFiles.TryGetValue(fileName, out number) ? number : 0;
 		}
 	}
 
@@ -190,9 +190,9 @@ namespace Siemens.Automation.OMSPlus.Managed
 		internal static Error OmsSetOmsError(ErrorCode errorCode, GenericErrorCode genericErrorCode,
 			[CallerFilePath] String file = "", [CallerLineNumber] int line = 0)
 		{
-			// Path.GetFileName strips the directory. For example, a path ending in
+			// The directory is stripped at either kind of separator. For example, a path ending in
 			// oms_managed_composition.cs becomes that bare name and maps to 6284.
-			int fileNumber = ErrorHelper.GetFileNumber(Path.GetFileName(file));
+			int fileNumber = ErrorHelper.GetFileNumber(Path.GetFileName(file.Replace('\\', '/')));
 			return new Error(OMSp_managed_linux.OMSpWrapper.Error.OmsSetOmsError((int)errorCode, (int)genericErrorCode, fileNumber, line));
 		}
 	}
