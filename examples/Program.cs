@@ -2,7 +2,8 @@ using System;
 using Siemens.Automation.OMSPlus.Managed;
 
 // A caller of the library: starts the client, hashes a text, takes RIDs from a range, opens a
-// session to an address on this machine and closes it again.
+// session to an address on this machine and closes it again, then writes and reads an attribute
+// of a new object.
 class Program
 {
     static int Main(string[] args)
@@ -27,6 +28,19 @@ class Program
         Console.WriteLine("CreateSession to " + address.GetAddress() + ": " + (e.Succeeded ? "ok" : e.Code.ToString()));
         e = root.ClientSessionContainer.DestroySession(ref session);
         Console.WriteLine("DestroySession: " + (e.Succeeded ? "ok" : e.Code.ToString()));
+
+        // An object of the built-in class Device (RID 0x200) under Root; its attribute Counter has
+        // AID 2.
+        Siemens.Automation.OMSPlus.Managed.Object device = null;
+        e = root.CreateChildObject(new Rid(0x200), ref device);
+        Console.WriteLine("CreateChildObject: " + (e.Succeeded ? "RID " + device.RID.RID : e.Code.ToString()));
+        device.SetVariable(new Aid(2), new Value(42));
+        Value counter = new Value();
+        device.GetVariable(new Aid(2), counter);
+        int read = 0;
+        counter.GetValue(ref read);
+        Console.WriteLine("Counter written 42, read back " + read);
+        root.DeleteChildObject(device);
 
         root.StopClient();
         Console.WriteLine("Client stopped");

@@ -65,27 +65,13 @@ Sessions::~Sessions()
     clear();
 }
 
-struct RootEnt : Entity {
-    uint32_t ridStart = 0, ridEnd = 0, nextRid = 0;
-    std::set<uint32_t> handedOut;
-    Sessions* sessions = nullptr;
-
-    ~RootEnt() override { release(sessions); }
-};
-
-std::set<uint32_t>& used_rids()
-{
-    static std::set<uint32_t> rids;
-    return rids;
-}
-
 }  // namespace
 
 // ---- Root ------------------------------------------------------------------------------
 
 API void* root_ctor(void* self)
 {
-    init(self, object_vtable, new RootEnt());
+    init(self, object_vtable, the_root());
     static_cast<void**>(self)[3] = nullptr;
     return self;
 }
@@ -106,40 +92,38 @@ API void root_StopClient(void*)
 
 API int64_t root_SetRIDRange(void* self, uint32_t start, uint32_t end)
 {
-    RootEnt* r = as<RootEnt>(self);
+    RootNode* r = as<RootNode>(self);
     if (!r || start == 0 || start > end)
         return status(InvalidArgumentValue, GenInvalidRange);
     r->ridStart = r->nextRid = start;
     r->ridEnd = end;
-    r->handedOut.clear();
     return status(OK, GenOk);
 }
 
 API void root_GetRIDRange(void* self, uint32_t* start, uint32_t* end)
 {
-    RootEnt* r = as<RootEnt>(self);
+    RootNode* r = as<RootNode>(self);
     *start = r ? r->ridStart : 0;
     *end = r ? r->ridEnd : 0;
 }
 
-// The next RID of the range that no object uses and that was not handed out before; 0 when
-// the range is used up or none was set.
+// The next RID of the range that no object uses; each call moves on. 0 when the range is used
+// up or none was set.
 API uint32_t root_GetFreeRid(void* self)
 {
-    RootEnt* r = as<RootEnt>(self);
+    RootNode* r = as<RootNode>(self);
     if (!r || r->ridStart == 0)
         return 0;
     for (uint64_t rid = r->nextRid; rid <= r->ridEnd; rid++) {
-        if (used_rids().count((uint32_t)rid) || r->handedOut.count((uint32_t)rid))
+        if (find_object((uint32_t)rid))
             continue;
-        r->handedOut.insert((uint32_t)rid);
         r->nextRid = (uint32_t)rid + 1;
         return (uint32_t)rid;
     }
     return 0;
 }
 
-API uint32_t root_GetCacheCount() { return (uint32_t)used_rids().size(); }
+API uint32_t root_GetCacheCount() { return (uint32_t)registry().size(); }
 
 API int64_t root_GetSHA1Hash(void*, const uint8_t* text, uint32_t len, uint8_t** hash, uint8_t* size)
 {
@@ -156,11 +140,11 @@ API void root_ReleaseGetSHA1Hash(void*, uint8_t* value) { free(value); }
 // Points the given container wrapper at this client's session container.
 API void* root_GetClientSessionsContainer(void* self, void* container)
 {
-    RootEnt* r = as<RootEnt>(self);
+    RootNode* r = as<RootNode>(self);
     if (!r || !container)
         return nullptr;
     if (!r->sessions)
-        r->sessions = static_cast<Sessions*>(retain(new Sessions()));
+        r->sessions = retain(new Sessions());
     assign(container, r->sessions);
     return container;
 }

@@ -6,15 +6,18 @@ namespace OMSp_managed_linux.OMSpWrapper
 
     internal unsafe class RemoteFileAccess : IDisposable
     {
-        [StructLayout(LayoutKind.Explicit, Size = 8)]
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
         public struct __Internal
         {
             [FieldOffset(0)]
+            internal global::System.IntPtr vfptr_RemoteFileAccess;
+
+            [FieldOffset(8)]
             internal global::System.IntPtr m_remotefileaccess_ptr;
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
-                EntryPoint="??0RemoteFileAccess@OMSpWrapper@@QEAA@AEAPEAV01@@Z")]
+                EntryPoint="??0RemoteFileAccess@OMSpWrapper@@QEAA@AEBV01@@Z")]
             internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
 
             [SuppressUnmanagedCodeSecurity]

@@ -6,10 +6,13 @@ namespace OMSp_managed_linux.OMSpWrapper
 
     internal unsafe class StructValue : IDisposable
     {
-        [StructLayout(LayoutKind.Explicit, Size = 8)]
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
         public struct __Internal
         {
             [FieldOffset(0)]
+            internal global::System.IntPtr vfptr_StructValue;
+
+            [FieldOffset(8)]
             internal global::System.IntPtr m_structvalue_ptr;
 
             [SuppressUnmanagedCodeSecurity]
@@ -24,7 +27,7 @@ namespace OMSp_managed_linux.OMSpWrapper
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
-                EntryPoint="??0StructValue@OMSpWrapper@@QEAA@AEAPEAV01@@Z")]
+                EntryPoint="??0StructValue@OMSpWrapper@@QEAA@AEBV01@@Z")]
             internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
 
             [SuppressUnmanagedCodeSecurity]

@@ -5,14 +5,17 @@ namespace OMSp_managed_linux.OMSpWrapper
     using System.Security;
 
     /// <summary>
-    /// A typed value; the native value lives behind the pointer at offset 0.
+    /// A typed value; the native value lives behind the pointer at offset 8.
     /// </summary>
     internal unsafe class Value : IDisposable
     {
-        [StructLayout(LayoutKind.Explicit, Size = 8)]
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
         public struct __Internal
         {
             [FieldOffset(0)]
+            internal global::System.IntPtr vfptr_Value;
+
+            [FieldOffset(8)]
             internal global::System.IntPtr m_value_ptr;
 
             [SuppressUnmanagedCodeSecurity]
@@ -82,7 +85,7 @@ namespace OMSp_managed_linux.OMSpWrapper
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
-                EntryPoint="??0Value@OMSpWrapper@@QEAA@AEAPEAV01@@Z")]
+                EntryPoint="??0Value@OMSpWrapper@@QEAA@AEBV01@@Z")]
             internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
 
             [SuppressUnmanagedCodeSecurity]
@@ -476,6 +479,12 @@ namespace OMSp_managed_linux.OMSpWrapper
             [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="?GetVT@Value@OMSpWrapper@@QEAAIXZ")]
             internal static extern uint GetVT(global::System.IntPtr __instance);
+
+            [SuppressUnmanagedCodeSecurity]
+            [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
+                EntryPoint="?Equals@Value@OMSpWrapper@@QEAA_NPEAV12@@Z")]
+            [return: MarshalAsAttribute(UnmanagedType.I1)]
+            internal static extern bool Equals(global::System.IntPtr __instance, global::System.IntPtr other);
         }
 
         public global::System.IntPtr __Instance { get; protected set; }
@@ -1127,6 +1136,12 @@ namespace OMSp_managed_linux.OMSpWrapper
             {
                 return __Internal.GetVT(__Instance);
             }
+        }
+
+        public bool Equals(Value other)
+        {
+            var __arg0 = ReferenceEquals(other, null) ? global::System.IntPtr.Zero : other.__Instance;
+            return __Internal.Equals(__Instance, __arg0);
         }
     }
 }

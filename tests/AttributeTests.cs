@@ -1,0 +1,71 @@
+using Siemens.Automation.OMSPlus.Managed;
+using Xunit;
+using Object = Siemens.Automation.OMSPlus.Managed.Object;
+
+public class AttributeTests
+{
+    static readonly Aid Name = new Aid(1), Counter = new Aid(2), Values = new Aid(6), Partner = new Aid(21);
+
+    static Object NewDevice(Root root)
+    {
+        Object device = null;
+        Assert.True(root.CreateChildObject(new Rid(0x200), ref device).Succeeded);
+        return device;
+    }
+
+    [Fact]
+    public void WriteAndReadAttributesAndLinks()
+    {
+        Root root = new Root();
+        Object a = NewDevice(root), b = NewDevice(root);
+
+        Value name = new Value();
+        name.SetValue("pump");
+        Assert.True(a.SetMultiVariables(new[] { Name, Counter }, new[] { name, new Value(7) }).Succeeded);
+        Value[] read = { new Value(), new Value() };
+        Assert.True(a.GetMultiVariables(new[] { Name, Counter }, read).Succeeded);
+        string s = null;
+        int i = 0;
+        read[0].GetValue(ref s);
+        read[1].GetValue(ref i);
+        Assert.Equal(("pump", 7), (s, i));
+
+        Value values = new Value();
+        values.SetEmptyArrayValue(new ValueType(ScalarValueType.ScalarVT_OMS_REAL64, ArrayValueType.ArrayVTDynArray), 3);
+        Assert.True(a.SetVariable(Values, values).Succeeded);
+        Assert.True(a.SetVariableSubrange(new uint[] { 6, 1 }, new Value(2.5)).Succeeded);
+        Value element = new Value();
+        Assert.True(a.GetVariableSubrange(new uint[] { 6, 1 }, element).Succeeded);
+        double d = 0;
+        element.GetValue(ref d);
+        Assert.Equal(2.5, d);
+
+        Assert.True(a.AddLink(b, Partner).Succeeded);
+        Value link = new Value();
+        Assert.True(a.GetLink(Partner, link).Succeeded);
+        Value target = new Value();
+        link.GetValue(0, ref target);
+        Rid rid = new Rid();
+        target.GetValue(ref rid);
+        Assert.Equal(b.RID.RID, rid.RID);
+        Assert.True(a.RemoveLink(b, Partner).Succeeded);
+
+        root.DeleteChildObject(a);
+        root.DeleteChildObject(b);
+    }
+
+    [Fact]
+    public void AttributeAndLinkErrors()
+    {
+        Root root = new Root();
+        Object a = NewDevice(root), b = NewDevice(root);
+        Assert.Equal(ErrorCode.InvalidAID, a.SetVariable(new Aid(999), new Value(1)).Code);
+        Assert.Equal(ErrorCode.InvalidAID, a.GetVariable(new Aid(999), new Value()).Code);
+        Assert.Equal(ErrorCode.InvalidValueType, a.SetVariable(Counter, new Value(1.5)).Code);
+        Assert.Equal(ErrorCode.LinkNotFound, a.RemoveLink(b, Partner).Code);
+        Assert.True(a.AddLink(b, Partner).Succeeded);
+        Assert.Equal(ErrorCode.DuplicateLink, a.AddLink(b, Partner).Code);
+        root.DeleteChildObject(a);
+        root.DeleteChildObject(b);
+    }
+}
