@@ -378,6 +378,9 @@ API int64_t obj_DeleteChildObject(void* self, void* obj, void*, void*)
     Node* n = as<Node>(obj);
     if (!parent || !n || n->parent != parent)
         return not_found();
+    int64_t r = check_deletable(n);
+    if (failed(r))
+        return r;
     remove_subtree(n);
     return ok();
 }
@@ -431,6 +434,9 @@ API int64_t class_DeleteObject(void* self, void* obj)
     Node* n = as<Node>(obj);
     if (!c || !n || !is_kind_of(n->cls->rid, c->rid))
         return not_found();
+    int64_t r = check_deletable(n);
+    if (failed(r))
+        return r;
     retain(n);
     remove_subtree(n);
     release(n);

@@ -66,8 +66,18 @@ enum Code {
     InvalidValueRange = -61,
     CompositionNotAllowed = -74,
     ObjectAlreadyInTree = -93,
+    ObjectIsLocked = -51,
     NotImplemented = -95,
+    ExclusiveLocked = -154,
+    LockingStrategyNotInProgress = -155,
+    LockingStrategyAlreadyInQueue = -156,
+    ChildLocked = -157,
+    LockingCounterUnderflow = -160,
+    TreeLockedAgainstDeletion = -162,
+    ExclusiveLockedAgainstDeletion = -165,
+    ObjectNotLocked = -167,
     NullPointer = -246,
+    MessageLockPending = 8,
     ServiceInvalidAddress = -104,
     ServiceInvalidSession = -106,
     ServiceNotAvailable = -108,
@@ -84,6 +94,7 @@ enum Generic {
     GenNotLinked = 15,
     GenInvalidSession = 14,
     GenInvalidAddress = 19,
+    GenObjectIsLocked = 34,
     GenObjectOrAttributeAlreadyExist = 37,
     GenInvalidArgumentValue = 43,
     GenServiceNotAvailable = 85,
@@ -208,6 +219,12 @@ struct Node : Entity {
     bool hasName = false;
     bool deleted = false;
     std::map<int, std::vector<void*>> callbacks;      // notification kind -> native callbacks
+    // Locks: counters, the strategies that hold a lock and those that wait for one.
+    uint16_t againstDeletion = 0, forDeletion = 0, writeLocks = 0, readLocks = 0;
+    uint8_t treeAgainstDeletion = 0;
+    bool tryWriteLocked = false;
+    std::vector<Entity*> activeStrategies;
+    std::vector<std::pair<Entity*, int>> waitingStrategies;
 
     ~Node() override;
 };
@@ -236,6 +253,7 @@ Node* find_object(uint32_t rid);
 uint32_t auto_rid();                         // a RID no object uses
 bool register_rid(Node* n, uint32_t rid);
 void remove_subtree(Node* n);                // unregisters n and its children, releases them
+int64_t check_deletable(Node* n);            // fails when a lock keeps n or a child from deletion
 
 }  // namespace si
 
