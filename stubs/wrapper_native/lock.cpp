@@ -148,6 +148,12 @@ int64_t release_strategy(void* self, void* strategy, uint16_t Node::*counter)
 
 namespace si {
 
+Node* guarded_node(void* guardWrapper)
+{
+    Guard* g = as<Guard>(guardWrapper);
+    return g ? g->node : nullptr;
+}
+
 int64_t check_deletable(Node* n)
 {
     for (Node* a = n->parent; a; a = a->parent)

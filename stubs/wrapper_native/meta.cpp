@@ -36,11 +36,12 @@ VarDef* var(ClassDef* c, uint32_t aid, const char* name, uint32_t vt, int32_t sd
     return v;
 }
 
-AssocDef* assoc(ClassDef* c, uint32_t aid, bool composition, uint32_t target, uint32_t maxCard, uint32_t flags)
+AssocDef* assoc(ClassDef* c, uint32_t aid, const char* name, bool composition, uint32_t target, uint32_t maxCard, uint32_t flags)
 {
     AssocDef* a = new AssocDef();
     a->refs = 1;
     a->aid = aid;
+    a->name = name;
     a->composition = composition;
     a->owner = c->rid;
     a->target = target;
@@ -73,8 +74,8 @@ std::map<uint32_t, ClassDef*>& classes()
         point->isStruct = true;
         point->modTime = 0x1122334455667788ULL;
 
-        assoc(root, 100, true, 0x200, 0xFFFFFFFF, A_PERSISTENT);
-        assoc(root, 101, true, 0x300, 0xFFFFFFFF, A_PERSISTENT);
+        assoc(root, 100, "Devices", true, 0x200, 0xFFFFFFFF, A_PERSISTENT);
+        assoc(root, 101, "Items", true, 0x300, 0xFFFFFFFF, A_PERSISTENT);
 
         var(device, 1, "Name", make_vt(VT_STRING, AK_SCALAR), 0x13, F_READ | F_WRITE | F_PERSISTENT | F_HMI_ACCESSIBLE | F_HMI_VISIBLE);
         var(device, 2, "Counter", make_vt(VT_INT32, AK_SCALAR), 7, F_READ | F_WRITE | F_PERSISTENT);
@@ -83,10 +84,10 @@ std::map<uint32_t, ClassDef*>& classes()
         var(device, 5, "Position", make_vt(VT_STRUCT, AK_SCALAR), 0x11, F_READ | F_WRITE)->structRid = 0x400;
         var(device, 6, "Values", make_vt(VT_REAL64, AK_DYN), 0x10, F_READ | F_WRITE)->designTimeMaxCount = 16;
         var(device, 7, "Data", make_vt(VT_BLOB, AK_SCALAR), 0, F_READ | F_WRITE | F_STREAMING);
-        AssocDef* parts = assoc(device, 20, true, 0x301, 0xFFFFFFFF, A_PERSISTENT);
+        AssocDef* parts = assoc(device, 20, "Parts", true, 0x301, 0xFFFFFFFF, A_PERSISTENT);
         parts->base = root->assocs[1];
-        AssocDef* partner = assoc(device, 21, false, 0x200, 1, A_PERSISTENT | A_CHANGEABLE_IN_RUN);
-        AssocDef* partnerOf = assoc(device, 22, false, 0x200, 0xFFFFFFFF, A_PERSISTENT);
+        AssocDef* partner = assoc(device, 21, "Partner", false, 0x200, 1, A_PERSISTENT | A_CHANGEABLE_IN_RUN);
+        AssocDef* partnerOf = assoc(device, 22, "PartnerOf", false, 0x200, 0xFFFFFFFF, A_PERSISTENT);
         partner->opposite = partnerOf;
         partnerOf->opposite = partner;
         partnerOf->roleA = false;

@@ -514,7 +514,14 @@ EXPORT("?GetParent@Object@OMSpWrapper@@QEAAEPEAV12@@Z", obj_GetParent)
 
 // ---- identity, names, flags and states ----------------------------------------------------------
 
-API uint32_t obj_GetRID(void* self) { Node* n = as<Node>(self); return n ? n->rid : 0; }
+// The RID of an object, or of a class or struct.
+API uint32_t obj_GetRID(void* self)
+{
+    if (ClassDef* c = as<ClassDef>(self))
+        return c->rid;
+    Node* n = as<Node>(self);
+    return n ? n->rid : 0;
+}
 API uint32_t obj_GetNamespaceID(void* self) { Node* n = as<Node>(self); return n ? n->ns : 0; }
 
 // Only an object without a RID takes one.
@@ -532,13 +539,22 @@ API int64_t obj_SetRID(void* self, uint32_t rid)
     return ok();
 }
 
-// The object's name, else its class's name; a copy the caller frees with ReleaseString.
+// The name of an object (else its class's name), of a class, variable type or association; a
+// copy the caller frees with ReleaseString.
 API uint8_t obj_GetName(void* self, uint8_t** name, uint32_t* len)
 {
-    Node* n = as<Node>(self);
-    if (!n)
+    Entity* e = ent(self);
+    std::string s;
+    if (Node* n = dynamic_cast<Node*>(e))
+        s = n->hasName || !n->cls ? n->name : n->cls->name;
+    else if (ClassDef* c = dynamic_cast<ClassDef*>(e))
+        s = c->name;
+    else if (VarDef* v = dynamic_cast<VarDef*>(e))
+        s = v->name;
+    else if (AssocDef* a = dynamic_cast<AssocDef*>(e))
+        s = a->name;
+    else
         return 0;
-    const std::string& s = n->hasName || !n->cls ? n->name : n->cls->name;
     *name = (uint8_t*)dup_string(s);
     *len = (uint32_t)s.size();
     return 1;
@@ -546,10 +562,12 @@ API uint8_t obj_GetName(void* self, uint8_t** name, uint32_t* len)
 
 API void obj_SetName(void* self, const uint8_t* name, uint32_t len)
 {
+    std::string s((const char*)name, len);
     if (Node* n = as<Node>(self)) {
-        n->name.assign((const char*)name, len);
+        n->name = s;
         n->hasName = true;
-    }
+    } else if (VarDef* v = as<VarDef>(self))
+        v->name = s;
 }
 
 API void obj_ReleaseString(uint8_t* s) { free(s); }

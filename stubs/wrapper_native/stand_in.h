@@ -172,6 +172,7 @@ struct VarDef : Entity {
 
 struct AssocDef : Entity {
     uint32_t aid = 0;
+    std::string name;
     bool composition = false;
     bool roleA = true;
     uint32_t owner = 0;                 // class RID of this end
@@ -254,6 +255,7 @@ uint32_t auto_rid();                         // a RID no object uses
 bool register_rid(Node* n, uint32_t rid);
 void remove_subtree(Node* n);                // unregisters n and its children, releases them
 int64_t check_deletable(Node* n);            // fails when a lock keeps n or a child from deletion
+Node* guarded_node(void* guardWrapper);      // the object a GuardedObject wrapper guards
 
 }  // namespace si
 
