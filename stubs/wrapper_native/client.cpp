@@ -71,6 +71,7 @@ Sessions::~Sessions()
 
 API void* root_ctor(void* self)
 {
+    LOCK;
     init(self, object_vtable, the_root());
     static_cast<void**>(self)[3] = nullptr;
     return self;
@@ -78,6 +79,7 @@ API void* root_ctor(void* self)
 
 API int64_t root_StartClient(void*)
 {
+    LOCK;
     g_started = true;
     return status(OK, GenOk);
 }
@@ -85,6 +87,7 @@ API int64_t root_StartClient(void*)
 // Stopping the client deletes every session and disables the session management.
 API void root_StopClient(void*)
 {
+    LOCK;
     for (Sessions* c : containers())
         c->clear();
     g_started = false;
@@ -92,6 +95,7 @@ API void root_StopClient(void*)
 
 API int64_t root_SetRIDRange(void* self, uint32_t start, uint32_t end)
 {
+    LOCK;
     RootNode* r = as<RootNode>(self);
     if (!r || start == 0 || start > end)
         return status(InvalidArgumentValue, GenInvalidRange);
@@ -102,6 +106,7 @@ API int64_t root_SetRIDRange(void* self, uint32_t start, uint32_t end)
 
 API void root_GetRIDRange(void* self, uint32_t* start, uint32_t* end)
 {
+    LOCK;
     RootNode* r = as<RootNode>(self);
     *start = r ? r->ridStart : 0;
     *end = r ? r->ridEnd : 0;
@@ -111,6 +116,7 @@ API void root_GetRIDRange(void* self, uint32_t* start, uint32_t* end)
 // up or none was set.
 API uint32_t root_GetFreeRid(void* self)
 {
+    LOCK;
     RootNode* r = as<RootNode>(self);
     if (!r || r->ridStart == 0)
         return 0;
@@ -123,10 +129,11 @@ API uint32_t root_GetFreeRid(void* self)
     return 0;
 }
 
-API uint32_t root_GetCacheCount() { return (uint32_t)registry().size(); }
+API uint32_t root_GetCacheCount() { LOCK; return (uint32_t)registry().size(); }
 
 API int64_t root_GetSHA1Hash(void*, const uint8_t* text, uint32_t len, uint8_t** hash, uint8_t* size)
 {
+    LOCK;
     if (!text && len)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
     *hash = (uint8_t*)malloc(SHA_DIGEST_LENGTH);
@@ -135,11 +142,12 @@ API int64_t root_GetSHA1Hash(void*, const uint8_t* text, uint32_t len, uint8_t**
     return status(OK, GenOk);
 }
 
-API void root_ReleaseGetSHA1Hash(void*, uint8_t* value) { free(value); }
+API void root_ReleaseGetSHA1Hash(void*, uint8_t* value) { LOCK; free(value); }
 
 // Points the given container wrapper at this client's session container.
 API void* root_GetClientSessionsContainer(void* self, void* container)
 {
+    LOCK;
     RootNode* r = as<RootNode>(self);
     if (!r || !container)
         return nullptr;
@@ -164,12 +172,14 @@ EXPORT("?GetClientSessionsContainer@Root@OMSpWrapper@@QEAAPEAVClientSessions@2@P
 
 API void* sessions_ctor(void* self)
 {
+    LOCK;
     init(self, object_vtable, new Sessions());
     return self;
 }
 
 API int64_t sessions_CreateSession(void* self, void* remote, void* local, uint8_t proxy, void* session, int blocal)
 {
+    LOCK;
     Sessions* c = as<Sessions>(self);
     Addr* r = as<Addr>(remote);
     Addr* l = as<Addr>(local);
@@ -192,6 +202,7 @@ API int64_t sessions_CreateSession(void* self, void* remote, void* local, uint8_
 
 API int64_t sessions_CreateVirtualSession(void* self, void* session, void* virtualSession)
 {
+    LOCK;
     Sessions* c = as<Sessions>(self);
     Session* s = as<Session>(session);
     if (!c || !s || !c->holds(s) || !virtualSession)
@@ -209,6 +220,7 @@ API int64_t sessions_CreateVirtualSession(void* self, void* session, void* virtu
 
 API int64_t sessions_DestroySession(void* self, void* session)
 {
+    LOCK;
     Sessions* c = as<Sessions>(self);
     Session* s = as<Session>(session);
     if (!c || !s || !c->holds(s))
@@ -223,7 +235,7 @@ API int64_t sessions_DestroySession(void* self, void* session)
 }
 
 // Nothing is ever pending here.
-API void sessions_CancelPendingOperations() {}
+API void sessions_CancelPendingOperations() { LOCK;}
 
 EXPORT("??0ClientSessions@OMSpWrapper@@QEAA@XZ", sessions_ctor)
 EXPORT("?CreateSession@ClientSessions@OMSpWrapper@@QEAA_JPEAVOMS_ACE_Addr@2@0EPEAVClientSession@2@_N@Z", sessions_CreateSession)
@@ -235,8 +247,8 @@ EXPORT("?CancelPendingOperations@ClientSessions@OMSpWrapper@@SAXXZ", sessions_Ca
 
 // The session services that managed code can reach through the vtable (slots 2 to 8) are not
 // part of this stand-in.
-API int64_t session_NotImplemented(void*) { return status(NotImplemented, GenOk); }
-API uint32_t session_ServerSessionRID(void*) { return 0; }
+API int64_t session_NotImplemented(void*) { LOCK; return status(NotImplemented, GenOk); }
+API uint32_t session_ServerSessionRID(void*) { LOCK; return 0; }
 
 static void* session_vtable[] = {
     (void*)obj_SetObject, (void*)obj_SetObject, (void*)session_NotImplemented, (void*)session_NotImplemented,
@@ -245,12 +257,13 @@ static void* session_vtable[] = {
 
 API void* session_ctor(void* self)
 {
+    LOCK;
     init(self, session_vtable, nullptr);
     memset(static_cast<char*>(self) + 16, 0, 32);
     return self;
 }
 
-API void session_ReleaseAddressString(void* p) { free(p); }
+API void session_ReleaseAddressString(void* p) { LOCK; free(p); }
 
 EXPORT("??0ClientSession@OMSpWrapper@@QEAA@XZ", session_ctor)
 EXPORT("?ReleaseAddressString@ClientSession@OMSpWrapper@@SAXPEAX@Z", session_ReleaseAddressString)
@@ -258,17 +271,19 @@ EXPORT("?ReleaseAddressString@ClientSession@OMSpWrapper@@SAXPEAX@Z", session_Rel
 // ---- OMS_ACE_Addr, OMS_ACE_INET_Addr ----------------------------------------------------------
 
 // Slot 0 of an address's vtable is its virtual destructor.
-API void addr_dtor(void* self, int) { assign(self, nullptr); }
+API void addr_dtor(void* self, int) { LOCK; assign(self, nullptr); }
 static void* addr_vtable[] = {(void*)addr_dtor};
 
 API void* addr_ctor(void* self)
 {
+    LOCK;
     init(self, addr_vtable, new Addr());
     return self;
 }
 
 API void* inet_ctor(void* self)
 {
+    LOCK;
     Addr* a = new Addr();
     a->inet = true;
     init(self, addr_vtable, a);
@@ -277,6 +292,7 @@ API void* inet_ctor(void* self)
 
 API void* addr_cctor(void* self, void* other)
 {
+    LOCK;
     Addr* o = as<Addr>(other);
     init(self, addr_vtable, o ? new Addr(*o) : new Addr());
     ent(self)->refs = 1;
@@ -285,6 +301,7 @@ API void* addr_cctor(void* self, void* other)
 
 API int64_t addr_SetAddress(void* self, const char* address, int type, int isLocal)
 {
+    LOCK;
     Addr* a = as<Addr>(self);
     if (!a || !address || !*address)
         return status(InvalidArgumentValue, GenInvalidAddress);
@@ -303,12 +320,14 @@ API int64_t addr_SetAddress(void* self, const char* address, int type, int isLoc
 // A copy the caller frees with ClientSession::ReleaseAddressString.
 API char* addr_GetAddress(void* self)
 {
+    LOCK;
     Addr* a = as<Addr>(self);
     return a ? dup_string(a->text()) : nullptr;
 }
 
 API int64_t inet_SetHost(void* self, const char* host, uint16_t port)
 {
+    LOCK;
     Addr* a = as<Addr>(self);
     if (!a || !host || !*host)
         return status(InvalidArgumentValue, GenInvalidAddress);
@@ -319,24 +338,28 @@ API int64_t inet_SetHost(void* self, const char* host, uint16_t port)
 
 API const char* inet_GetHostName(void* self)
 {
+    LOCK;
     Addr* a = as<Addr>(self);
     return a ? a->host.c_str() : nullptr;
 }
 
 API void inet_SetHostName(void* self, const char* name)
 {
+    LOCK;
     if (Addr* a = as<Addr>(self))
         a->host = name ? name : "";
 }
 
 API uint16_t inet_GetPort(void* self)
 {
+    LOCK;
     Addr* a = as<Addr>(self);
     return a ? a->port : 0;
 }
 
 API void inet_SetPort(void* self, uint16_t port)
 {
+    LOCK;
     if (Addr* a = as<Addr>(self))
         a->port = port;
 }

@@ -28,14 +28,14 @@ char* dup_string(const std::string& s)
 
 using namespace si;
 
-API int64_t err_SetOmsError(int code, int generic, int file, int line) { return make(code, generic, 0, file, line); }
-API int err_GetOmsError(int64_t e) { return (int16_t)(e & 0xFFFF); }
-API int err_GetError(int64_t e) { return (int16_t)(e & 0xFFFF); }
-API uint8_t err_GetGeneric(int64_t e) { return (uint8_t)(e >> 16); }
-API uint8_t err_GetSrc(int64_t e) { return (uint8_t)(e >> 24); }
-API uint16_t err_GetFile(int64_t e) { return (uint16_t)((e >> 32) & 0x7FFF); }
-API uint16_t err_GetLine(int64_t e) { return (uint16_t)((e >> 48) & 0x3FFF); }
-API uint16_t err_GetDebugInfo(int64_t e) { return (uint16_t)(e >> 32); }
+API int64_t err_SetOmsError(int code, int generic, int file, int line) { LOCK; return make(code, generic, 0, file, line); }
+API int err_GetOmsError(int64_t e) { LOCK; return (int16_t)(e & 0xFFFF); }
+API int err_GetError(int64_t e) { LOCK; return (int16_t)(e & 0xFFFF); }
+API uint8_t err_GetGeneric(int64_t e) { LOCK; return (uint8_t)(e >> 16); }
+API uint8_t err_GetSrc(int64_t e) { LOCK; return (uint8_t)(e >> 24); }
+API uint16_t err_GetFile(int64_t e) { LOCK; return (uint16_t)((e >> 32) & 0x7FFF); }
+API uint16_t err_GetLine(int64_t e) { LOCK; return (uint16_t)((e >> 48) & 0x3FFF); }
+API uint16_t err_GetDebugInfo(int64_t e) { LOCK; return (uint16_t)(e >> 32); }
 
 EXPORT("?OmsSetOmsError@Error@OMSpWrapper@@SA_JHHHH@Z", err_SetOmsError)
 EXPORT("?OmsGetOmsError@Error@OMSpWrapper@@SAH_J@Z", err_GetOmsError)

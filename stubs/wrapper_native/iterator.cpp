@@ -48,12 +48,14 @@ template <class T> uint8_t current_as(void* self, void* target)
 
 API void* iter_ctor(void* self)
 {
+    LOCK;
     iter_of(self) = new Iter();
     return self;
 }
 
 API void iter_dtor(void* self, int)
 {
+    LOCK;
     if (Iter* it = iter_of(self)) {
         it->clear();
         delete it;
@@ -63,6 +65,7 @@ API void iter_dtor(void* self, int)
 
 API int64_t iter_InitForEachChild(void* self, void* obj, int)
 {
+    LOCK;
     Node* n = as<Node>(obj);
     Iter* it = iter_of(self);
     it->clear();
@@ -75,6 +78,7 @@ API int64_t iter_InitForEachChild(void* self, void* obj, int)
 
 API int64_t iter_InitTreeScan(void* self, void* obj, int preorder, int)
 {
+    LOCK;
     Node* n = as<Node>(obj);
     Iter* it = iter_of(self);
     it->clear();
@@ -86,6 +90,7 @@ API int64_t iter_InitTreeScan(void* self, void* obj, int preorder, int)
 
 API int64_t iter_InitLink(void* self, void* obj, void* assoc, int)
 {
+    LOCK;
     Node* n = as<Node>(obj);
     AssocDef* a = as<AssocDef>(assoc);
     Iter* it = iter_of(self);
@@ -100,24 +105,28 @@ API int64_t iter_InitLink(void* self, void* obj, void* assoc, int)
 
 API int64_t iter_InitForEachChildGuarded(void* self, void* guard)
 {
+    LOCK;
     Inst obj = {object_vtable, guarded_node(guard)};
     return iter_InitForEachChild(self, &obj, 1);
 }
 
 API int64_t iter_InitTreeScanGuarded(void* self, void* guard, int preorder)
 {
+    LOCK;
     Inst obj = {object_vtable, guarded_node(guard)};
     return iter_InitTreeScan(self, &obj, preorder, 1);
 }
 
 API int64_t iter_InitLinkGuarded(void* self, void* guard, void* assoc)
 {
+    LOCK;
     Inst obj = {object_vtable, guarded_node(guard)};
     return iter_InitLink(self, &obj, assoc, 1);
 }
 
 API int64_t iter_InitVariableType(void* self, void* cls, int baseClassFirst)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(cls);
     Iter* it = iter_of(self);
     it->clear();
@@ -132,6 +141,7 @@ API int64_t iter_InitVariableType(void* self, void* cls, int baseClassFirst)
 
 API int64_t iter_InitAssocOrComp(void* self, void* cls, int isAssoc)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(cls);
     Iter* it = iter_of(self);
     it->clear();
@@ -147,28 +157,31 @@ API int64_t iter_InitAssocOrComp(void* self, void* cls, int isAssoc)
 
 API void iter_Next(void* self)
 {
+    LOCK;
     Iter* it = iter_of(self);
     if (it->pos < it->items.size())
         it->pos++;
 }
 
-API uint8_t iter_CurrentObject(void* self, void* obj) { return current_as<Node>(self, obj); }
-API uint8_t iter_CurrentVariableType(void* self, void* vt) { return current_as<VarDef>(self, vt); }
+API uint8_t iter_CurrentObject(void* self, void* obj) { LOCK; return current_as<Node>(self, obj); }
+API uint8_t iter_CurrentVariableType(void* self, void* vt) { LOCK; return current_as<VarDef>(self, vt); }
 
 API uint8_t iter_CurrentComposition(void* self, void* comp)
 {
+    LOCK;
     AssocDef* a = dynamic_cast<AssocDef*>(iter_of(self)->current());
     return a && a->composition ? current_as<AssocDef>(self, comp) : 0;
 }
 
 API uint8_t iter_CurrentAssociation(void* self, void* end)
 {
+    LOCK;
     AssocDef* a = dynamic_cast<AssocDef*>(iter_of(self)->current());
     return a && !a->composition ? current_as<AssocDef>(self, end) : 0;
 }
 
-API void iter_ResetIterator(void* self) { iter_of(self)->pos = 0; }
-API void iter_CleanupIterator(void* self) { iter_of(self)->clear(); }
+API void iter_ResetIterator(void* self) { LOCK; iter_of(self)->pos = 0; }
+API void iter_CleanupIterator(void* self) { LOCK; iter_of(self)->clear(); }
 
 EXPORT("??0Iterator@OMSpWrapper@@QEAA@XZ", iter_ctor)
 EXPORT("??1Iterator@OMSpWrapper@@QEAA@XZ", iter_dtor)

@@ -173,6 +173,7 @@ int64_t check_deletable(Node* n)
 
 API int64_t lock_AcquireLockAgainstDeletion(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return not_found();
@@ -184,12 +185,14 @@ API int64_t lock_AcquireLockAgainstDeletion(void* self)
 
 API int64_t lock_ReleaseLockAgainstDeletion(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     return n ? counted_release(n, n->againstDeletion) : not_found();
 }
 
 API int64_t lock_AcquireTreeLockAgainstDeletion(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return not_found();
@@ -199,6 +202,7 @@ API int64_t lock_AcquireTreeLockAgainstDeletion(void* self)
 
 API int64_t lock_ReleaseTreeLockAgainstDeletion(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return not_found();
@@ -210,6 +214,7 @@ API int64_t lock_ReleaseTreeLockAgainstDeletion(void* self)
 
 API int64_t lock_TryAcquireLockForDeletion(void* self, uint32_t)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return not_found();
@@ -221,6 +226,7 @@ API int64_t lock_TryAcquireLockForDeletion(void* self, uint32_t)
 
 API int64_t lock_TryAcquireWriteLock(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return not_found();
@@ -233,6 +239,7 @@ API int64_t lock_TryAcquireWriteLock(void* self)
 
 API int64_t lock_TryAcquireReadLock(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return not_found();
@@ -244,12 +251,14 @@ API int64_t lock_TryAcquireReadLock(void* self)
 
 API int64_t lock_ReleaseLockForDeletionRid(void* self, uint32_t)
 {
+    LOCK;
     Node* n = as<Node>(self);
     return n ? counted_release(n, n->forDeletion) : not_found();
 }
 
 API int64_t lock_ReleaseWriteLock(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (n && n->writeLocks == 1)
         n->tryWriteLocked = false;
@@ -258,19 +267,21 @@ API int64_t lock_ReleaseWriteLock(void* self)
 
 API int64_t lock_ReleaseReadLock(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     return n ? counted_release(n, n->readLocks) : not_found();
 }
 
-API int64_t lock_AcquireWriteLock(void* self, void* s) { return acquire(self, s, WRITE); }
-API int64_t lock_AcquireReadLock(void* self, void* s) { return acquire(self, s, READ); }
-API int64_t lock_AcquireLockForDeletion(void* self, void* s) { return acquire(self, s, FOR_DELETION); }
-API int64_t lock_ReleaseWriteLockS(void* self, void* s) { return release_strategy(self, s, &Node::writeLocks); }
-API int64_t lock_ReleaseReadLockS(void* self, void* s) { return release_strategy(self, s, &Node::readLocks); }
-API int64_t lock_ReleaseLockForDeletionS(void* self, void* s) { return release_strategy(self, s, &Node::forDeletion); }
+API int64_t lock_AcquireWriteLock(void* self, void* s) { LOCK; return acquire(self, s, WRITE); }
+API int64_t lock_AcquireReadLock(void* self, void* s) { LOCK; return acquire(self, s, READ); }
+API int64_t lock_AcquireLockForDeletion(void* self, void* s) { LOCK; return acquire(self, s, FOR_DELETION); }
+API int64_t lock_ReleaseWriteLockS(void* self, void* s) { LOCK; return release_strategy(self, s, &Node::writeLocks); }
+API int64_t lock_ReleaseReadLockS(void* self, void* s) { LOCK; return release_strategy(self, s, &Node::readLocks); }
+API int64_t lock_ReleaseLockForDeletionS(void* self, void* s) { LOCK; return release_strategy(self, s, &Node::forDeletion); }
 
 API int lock_IsStrategyActive(void* self, void* s)
 {
+    LOCK;
     Node* n = as<Node>(self);
     Strategy* x = as<Strategy>(s);
     return n && x && is_active(n, x);
@@ -278,6 +289,7 @@ API int lock_IsStrategyActive(void* self, void* s)
 
 API int lock_IsStrategyInQueue(void* self, void* s)
 {
+    LOCK;
     Node* n = as<Node>(self);
     Strategy* x = as<Strategy>(s);
     return n && x && is_waiting(n, x);
@@ -285,6 +297,7 @@ API int lock_IsStrategyInQueue(void* self, void* s)
 
 API int64_t lock_RemoveLockingStrategy(void* self, void* s)
 {
+    LOCK;
     Node* n = as<Node>(self);
     Strategy* x = as<Strategy>(s);
     if (!n || !x)
@@ -304,6 +317,7 @@ API int64_t lock_RemoveLockingStrategy(void* self, void* s)
 
 API int lock_GetActiveLockingStrategy(void* self, void* s)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n || n->activeStrategies.empty() || !s)
         return 0;
@@ -311,27 +325,29 @@ API int lock_GetActiveLockingStrategy(void* self, void* s)
     return 1;
 }
 
-API uint16_t lock_CounterLockAgainstDeletion(void* self) { Node* n = as<Node>(self); return n ? n->againstDeletion : 0; }
-API uint8_t lock_CounterLocalLockAgainstDeletion(void* self) { Node* n = as<Node>(self); return n ? (uint8_t)n->againstDeletion : 0; }
-API uint8_t lock_CounterTreeLockAgainstDeletion(void* self) { Node* n = as<Node>(self); return n ? n->treeAgainstDeletion : 0; }
-API uint16_t lock_CounterLockForDeletion(void* self) { Node* n = as<Node>(self); return n ? n->forDeletion : 0; }
-API uint16_t lock_CounterWriteLock(void* self) { Node* n = as<Node>(self); return n ? n->writeLocks : 0; }
+API uint16_t lock_CounterLockAgainstDeletion(void* self) { LOCK; Node* n = as<Node>(self); return n ? n->againstDeletion : 0; }
+API uint8_t lock_CounterLocalLockAgainstDeletion(void* self) { LOCK; Node* n = as<Node>(self); return n ? (uint8_t)n->againstDeletion : 0; }
+API uint8_t lock_CounterTreeLockAgainstDeletion(void* self) { LOCK; Node* n = as<Node>(self); return n ? n->treeAgainstDeletion : 0; }
+API uint16_t lock_CounterLockForDeletion(void* self) { LOCK; Node* n = as<Node>(self); return n ? n->forDeletion : 0; }
+API uint16_t lock_CounterWriteLock(void* self) { LOCK; Node* n = as<Node>(self); return n ? n->writeLocks : 0; }
 API int lock_IsLockAgainstDeletion(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     for (Node* a = n; a; a = a->parent)
         if ((a == n && a->againstDeletion) || a->treeAgainstDeletion)
             return 1;
     return 0;
 }
-API int lock_IsLockedForDeletion(void* self) { Node* n = as<Node>(self); return n && n->forDeletion; }
-API int lock_IsWriteLocked(void* self) { Node* n = as<Node>(self); return n && n->writeLocks; }
-API int lock_IsReadLocked(void* self) { Node* n = as<Node>(self); return n && n->readLocks; }
-API int lock_IsTryAcquireWriteLocked(void* self) { Node* n = as<Node>(self); return n && n->tryWriteLocked; }
+API int lock_IsLockedForDeletion(void* self) { LOCK; Node* n = as<Node>(self); return n && n->forDeletion; }
+API int lock_IsWriteLocked(void* self) { LOCK; Node* n = as<Node>(self); return n && n->writeLocks; }
+API int lock_IsReadLocked(void* self) { LOCK; Node* n = as<Node>(self); return n && n->readLocks; }
+API int lock_IsTryAcquireWriteLocked(void* self) { LOCK; Node* n = as<Node>(self); return n && n->tryWriteLocked; }
 
 // The object or one of its children holds a lock against deletion.
 API int lock_IsTreeLockAgainstDelete(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return 0;
@@ -381,6 +397,7 @@ EXPORT("?GetFlagObjectIsTryAcquireWriteLocked@Object@OMSpWrapper@@QEAA_NXZ", loc
 
 API void* ls_ctor(void* self)
 {
+    LOCK;
     init(self, nullptr, new Strategy());
     return self;
 }
@@ -388,17 +405,19 @@ API void* ls_ctor(void* self)
 // An empty wrapper, which GetActiveLockingStrategy fills.
 API void* ls_ctor_empty(void* self, int)
 {
+    LOCK;
     init(self, nullptr, nullptr);
     return self;
 }
 
-API void ls_dtor(void* self) { assign(self, nullptr); }
-API int ls_IsActive(void* self) { Strategy* s = as<Strategy>(self); return s && !s->activeOn.empty(); }
-API uint32_t ls_GetLockReason(void* self) { Strategy* s = as<Strategy>(self); return s ? s->reason : 0; }
-API void ls_SetLockReason(void* self, uint32_t r) { if (Strategy* s = as<Strategy>(self)) s->reason = r; }
+API void ls_dtor(void* self) { LOCK; assign(self, nullptr); }
+API int ls_IsActive(void* self) { LOCK; Strategy* s = as<Strategy>(self); return s && !s->activeOn.empty(); }
+API uint32_t ls_GetLockReason(void* self) { LOCK; Strategy* s = as<Strategy>(self); return s ? s->reason : 0; }
+API void ls_SetLockReason(void* self, uint32_t r) { LOCK; if (Strategy* s = as<Strategy>(self)) s->reason = r; }
 
 API int64_t ls_SetWriteLockCallback(void* self, void (*cb)(void*), void* user)
 {
+    LOCK;
     Strategy* s = as<Strategy>(self);
     if (!s || !cb)
         return status(NullPointer, GenInvalidArgumentValue);
@@ -409,6 +428,7 @@ API int64_t ls_SetWriteLockCallback(void* self, void (*cb)(void*), void* user)
 
 API int64_t ls_SetReadLockCallback(void* self, void (*cb)(void*), void* user)
 {
+    LOCK;
     Strategy* s = as<Strategy>(self);
     if (!s || !cb)
         return status(NullPointer, GenInvalidArgumentValue);
@@ -430,14 +450,16 @@ EXPORT("?SetReadLockCallback@LockingStrategy@OMSpWrapper@@QEAA_JP6AXPEAX@ZPEAX@Z
 
 API void* guard_ctor(void* self)
 {
+    LOCK;
     init(self, nullptr, new Guard());
     return self;
 }
 
-API void guard_dtor(void* self) { assign(self, nullptr); }
+API void guard_dtor(void* self) { LOCK; assign(self, nullptr); }
 
 API int64_t guard_SetGuardedObject(void* self, void* obj)
 {
+    LOCK;
     Guard* g = as<Guard>(self);
     Node* n = as<Node>(obj);
     if (!g)
@@ -451,6 +473,7 @@ API int64_t guard_SetGuardedObject(void* self, void* obj)
 
 API int64_t guard_ReleaseGuard(void* self)
 {
+    LOCK;
     Guard* g = as<Guard>(self);
     if (!g || !g->node)
         return status(ObjectNotLocked, GenObjectIsLocked);
@@ -460,6 +483,7 @@ API int64_t guard_ReleaseGuard(void* self)
 
 API int64_t guard_GetGuardedObject(void* self, void* obj)
 {
+    LOCK;
     Guard* g = as<Guard>(self);
     if (!g || !g->node || !obj)
         return not_found();
@@ -490,6 +514,7 @@ static int64_t guard_result(void* guard, Inst& tmp, int64_t r)
 
 API int64_t guarded_CreateChildObject(void* self, uint32_t classRid, void* guard, void* comp, void* placement, uint32_t rid, void* flag)
 {
+    LOCK;
     Inst tmp = {object_vtable, nullptr};
     if (!as<Guard>(guard))
         return not_found();
@@ -498,6 +523,7 @@ API int64_t guarded_CreateChildObject(void* self, uint32_t classRid, void* guard
 
 API int64_t guarded_GetObjectFromID(void* self, uint32_t rid, void* guard)
 {
+    LOCK;
     Inst tmp = {object_vtable, nullptr};
     if (!as<Guard>(guard))
         return not_found();
@@ -506,6 +532,7 @@ API int64_t guarded_GetObjectFromID(void* self, uint32_t rid, void* guard)
 
 API int64_t guarded_GetObjectFromIDNs(void* self, uint32_t rid, uint32_t ns, void* guard)
 {
+    LOCK;
     Inst tmp = {object_vtable, nullptr};
     if (!as<Guard>(guard))
         return not_found();
@@ -514,6 +541,7 @@ API int64_t guarded_GetObjectFromIDNs(void* self, uint32_t rid, uint32_t ns, voi
 
 API int64_t guarded_GetParent(void* self, void* guard)
 {
+    LOCK;
     Node* n = as<Node>(self);
     Node* p = n ? (n->parent ? n->parent : n->passiveParent) : nullptr;
     Guard* g = as<Guard>(guard);

@@ -185,24 +185,28 @@ template <class T> uint8_t hand(void* target, T* e)
 
 API void* class_ctor(void* self)
 {
+    LOCK;
     init(self, object_vtable, nullptr);
     return self;
 }
 
 API uint8_t class_GetBaseClass(void* self, void* base)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     return hand(base, c ? find_class(c->base) : nullptr);
 }
 
 API int class_IsClass(void* self, uint32_t rid)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     return c && is_kind_of(c->rid, rid);
 }
 
 API uint8_t class_GetVariableTypeFromAid(void* self, uint32_t aid, void* vt)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     return hand(vt, c ? find_var(c, aid) : nullptr);
 }
@@ -211,6 +215,7 @@ API uint8_t class_GetVariableTypeFromAid(void* self, uint32_t aid, void* vt)
 // struct.
 API uint8_t class_GetVariableTypeFromLIDPath(void* self, const uint32_t* path, uint32_t length, void*, void* vt)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     VarDef* v = nullptr;
     for (uint32_t i = 0; c && i < length; i++) {
@@ -224,18 +229,21 @@ API uint8_t class_GetVariableTypeFromLIDPath(void* self, const uint32_t* path, u
 
 API int class_GetFlag(void* self, uint32_t mask)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     return c && (c->flags & mask) != 0;
 }
 
 API int class_GetInstanceFlag(void* self, uint32_t mask)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     return c && (c->instanceFlags & mask) != 0;
 }
 
 API int64_t class_SetInstanceFlag(void* self, uint32_t mask, int value)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     if (!c)
         return not_found();
@@ -245,6 +253,7 @@ API int64_t class_SetInstanceFlag(void* self, uint32_t mask, int value)
 
 API uint8_t class_GetCompositionTo(void* self, void* child, void* comp)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     ClassDef* ch = as<ClassDef>(child);
     std::vector<AssocDef*> assocs;
@@ -257,6 +266,7 @@ API uint8_t class_GetCompositionTo(void* self, void* child, void* comp)
 
 API uint8_t class_GetAssociationTo(void* self, void* other, void* end)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     ClassDef* o = as<ClassDef>(other);
     std::vector<AssocDef*> assocs;
@@ -269,12 +279,14 @@ API uint8_t class_GetAssociationTo(void* self, void* other, void* end)
 
 API uint8_t class_GetAssociationFromAid(void* self, uint32_t aid, void* end)
 {
+    LOCK;
     AssocDef* a = find_assoc(as<ClassDef>(self), aid);
     return hand(end, a && !a->composition ? a : nullptr);
 }
 
 API uint8_t class_GetCompositionFromAid(void* self, uint32_t aid, void* comp)
 {
+    LOCK;
     AssocDef* a = find_assoc(as<ClassDef>(self), aid);
     return hand(comp, a && a->composition ? a : nullptr);
 }
@@ -296,24 +308,28 @@ EXPORT("?GetCompositionFromAid@Class@OMSpWrapper@@QEAAEIPEAVComposition@2@@Z", c
 
 API void* vartype_ctor(void* self)
 {
+    LOCK;
     init(self, object_vtable, nullptr);
     return self;
 }
 
 API int vartype_GetFlag(void* self, int64_t mask)
 {
+    LOCK;
     VarDef* v = as<VarDef>(self);
     return v && (v->flags & mask) != 0;
 }
 
 API uint8_t vartype_GetStruct(void* self, void* str)
 {
+    LOCK;
     VarDef* v = as<VarDef>(self);
     return hand(str, v && v->structRid ? find_class(v->structRid) : nullptr);
 }
 
 API uint8_t vartype_GetFirstStructMember(void* self, void* member)
 {
+    LOCK;
     VarDef* v = as<VarDef>(self);
     ClassDef* s = v && v->structRid ? find_class(v->structRid) : nullptr;
     return hand(member, s && !s->vars.empty() ? s->vars.front() : nullptr);
@@ -322,6 +338,7 @@ API uint8_t vartype_GetFirstStructMember(void* self, void* member)
 // The next variable of the same class or struct.
 API uint8_t vartype_GetSiblingVariableType(void* self, void* sibling)
 {
+    LOCK;
     VarDef* v = as<VarDef>(self);
     if (!v || !v->owner)
         return 0;
@@ -335,6 +352,7 @@ API uint8_t vartype_GetSiblingVariableType(void* self, void* sibling)
 // A copy the caller frees with ReleaseEnumValues; 0 when the type has no enumeration.
 API uint8_t vartype_GetEnumValues(void* self, int32_t** values, int32_t* size)
 {
+    LOCK;
     VarDef* v = as<VarDef>(self);
     if (!v || v->enumValues.empty())
         return 0;
@@ -344,10 +362,11 @@ API uint8_t vartype_GetEnumValues(void* self, int32_t** values, int32_t* size)
     return 1;
 }
 
-API void vartype_ReleaseEnumValues(void*, void* values) { free(values); }
+API void vartype_ReleaseEnumValues(void*, void* values) { LOCK; free(values); }
 
 API int64_t vartype_SetDefaultValue(void* self, void* value)
 {
+    LOCK;
     VarDef* v = as<VarDef>(self);
     Val* x = as<Val>(value);
     if (!v || !x)
@@ -360,19 +379,20 @@ API int64_t vartype_SetDefaultValue(void* self, void* value)
     return ok();
 }
 
-API uint32_t vartype_GetDesignTimeMaxCount(void* self) { VarDef* v = as<VarDef>(self); return v ? v->designTimeMaxCount : 0; }
-API void vartype_SetDesignTimeMaxCount(void* self, uint32_t n) { if (VarDef* v = as<VarDef>(self)) v->designTimeMaxCount = n; }
-API int32_t vartype_GetSoftDataType(void* self) { VarDef* v = as<VarDef>(self); return v ? v->sdt : 0; }
-API void vartype_SetSoftDataType(void* self, int32_t t) { if (VarDef* v = as<VarDef>(self)) v->sdt = t; }
-API int vartype_IsStructMember(void* self) { VarDef* v = as<VarDef>(self); return v && v->owner && v->owner->isStruct; }
-API int vartype_IsProxyObject(void*) { return 0; }
-API uint32_t vartype_AID(void* self) { VarDef* v = as<VarDef>(self); return v ? v->aid : 0; }
-API uint32_t vartype_ValType(void* self) { VarDef* v = as<VarDef>(self); return v ? v->vt : 0; }
-API int32_t vartype_GetNumberOfConfiguredBit(void*) { return -1; }
-API uint32_t vartype_GetStructRID(void* self) { VarDef* v = as<VarDef>(self); return v ? v->structRid : 0; }
+API uint32_t vartype_GetDesignTimeMaxCount(void* self) { LOCK; VarDef* v = as<VarDef>(self); return v ? v->designTimeMaxCount : 0; }
+API void vartype_SetDesignTimeMaxCount(void* self, uint32_t n) { LOCK; if (VarDef* v = as<VarDef>(self)) v->designTimeMaxCount = n; }
+API int32_t vartype_GetSoftDataType(void* self) { LOCK; VarDef* v = as<VarDef>(self); return v ? v->sdt : 0; }
+API void vartype_SetSoftDataType(void* self, int32_t t) { LOCK; if (VarDef* v = as<VarDef>(self)) v->sdt = t; }
+API int vartype_IsStructMember(void* self) { LOCK; VarDef* v = as<VarDef>(self); return v && v->owner && v->owner->isStruct; }
+API int vartype_IsProxyObject(void*) { LOCK; return 0; }
+API uint32_t vartype_AID(void* self) { LOCK; VarDef* v = as<VarDef>(self); return v ? v->aid : 0; }
+API uint32_t vartype_ValType(void* self) { LOCK; VarDef* v = as<VarDef>(self); return v ? v->vt : 0; }
+API int32_t vartype_GetNumberOfConfiguredBit(void*) { LOCK; return -1; }
+API uint32_t vartype_GetStructRID(void* self) { LOCK; VarDef* v = as<VarDef>(self); return v ? v->structRid : 0; }
 
 API uint32_t vartype_GetElementSize(void* self)
 {
+    LOCK;
     VarDef* v = as<VarDef>(self);
     if (!v)
         return 0;
@@ -383,6 +403,7 @@ API uint32_t vartype_GetElementSize(void* self)
 // The element size times the design-time count of an array.
 API uint32_t vartype_GetCompleteElementSize(void* self)
 {
+    LOCK;
     VarDef* v = as<VarDef>(self);
     uint32_t size = vartype_GetElementSize(self);
     return v && array_of(v->vt) != AK_SCALAR ? size * v->designTimeMaxCount : size;
@@ -413,24 +434,28 @@ EXPORT("?GetStructRID@VariableType@OMSpWrapper@@QEAAIXZ", vartype_GetStructRID)
 
 API void* assoc_ctor(void* self)
 {
+    LOCK;
     init(self, object_vtable, nullptr);
     return self;
 }
 
 API uint8_t assoc_GetOppositeEnd(void* self, void* end)
 {
+    LOCK;
     AssocDef* a = as<AssocDef>(self);
     return hand(end, a ? a->opposite : nullptr);
 }
 
 API uint8_t assoc_GetAssociatedClass(void* self, void* cls)
 {
+    LOCK;
     AssocDef* a = as<AssocDef>(self);
     return hand(cls, a ? find_class(a->target) : nullptr);
 }
 
 API int64_t assoc_SetOppositeEndRID(void* self, uint32_t rid)
 {
+    LOCK;
     AssocDef* a = as<AssocDef>(self);
     if (!a || !find_class(rid))
         return status(ClassNotFound, GenClassNotAllowed);
@@ -438,19 +463,19 @@ API int64_t assoc_SetOppositeEndRID(void* self, uint32_t rid)
     return ok();
 }
 
-API uint32_t assoc_GetMaxCardinality(void* self) { AssocDef* a = as<AssocDef>(self); return a ? a->maxCard : 0; }
-API void assoc_SetMaxCardinality(void* self, uint32_t n) { if (AssocDef* a = as<AssocDef>(self)) a->maxCard = n; }
-API uint32_t assoc_GetMinCardinality(void* self) { AssocDef* a = as<AssocDef>(self); return a ? a->minCard : 0; }
-API void assoc_SetMinCardinality(void* self, uint32_t n) { if (AssocDef* a = as<AssocDef>(self)) a->minCard = n; }
-API uint32_t assoc_GetQualifierAID(void* self) { AssocDef* a = as<AssocDef>(self); return a ? a->qualifierAid : 0; }
-API void assoc_SetQualifierAID(void* self, uint32_t aid) { if (AssocDef* a = as<AssocDef>(self)) a->qualifierAid = aid; }
-API uint32_t assoc_AID(void* self) { AssocDef* a = as<AssocDef>(self); return a ? a->aid : 0; }
-API int assoc_IsComposition(void* self) { AssocDef* a = as<AssocDef>(self); return a && a->composition; }
-API int assoc_IsRoleA(void* self) { AssocDef* a = as<AssocDef>(self); return a && a->roleA; }
-API int32_t assoc_NumberOfConfiguredBit(void*) { return -1; }
+API uint32_t assoc_GetMaxCardinality(void* self) { LOCK; AssocDef* a = as<AssocDef>(self); return a ? a->maxCard : 0; }
+API void assoc_SetMaxCardinality(void* self, uint32_t n) { LOCK; if (AssocDef* a = as<AssocDef>(self)) a->maxCard = n; }
+API uint32_t assoc_GetMinCardinality(void* self) { LOCK; AssocDef* a = as<AssocDef>(self); return a ? a->minCard : 0; }
+API void assoc_SetMinCardinality(void* self, uint32_t n) { LOCK; if (AssocDef* a = as<AssocDef>(self)) a->minCard = n; }
+API uint32_t assoc_GetQualifierAID(void* self) { LOCK; AssocDef* a = as<AssocDef>(self); return a ? a->qualifierAid : 0; }
+API void assoc_SetQualifierAID(void* self, uint32_t aid) { LOCK; if (AssocDef* a = as<AssocDef>(self)) a->qualifierAid = aid; }
+API uint32_t assoc_AID(void* self) { LOCK; AssocDef* a = as<AssocDef>(self); return a ? a->aid : 0; }
+API int assoc_IsComposition(void* self) { LOCK; AssocDef* a = as<AssocDef>(self); return a && a->composition; }
+API int assoc_IsRoleA(void* self) { LOCK; AssocDef* a = as<AssocDef>(self); return a && a->roleA; }
+API int32_t assoc_NumberOfConfiguredBit(void*) { LOCK; return -1; }
 
 #define ASSOC_FLAG(fn, mask) \
-    API int fn(void* self) { AssocDef* a = as<AssocDef>(self); return a && (a->flags & (mask)) != 0; }
+    API int fn(void* self) { LOCK; AssocDef* a = as<AssocDef>(self); return a && (a->flags & (mask)) != 0; }
 ASSOC_FLAG(assoc_FlagUseGenericImplementation, 1)
 ASSOC_FLAG(assoc_FlagFirstLink, 2)
 ASSOC_FLAG(assoc_FlagPersistent, 32)
@@ -466,11 +491,12 @@ ASSOC_FLAG(assoc_FlagIsHostRelevant, 134217728)
 
 API uint8_t comp_BaseComposition(void* self, void* base)
 {
+    LOCK;
     AssocDef* a = as<AssocDef>(self);
     return hand(base, a ? a->base : nullptr);
 }
 
-API uint32_t comp_ComposedClassRID(void* self) { AssocDef* a = as<AssocDef>(self); return a ? a->target : 0; }
+API uint32_t comp_ComposedClassRID(void* self) { LOCK; AssocDef* a = as<AssocDef>(self); return a ? a->target : 0; }
 
 EXPORT("??0AssociationEnd@OMSpWrapper@@QEAA@XZ", assoc_ctor)
 EXPORT("?GetOppositeEnd@AssociationEnd@OMSpWrapper@@QEAAEPEAV12@@Z", assoc_GetOppositeEnd)
@@ -506,12 +532,14 @@ EXPORT("?ComposedClassRID@Composition@OMSpWrapper@@QEAAIXZ", comp_ComposedClassR
 
 API void* struct_ctor(void* self)
 {
+    LOCK;
     init(self, object_vtable, nullptr);
     return self;
 }
 
 API int64_t struct_SetModificationTime(void* self, uint64_t t)
 {
+    LOCK;
     ClassDef* s = as<ClassDef>(self);
     if (!s || !s->isStruct)
         return not_found();
@@ -521,18 +549,20 @@ API int64_t struct_SetModificationTime(void* self, uint64_t t)
 
 API int struct_GetFirstVariableType(void* self, void* vt)
 {
+    LOCK;
     ClassDef* s = as<ClassDef>(self);
     return hand(vt, s && !s->vars.empty() ? s->vars.front() : nullptr);
 }
 
 API int struct_GetMemberVariableTypeFromAID(void* self, uint32_t aid, void* vt)
 {
+    LOCK;
     ClassDef* s = as<ClassDef>(self);
     return hand(vt, s ? find_var(s, aid) : nullptr);
 }
 
-API uint32_t struct_StructLength(void* self) { ClassDef* s = as<ClassDef>(self); return s && s->isStruct ? struct_length(s) : 0; }
-API uint64_t struct_ModificationTime(void* self) { ClassDef* s = as<ClassDef>(self); return s ? s->modTime : 0; }
+API uint32_t struct_StructLength(void* self) { LOCK; ClassDef* s = as<ClassDef>(self); return s && s->isStruct ? struct_length(s) : 0; }
+API uint64_t struct_ModificationTime(void* self) { LOCK; ClassDef* s = as<ClassDef>(self); return s ? s->modTime : 0; }
 
 EXPORT("??0Struct@OMSpWrapper@@QEAA@XZ", struct_ctor)
 EXPORT("?SetModificationTime@Struct@OMSpWrapper@@QEAA_J_K@Z", struct_SetModificationTime)

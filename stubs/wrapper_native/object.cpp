@@ -23,6 +23,12 @@ void init(void* self, void** vtable, Entity* e)
     inst->ent = retain(e);
 }
 
+std::recursive_mutex& big_lock()
+{
+    static std::recursive_mutex m;
+    return m;
+}
+
 std::map<uint32_t, Node*>& registry()
 {
     static std::map<uint32_t, Node*> objects;
@@ -41,6 +47,21 @@ uint32_t auto_rid()
     while (find_object(next) || next == RID_NOT_GIVEN)
         next++;
     return next++;
+}
+
+int64_t register_subtree(Node* n)
+{
+    if (n->rid == RID_UNDEFINED)
+        n->rid = auto_rid();
+    if (find_object(n->rid) && find_object(n->rid) != n)
+        return status(ObjectExistsWithSameID, GenObjectOrAttributeAlreadyExist);
+    registry()[n->rid] = n;
+    for (Node* c : n->children) {
+        int64_t r = register_subtree(c);
+        if (failed(r))
+            return r;
+    }
+    return ok();
 }
 
 bool register_rid(Node* n, uint32_t rid)
@@ -304,6 +325,7 @@ int64_t write_attr(Node* n, uint32_t aid, const Val& v)
 // SetObject: the wrapper takes on the entity of another wrapper (a null one empties it).
 API int64_t obj_SetObject(void* self, void* other)
 {
+    LOCK;
     assign(self, ent(other));
     return ok();
 }
@@ -312,19 +334,21 @@ void* si::object_vtable[] = {(void*)obj_SetObject, (void*)obj_SetObject};
 
 API void* obj_ctor(void* self)
 {
+    LOCK;
     init(self, object_vtable, nullptr);
     return self;
 }
 
 API void* obj_cctor(void* self, void* other)
 {
+    LOCK;
     init(self, static_cast<Inst*>(other)->vfptr, ent(other));
     return self;
 }
 
-API void obj_dtor(void* self, int) { assign(self, nullptr); }
-API void obj_Shallowcopyobject(void* dst, void* src) { assign(dst, ent(src)); }
-API void obj_DeleteUnmanagedObject(void* obj) { free(obj); }
+API void obj_dtor(void* self, int) { LOCK; assign(self, nullptr); }
+API void obj_Shallowcopyobject(void* dst, void* src) { LOCK; assign(dst, ent(src)); }
+API void obj_DeleteUnmanagedObject(void* obj) { LOCK; free(obj); }
 
 EXPORT("??0Object@OMSpWrapper@@QEAA@XZ", obj_ctor)
 EXPORT("??0Object@OMSpWrapper@@QEAA@AEBV01@@Z", obj_cctor)
@@ -345,11 +369,13 @@ EXPORT("??1Composition@OMSpWrapper@@QEAA@XZ", obj_dtor)
 
 API int64_t obj_CreateChildObject(void* self, uint32_t classRid, void* obj, void* comp, void* placement, uint32_t rid, void* flag)
 {
+    LOCK;
     return create_child(self, classRid, obj, comp, placement, rid, static_cast<CreationFlag*>(flag));
 }
 
 API int64_t obj_CanAddChildObject(void* self, uint32_t classRid, void* comp)
 {
+    LOCK;
     Node* parent = as<Node>(self);
     AssocDef* found = nullptr;
     return parent ? check_child(parent, classRid, comp ? as<AssocDef>(comp) : nullptr, &found) : not_found();
@@ -357,6 +383,7 @@ API int64_t obj_CanAddChildObject(void* self, uint32_t classRid, void* comp)
 
 API int64_t obj_AddObject(void* self, void* obj, void* placement, void* comp, void*)
 {
+    LOCK;
     Node* parent = as<Node>(self);
     Node* n = as<Node>(obj);
     if (!parent || !n)
@@ -367,13 +394,15 @@ API int64_t obj_AddObject(void* self, void* obj, void* placement, void* comp, vo
     int64_t r = check_child(parent, n->cls->rid, comp ? as<AssocDef>(comp) : nullptr, &c);
     if (failed(r))
         return r;
-    if (n->rid == RID_UNDEFINED)
-        register_rid(n, auto_rid());
+    r = register_subtree(n);
+    if (failed(r))
+        return r;
     return insert_child(parent, n, c, placement);
 }
 
 API int64_t obj_DeleteChildObject(void* self, void* obj, void*, void*)
 {
+    LOCK;
     Node* parent = as<Node>(self);
     Node* n = as<Node>(obj);
     if (!parent || !n || n->parent != parent)
@@ -389,6 +418,7 @@ API int64_t obj_DeleteChildObject(void* self, void* obj, void*, void*)
 // names child classes to leave out (or, when not excluding, the only ones to take).
 API int64_t obj_Duplicate(void* self, void* target, int deep, uint32_t count, const uint32_t* trimmers, int exclude)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n || !target)
         return status(NullPointer, GenInvalidObjectIdentifier);
@@ -399,6 +429,7 @@ API int64_t obj_Duplicate(void* self, void* target, int deep, uint32_t count, co
 
 API int64_t obj_SetPassiveParent(void* self, void* parent)
 {
+    LOCK;
     Node* n = as<Node>(self);
     Node* p = as<Node>(parent);
     if (!n || !p)
@@ -417,6 +448,7 @@ EXPORT("?SetPassiveParent@Object@OMSpWrapper@@QEAA_JPEAV12@@Z", obj_SetPassivePa
 // Class::CreateObject: an object of the class, under parent when one is given.
 API int64_t class_CreateObject(void* self, void* obj, void* parent, void* flag)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     if (!c || c->isStruct || !obj)
         return status(ClassNotFound, GenClassNotAllowed);
@@ -430,6 +462,7 @@ API int64_t class_CreateObject(void* self, void* obj, void* parent, void* flag)
 
 API int64_t class_DeleteObject(void* self, void* obj)
 {
+    LOCK;
     ClassDef* c = as<ClassDef>(self);
     Node* n = as<Node>(obj);
     if (!c || !n || !is_kind_of(n->cls->rid, c->rid))
@@ -450,6 +483,7 @@ EXPORT("?DeleteObject@Class@OMSpWrapper@@QEAA_JPEAVObject@2@@Z", class_DeleteObj
 
 API int64_t obj_GetObjectFromID(void* self, uint32_t rid, void* obj)
 {
+    LOCK;
     Node* n = find_object(rid);
     if (!n || !obj)
         return not_found();
@@ -459,6 +493,7 @@ API int64_t obj_GetObjectFromID(void* self, uint32_t rid, void* obj)
 
 API int64_t obj_GetObjectFromIDNs(void* self, uint32_t rid, uint32_t ns, void* obj)
 {
+    LOCK;
     Node* n = find_object(rid);
     if (!n || n->ns != ns)
         return not_found();
@@ -467,6 +502,7 @@ API int64_t obj_GetObjectFromIDNs(void* self, uint32_t rid, uint32_t ns, void* o
 
 API int64_t obj_GetClassFromID(void* self, uint32_t rid, uint32_t, void* cls)
 {
+    LOCK;
     ClassDef* c = find_class(rid);
     if (!c || c->isStruct || !cls)
         return not_found();
@@ -476,6 +512,7 @@ API int64_t obj_GetClassFromID(void* self, uint32_t rid, uint32_t, void* cls)
 
 API int64_t obj_GetStructFromIDNs(void* self, uint32_t rid, uint32_t, void* str)
 {
+    LOCK;
     ClassDef* c = find_class(rid);
     if (!c || !c->isStruct || !str)
         return not_found();
@@ -483,10 +520,11 @@ API int64_t obj_GetStructFromIDNs(void* self, uint32_t rid, uint32_t, void* str)
     return ok();
 }
 
-API int64_t obj_GetStructFromID(void* self, uint32_t rid, void* str) { return obj_GetStructFromIDNs(self, rid, 0, str); }
+API int64_t obj_GetStructFromID(void* self, uint32_t rid, void* str) { LOCK; return obj_GetStructFromIDNs(self, rid, 0, str); }
 
 API uint8_t obj_GetClassObject(void* self, void* cls)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n || !n->cls || !cls)
         return 0;
@@ -496,6 +534,7 @@ API uint8_t obj_GetClassObject(void* self, void* cls)
 
 API uint8_t obj_GetParent(void* self, void* parent)
 {
+    LOCK;
     Node* n = as<Node>(self);
     Node* p = n ? (n->parent ? n->parent : n->passiveParent) : nullptr;
     if (!p || !parent)
@@ -517,16 +556,18 @@ EXPORT("?GetParent@Object@OMSpWrapper@@QEAAEPEAV12@@Z", obj_GetParent)
 // The RID of an object, or of a class or struct.
 API uint32_t obj_GetRID(void* self)
 {
+    LOCK;
     if (ClassDef* c = as<ClassDef>(self))
         return c->rid;
     Node* n = as<Node>(self);
     return n ? n->rid : 0;
 }
-API uint32_t obj_GetNamespaceID(void* self) { Node* n = as<Node>(self); return n ? n->ns : 0; }
+API uint32_t obj_GetNamespaceID(void* self) { LOCK; Node* n = as<Node>(self); return n ? n->ns : 0; }
 
 // Only an object without a RID takes one.
 API int64_t obj_SetRID(void* self, uint32_t rid)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return not_found();
@@ -543,6 +584,7 @@ API int64_t obj_SetRID(void* self, uint32_t rid)
 // copy the caller frees with ReleaseString.
 API uint8_t obj_GetName(void* self, uint8_t** name, uint32_t* len)
 {
+    LOCK;
     Entity* e = ent(self);
     std::string s;
     if (Node* n = dynamic_cast<Node*>(e))
@@ -562,6 +604,7 @@ API uint8_t obj_GetName(void* self, uint8_t** name, uint32_t* len)
 
 API void obj_SetName(void* self, const uint8_t* name, uint32_t len)
 {
+    LOCK;
     std::string s((const char*)name, len);
     if (Node* n = as<Node>(self)) {
         n->name = s;
@@ -570,11 +613,12 @@ API void obj_SetName(void* self, const uint8_t* name, uint32_t len)
         v->name = s;
 }
 
-API void obj_ReleaseString(uint8_t* s) { free(s); }
+API void obj_ReleaseString(uint8_t* s) { LOCK; free(s); }
 
 // Passive (1) outside the tree, active (2) in it; marked for deletion (3, 4) once deleted.
 API uint32_t obj_GetObjectState(void* self)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return 0;
@@ -583,11 +627,12 @@ API uint32_t obj_GetObjectState(void* self)
     return in_tree(n) ? 2 : 1;
 }
 
-API uint32_t obj_GetFlags(void* self) { Node* n = as<Node>(self); return n ? n->flags : 0; }
-API void obj_SetFlags(void* self, uint32_t f) { if (Node* n = as<Node>(self)) n->flags = f; }
+API uint32_t obj_GetFlags(void* self) { LOCK; Node* n = as<Node>(self); return n ? n->flags : 0; }
+API void obj_SetFlags(void* self, uint32_t f) { LOCK; if (Node* n = as<Node>(self)) n->flags = f; }
 
 API int64_t obj_GetFlag(void* self, uint32_t mask, int8_t* value)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return not_found();
@@ -597,6 +642,7 @@ API int64_t obj_GetFlag(void* self, uint32_t mask, int8_t* value)
 
 API int64_t obj_SetFlag(void* self, uint32_t mask, int value)
 {
+    LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return not_found();
@@ -607,25 +653,25 @@ API int64_t obj_SetFlag(void* self, uint32_t mask, int value)
 static int flag_of(void* self, uint32_t mask) { Node* n = as<Node>(self); return n && (n->flags & mask) != 0; }
 static void set_flag_of(void* self, uint32_t mask, int value) { obj_SetFlag(self, mask, value); }
 
-API int obj_GetFlagDistributed(void* self) { return flag_of(self, FLAG_DISTRIBUTED); }
-API void obj_SetFlagDistributed(void* self, int v) { set_flag_of(self, FLAG_DISTRIBUTED, v); }
-API int obj_GetFlagDistributedRoot(void* self) { return flag_of(self, FLAG_DISTRIBUTED_ROOT); }
-API void obj_SetFlagDistributedRoot(void* self, int v) { set_flag_of(self, FLAG_DISTRIBUTED_ROOT, v); }
-API int obj_GetFlagNativeFixed(void* self) { return flag_of(self, FLAG_NATIVE_FIXED); }
-API void obj_SetFlagNativeFixed(void* self, int v) { set_flag_of(self, FLAG_NATIVE_FIXED, v); }
-API int obj_GetFlagNativePlugged(void* self) { return flag_of(self, FLAG_NATIVE_PLUGGED); }
-API void obj_SetFlagNativePlugged(void* self, int v) { set_flag_of(self, FLAG_NATIVE_PLUGGED, v); }
-API int obj_GetFlagPersistent(void* self) { return flag_of(self, FLAG_PERSISTENT); }
-API int obj_GetFlagClientOnly(void* self) { return flag_of(self, FLAG_CLIENT_ONLY); }
-API int obj_GetFlagStatePassive(void* self) { return obj_GetObjectState(self) == 1; }
-API int obj_GetFlagMarkedForDeletion(void* self) { Node* n = as<Node>(self); return n && n->deleted; }
-API int obj_GetFlagIsChildDeleted(void*) { return 0; }
-API int obj_GetFlagInSeparateFile(void* self, uint8_t idx) { return flag_of(self, FLAG_SEPARATE_FILE << (idx & 1)); }
-API void obj_SetFlagInSeparateFile(void* self, uint8_t idx, int v) { set_flag_of(self, FLAG_SEPARATE_FILE << (idx & 1), v); }
-API int obj_IsProxyObject(void*) { return 0; }
+API int obj_GetFlagDistributed(void* self) { LOCK; return flag_of(self, FLAG_DISTRIBUTED); }
+API void obj_SetFlagDistributed(void* self, int v) { LOCK; set_flag_of(self, FLAG_DISTRIBUTED, v); }
+API int obj_GetFlagDistributedRoot(void* self) { LOCK; return flag_of(self, FLAG_DISTRIBUTED_ROOT); }
+API void obj_SetFlagDistributedRoot(void* self, int v) { LOCK; set_flag_of(self, FLAG_DISTRIBUTED_ROOT, v); }
+API int obj_GetFlagNativeFixed(void* self) { LOCK; return flag_of(self, FLAG_NATIVE_FIXED); }
+API void obj_SetFlagNativeFixed(void* self, int v) { LOCK; set_flag_of(self, FLAG_NATIVE_FIXED, v); }
+API int obj_GetFlagNativePlugged(void* self) { LOCK; return flag_of(self, FLAG_NATIVE_PLUGGED); }
+API void obj_SetFlagNativePlugged(void* self, int v) { LOCK; set_flag_of(self, FLAG_NATIVE_PLUGGED, v); }
+API int obj_GetFlagPersistent(void* self) { LOCK; return flag_of(self, FLAG_PERSISTENT); }
+API int obj_GetFlagClientOnly(void* self) { LOCK; return flag_of(self, FLAG_CLIENT_ONLY); }
+API int obj_GetFlagStatePassive(void* self) { LOCK; return obj_GetObjectState(self) == 1; }
+API int obj_GetFlagMarkedForDeletion(void* self) { LOCK; Node* n = as<Node>(self); return n && n->deleted; }
+API int obj_GetFlagIsChildDeleted(void*) { LOCK; return 0; }
+API int obj_GetFlagInSeparateFile(void* self, uint8_t idx) { LOCK; return flag_of(self, FLAG_SEPARATE_FILE << (idx & 1)); }
+API void obj_SetFlagInSeparateFile(void* self, uint8_t idx, int v) { LOCK; set_flag_of(self, FLAG_SEPARATE_FILE << (idx & 1), v); }
+API int obj_IsProxyObject(void*) { LOCK; return 0; }
 // Objects here are configured completely by the caller.
-API int obj_IsConfigured(void* self) { return as<Node>(self) != nullptr; }
-API uint64_t obj_GetConfiguredState(void* self) { return as<Node>(self) ? 1 : 0; }
+API int obj_IsConfigured(void* self) { LOCK; return as<Node>(self) != nullptr; }
+API uint64_t obj_GetConfiguredState(void* self) { LOCK; return as<Node>(self) ? 1 : 0; }
 
 EXPORT("?GetRID@Object@OMSpWrapper@@QEAAIXZ", obj_GetRID)
 EXPORT("?SetRID@Object@OMSpWrapper@@QEAA_JI@Z", obj_SetRID)
@@ -662,6 +708,7 @@ EXPORT("?GetConfiguredState@Object@OMSpWrapper@@QEAA_KXZ", obj_GetConfiguredStat
 
 API int64_t obj_GetVariable(void* self, uint32_t aid, void* value, void*)
 {
+    LOCK;
     if (!value)
         return bad_argument();
     return read_attr(as<Node>(self), aid, val_of(value));
@@ -669,18 +716,20 @@ API int64_t obj_GetVariable(void* self, uint32_t aid, void* value, void*)
 
 API int64_t obj_SetVariable(void* self, uint32_t aid, void* value, void*)
 {
+    LOCK;
     Val* v = as<Val>(value);
     if (!v)
         return bad_argument();
     return write_attr(as<Node>(self), aid, *v);
 }
 
-API int64_t obj_GetSyncVariable(void* self, uint32_t aid, void* value) { return obj_GetVariable(self, aid, value, nullptr); }
-API int64_t obj_SetSyncVariable(void* self, uint32_t aid, void* value) { return obj_SetVariable(self, aid, value, nullptr); }
+API int64_t obj_GetSyncVariable(void* self, uint32_t aid, void* value) { LOCK; return obj_GetVariable(self, aid, value, nullptr); }
+API int64_t obj_SetSyncVariable(void* self, uint32_t aid, void* value) { LOCK; return obj_SetVariable(self, aid, value, nullptr); }
 
 // A subrange address is the attribute's AID, then the indices inside its value.
 API int64_t obj_GetVariableSubrange(void* self, const uint32_t* address, uint32_t count, void* value, void*)
 {
+    LOCK;
     if (!value || !address || count == 0)
         return bad_argument();
     Val whole;
@@ -700,6 +749,7 @@ API int64_t obj_GetVariableSubrange(void* self, const uint32_t* address, uint32_
 
 API int64_t obj_SetVariableSubrange(void* self, const uint32_t* address, uint32_t count, void* value, void*)
 {
+    LOCK;
     Node* n = as<Node>(self);
     Val* v = as<Val>(value);
     if (!v || !address || count == 0)
@@ -727,6 +777,7 @@ API int64_t obj_SetVariableSubrange(void* self, const uint32_t* address, uint32_
 
 API int64_t obj_GetMultiVariables(void* self, uint32_t count, const uint32_t* aids, void** values, void*)
 {
+    LOCK;
     for (uint32_t i = 0; i < count; i++) {
         int64_t r = obj_GetVariable(self, aids[i], values[i], nullptr);
         if (failed(r))
@@ -738,6 +789,7 @@ API int64_t obj_GetMultiVariables(void* self, uint32_t count, const uint32_t* ai
 // All values are checked before any is written.
 API int64_t obj_SetMultiVariables(void* self, uint32_t count, const uint32_t* aids, void** values, void*)
 {
+    LOCK;
     Node* n = as<Node>(self);
     for (uint32_t i = 0; i < count; i++) {
         VarDef* d = n ? find_var(n->cls, aids[i]) : nullptr;
@@ -768,6 +820,7 @@ EXPORT("?SetMultiVariables@Object@OMSpWrapper@@QEAA_JIQEAIPEAPEAVValue@2@PEAVOCB
 
 API int64_t obj_AddLink(void* self, void* dst, uint32_t aid, void*)
 {
+    LOCK;
     Node* n = as<Node>(self);
     Node* d = as<Node>(dst);
     if (!n || !d)
@@ -791,6 +844,7 @@ API int64_t obj_AddLink(void* self, void* dst, uint32_t aid, void*)
 
 API int64_t obj_RemoveLink(void* self, void* dst, uint32_t aid, void*)
 {
+    LOCK;
     Node* n = as<Node>(self);
     Node* d = as<Node>(dst);
     if (!n || !d)
@@ -812,6 +866,7 @@ API int64_t obj_RemoveLink(void* self, void* dst, uint32_t aid, void*)
 // The RIDs an association links to, as a dynamic array of RID values.
 API int64_t obj_GetLink(void* self, uint32_t aid, void* value)
 {
+    LOCK;
     Node* n = as<Node>(self);
     AssocDef* a = n ? find_assoc(n->cls, aid) : nullptr;
     if (!a || a->composition || !value)
@@ -844,6 +899,7 @@ struct IncompleteLinkRec {   // layout of the binding IncompleteLink
 // IncompleteLink::DeleteIncompleteLinks.
 API void* obj_GetIncompleteLinks(void* self, uint32_t* size)
 {
+    LOCK;
     Node* n = as<Node>(self);
     std::vector<IncompleteLinkRec> recs;
     if (n) {
@@ -868,6 +924,7 @@ API void* obj_GetIncompleteLinks(void* self, uint32_t* size)
 
 API void il_DeleteIncompleteLinks(void* list)
 {
+    LOCK;
     IncompleteLinkRec* recs = static_cast<IncompleteLinkRec*>(list);
     for (IncompleteLinkRec* r = recs; r && r->rids; r++)
         free(r->rids);
@@ -876,6 +933,7 @@ API void il_DeleteIncompleteLinks(void* list)
 
 API int64_t obj_AddIncompleteLink(void* self, uint32_t aid, uint32_t count, void* rids)
 {
+    LOCK;
     Node* n = as<Node>(self);
     AssocDef* a = n ? find_assoc(n->cls, aid) : nullptr;
     if (!a || a->composition)
@@ -912,8 +970,8 @@ static int64_t reg(void* self, int kind, void* cb, bool add)
 }
 
 #define NOTIFICATION(name, kind)                                                                  \
-    API int64_t obj_Register##name(void* self, void* cb) { return reg(self, kind, cb, true); }    \
-    API int64_t obj_Unregister##name(void* self, void* cb) { return reg(self, kind, cb, false); }
+    API int64_t obj_Register##name(void* self, void* cb) { LOCK; return reg(self, kind, cb, true); }    \
+    API int64_t obj_Unregister##name(void* self, void* cb) { LOCK; return reg(self, kind, cb, false); }
 NOTIFICATION(AfterAdd, N_AFTER_ADD)
 NOTIFICATION(AfterAddChild, N_AFTER_ADD_CHILD)
 NOTIFICATION(AfterAddLink, N_AFTER_ADD_LINK)

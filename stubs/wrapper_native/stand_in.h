@@ -11,13 +11,19 @@
 #include <cstdlib>
 #include <cstring>
 #include <map>
+#include <mutex>
 #include <string>
 #include <vector>
 
 #define API extern "C" __attribute__((used))
+// Every entry point holds the one lock of the library: callers may come from several threads
+// (finalizers dispose wrappers on their own thread); a callback may re-enter on the same thread.
+#define LOCK std::lock_guard<std::recursive_mutex> lock_(si::big_lock())
 #define EXPORT(sym, fn) __asm__(".globl \"" sym "\"\n\t.set \"" sym "\", " #fn "\n");
 
 namespace si {
+
+std::recursive_mutex& big_lock();
 
 // Everything a wrapper points at. Wrappers and containers hold counted references.
 struct Entity {
@@ -76,6 +82,11 @@ enum Code {
     TreeLockedAgainstDeletion = -162,
     ExclusiveLockedAgainstDeletion = -165,
     ObjectNotLocked = -167,
+    FileOpenError = -201,
+    FileWriteError = -226,
+    StoreWrongFormat = -232,
+    FileNotFound = -215,
+    StoreNotExisting = -266,
     NullPointer = -246,
     MessageLockPending = 8,
     ServiceInvalidAddress = -104,
@@ -96,7 +107,10 @@ enum Generic {
     GenInvalidAddress = 19,
     GenObjectIsLocked = 34,
     GenObjectOrAttributeAlreadyExist = 37,
+    GenInvalidStorageFormat = 27,
+    GenInvalidFileName = 42,
     GenInvalidArgumentValue = 43,
+    GenSourceFileNotExisting = 63,
     GenServiceNotAvailable = 85,
 };
 int64_t status(int code, int generic);
@@ -132,6 +146,7 @@ struct Val : Entity {
     uint32_t typeinfoRid = 0;      // struct values and blobs
     uint64_t modTime = 0;
     bool classic = false;
+    uint32_t flags = 0;            // blob and struct value flags
     void* stream = nullptr;        // a streamed value: the native streaming interface of the caller
 
     ~Val() override;
@@ -256,6 +271,12 @@ bool register_rid(Node* n, uint32_t rid);
 void remove_subtree(Node* n);                // unregisters n and its children, releases them
 int64_t check_deletable(Node* n);            // fails when a lock keeps n or a child from deletion
 Node* guarded_node(void* guardWrapper);      // the object a GuardedObject wrapper guards
+int64_t register_subtree(Node* n);           // gives n and its children their RIDs in the registry
+
+// Struct values and blobs laid out by a struct: reading and writing a member, or a blob's
+// special LIDs.
+int64_t struct_get(Val* v, const uint32_t* address, uint32_t count, Val* out);
+int64_t struct_set(Val* v, const uint32_t* address, uint32_t count, const Val& in);
 
 }  // namespace si
 

@@ -31,6 +31,7 @@ void Val::clear()
     typeinfoRid = 0;
     modTime = 0;
     classic = false;
+    flags = 0;
     stream = nullptr;
 }
 
@@ -45,6 +46,7 @@ void Val::assign(const Val& o)
     typeinfoRid = o.typeinfoRid;
     modTime = o.modTime;
     classic = o.classic;
+    flags = o.flags;
     stream = o.stream;
     for (auto& e : o.elems)
         elems[e.first] = static_cast<Val*>(retain(e.second->copy()));
@@ -176,12 +178,14 @@ int64_t put_element(Val* arr, uint32_t key, const Val& value)
 
 API void* val_ctor(void* self)
 {
+    LOCK;
     init(self, nullptr, new Val());
     return self;
 }
 
 API void* val_ctor_stream(void* self, void* streamingInterface)
 {
+    LOCK;
     Val* v = new Val();
     v->vt = VT_BLOB;
     v->stream = streamingInterface;
@@ -190,28 +194,29 @@ API void* val_ctor_stream(void* self, void* streamingInterface)
     return self;
 }
 
-API void* val_ctor_op_u8(void* self, int op, uint8_t x) { val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_UINT8), x); return self; }
-API void* val_ctor_op_i64(void* self, int op, int64_t x) { val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_INT64), x); return self; }
-API void* val_ctor_op_u32(void* self, int op, uint32_t x) { val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_UINT32), x); return self; }
-API void* val_ctor_op_u64(void* self, int op, uint64_t x) { val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_UINT64), x); return self; }
-API void* val_ctor_op_u16(void* self, int op, uint16_t x) { val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_UINT16), x); return self; }
-API void* val_ctor_bool(void* self, int x) { val_ctor(self); val_of(self)->set_scalar(VT_BOOL, (uint8_t)(x & 0xFF ? 1 : 0)); return self; }
-API void* val_ctor_f64(void* self, double x) { val_ctor(self); val_of(self)->set_scalar(VT_REAL64, x); return self; }
-API void* val_ctor_f32(void* self, float x) { val_ctor(self); val_of(self)->set_scalar(VT_REAL32, x); return self; }
-API void* val_ctor_i32(void* self, int32_t x) { val_ctor(self); val_of(self)->set_scalar(VT_INT32, x); return self; }
-API void* val_ctor_i8(void* self, int8_t x) { val_ctor(self); val_of(self)->set_scalar(VT_INT8, x); return self; }
-API void* val_ctor_i16(void* self, int16_t x) { val_ctor(self); val_of(self)->set_scalar(VT_INT16, x); return self; }
+API void* val_ctor_op_u8(void* self, int op, uint8_t x) { LOCK; val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_UINT8), x); return self; }
+API void* val_ctor_op_i64(void* self, int op, int64_t x) { LOCK; val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_INT64), x); return self; }
+API void* val_ctor_op_u32(void* self, int op, uint32_t x) { LOCK; val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_UINT32), x); return self; }
+API void* val_ctor_op_u64(void* self, int op, uint64_t x) { LOCK; val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_UINT64), x); return self; }
+API void* val_ctor_op_u16(void* self, int op, uint16_t x) { LOCK; val_ctor(self); val_of(self)->set_scalar(op_type(op, VT_UINT16), x); return self; }
+API void* val_ctor_bool(void* self, int x) { LOCK; val_ctor(self); val_of(self)->set_scalar(VT_BOOL, (uint8_t)(x & 0xFF ? 1 : 0)); return self; }
+API void* val_ctor_f64(void* self, double x) { LOCK; val_ctor(self); val_of(self)->set_scalar(VT_REAL64, x); return self; }
+API void* val_ctor_f32(void* self, float x) { LOCK; val_ctor(self); val_of(self)->set_scalar(VT_REAL32, x); return self; }
+API void* val_ctor_i32(void* self, int32_t x) { LOCK; val_ctor(self); val_of(self)->set_scalar(VT_INT32, x); return self; }
+API void* val_ctor_i8(void* self, int8_t x) { LOCK; val_ctor(self); val_of(self)->set_scalar(VT_INT8, x); return self; }
+API void* val_ctor_i16(void* self, int16_t x) { LOCK; val_ctor(self); val_of(self)->set_scalar(VT_INT16, x); return self; }
 
 API void* val_cctor(void* self, void* other)
 {
+    LOCK;
     Val* o = as<Val>(other);
     init(self, nullptr, o ? o->copy() : new Val());
     return self;
 }
 
-API void val_dtor(void* self) { assign(self, nullptr); }
+API void val_dtor(void* self) { LOCK; assign(self, nullptr); }
 
-API void val_Shallowcopy(void* dst, void* src) { assign(dst, ent(src)); }
+API void val_Shallowcopy(void* dst, void* src) { LOCK; assign(dst, ent(src)); }
 
 EXPORT("??0Value@OMSpWrapper@@QEAA@XZ", val_ctor)
 EXPORT("??0Value@OMSpWrapper@@QEAA@PEAVStreamingInterface@1@@Z", val_ctor_stream)
@@ -232,43 +237,43 @@ EXPORT("?ShallowcopyValue@Value@OMSpWrapper@@SAXPEAV12@0@Z", val_Shallowcopy)
 
 // ---- scalars ----------------------------------------------------------------------------------
 
-API int64_t val_GetBool(void* self, int8_t* x) { return get_scalar(self, VT_BOOL, x); }
-API int64_t val_GetU8(void* self, uint8_t* x) { return get_scalar(self, VT_UINT8, x); }
-API int64_t val_GetI8(void* self, int8_t* x) { return get_scalar(self, VT_INT8, x); }
-API int64_t val_GetU16(void* self, uint16_t* x) { return get_scalar(self, VT_UINT16, x); }
-API int64_t val_GetI16(void* self, int16_t* x) { return get_scalar(self, VT_INT16, x); }
-API int64_t val_GetU32(void* self, uint32_t* x) { return get_scalar(self, VT_UINT32, x); }
-API int64_t val_GetI32(void* self, int32_t* x) { return get_scalar(self, VT_INT32, x); }
-API int64_t val_GetU64(void* self, uint64_t* x) { return get_scalar(self, VT_UINT64, x); }
-API int64_t val_GetI64(void* self, int64_t* x) { return get_scalar(self, VT_INT64, x); }
-API int64_t val_GetF32(void* self, float* x) { return get_scalar(self, VT_REAL32, x); }
-API int64_t val_GetF64(void* self, double* x) { return get_scalar(self, VT_REAL64, x); }
-API int64_t val_GetBitset8(void* self, uint8_t* x) { return get_scalar(self, VT_BITSET8, x); }
-API int64_t val_GetBitset16(void* self, uint16_t* x) { return get_scalar(self, VT_BITSET16, x); }
-API int64_t val_GetBitset32(void* self, uint32_t* x) { return get_scalar(self, VT_BITSET32, x); }
-API int64_t val_GetBitset64(void* self, uint64_t* x) { return get_scalar(self, VT_BITSET64, x); }
-API int64_t val_GetTimespan(void* self, int64_t* x) { return get_scalar(self, VT_TIMESPAN, x); }
-API int64_t val_GetTimestamp(void* self, int64_t* x) { return get_scalar(self, VT_TIMESTAMP, x); }
-API int64_t val_GetOp(void* self, int op, uint32_t* x) { return get_scalar(self, op_type(op, VT_UINT32), x); }
+API int64_t val_GetBool(void* self, int8_t* x) { LOCK; return get_scalar(self, VT_BOOL, x); }
+API int64_t val_GetU8(void* self, uint8_t* x) { LOCK; return get_scalar(self, VT_UINT8, x); }
+API int64_t val_GetI8(void* self, int8_t* x) { LOCK; return get_scalar(self, VT_INT8, x); }
+API int64_t val_GetU16(void* self, uint16_t* x) { LOCK; return get_scalar(self, VT_UINT16, x); }
+API int64_t val_GetI16(void* self, int16_t* x) { LOCK; return get_scalar(self, VT_INT16, x); }
+API int64_t val_GetU32(void* self, uint32_t* x) { LOCK; return get_scalar(self, VT_UINT32, x); }
+API int64_t val_GetI32(void* self, int32_t* x) { LOCK; return get_scalar(self, VT_INT32, x); }
+API int64_t val_GetU64(void* self, uint64_t* x) { LOCK; return get_scalar(self, VT_UINT64, x); }
+API int64_t val_GetI64(void* self, int64_t* x) { LOCK; return get_scalar(self, VT_INT64, x); }
+API int64_t val_GetF32(void* self, float* x) { LOCK; return get_scalar(self, VT_REAL32, x); }
+API int64_t val_GetF64(void* self, double* x) { LOCK; return get_scalar(self, VT_REAL64, x); }
+API int64_t val_GetBitset8(void* self, uint8_t* x) { LOCK; return get_scalar(self, VT_BITSET8, x); }
+API int64_t val_GetBitset16(void* self, uint16_t* x) { LOCK; return get_scalar(self, VT_BITSET16, x); }
+API int64_t val_GetBitset32(void* self, uint32_t* x) { LOCK; return get_scalar(self, VT_BITSET32, x); }
+API int64_t val_GetBitset64(void* self, uint64_t* x) { LOCK; return get_scalar(self, VT_BITSET64, x); }
+API int64_t val_GetTimespan(void* self, int64_t* x) { LOCK; return get_scalar(self, VT_TIMESPAN, x); }
+API int64_t val_GetTimestamp(void* self, int64_t* x) { LOCK; return get_scalar(self, VT_TIMESTAMP, x); }
+API int64_t val_GetOp(void* self, int op, uint32_t* x) { LOCK; return get_scalar(self, op_type(op, VT_UINT32), x); }
 
-API int64_t val_SetBool(void* self, int x) { return set_scalar(self, VT_BOOL, (uint8_t)(x & 0xFF ? 1 : 0)); }
-API int64_t val_SetU8(void* self, uint8_t x) { return set_scalar(self, VT_UINT8, x); }
-API int64_t val_SetI8(void* self, int8_t x) { return set_scalar(self, VT_INT8, x); }
-API int64_t val_SetU16(void* self, uint16_t x) { return set_scalar(self, VT_UINT16, x); }
-API int64_t val_SetI16(void* self, int16_t x) { return set_scalar(self, VT_INT16, x); }
-API int64_t val_SetU32(void* self, uint32_t x) { return set_scalar(self, VT_UINT32, x); }
-API int64_t val_SetI32(void* self, int32_t x) { return set_scalar(self, VT_INT32, x); }
-API int64_t val_SetU64(void* self, uint64_t x) { return set_scalar(self, VT_UINT64, x); }
-API int64_t val_SetI64(void* self, int64_t x) { return set_scalar(self, VT_INT64, x); }
-API int64_t val_SetF32(void* self, float x) { return set_scalar(self, VT_REAL32, x); }
-API int64_t val_SetF64(void* self, double x) { return set_scalar(self, VT_REAL64, x); }
-API int64_t val_SetBitset8(void* self, uint8_t x) { return set_scalar(self, VT_BITSET8, x); }
-API int64_t val_SetBitset16(void* self, uint16_t x) { return set_scalar(self, VT_BITSET16, x); }
-API int64_t val_SetBitset32(void* self, uint32_t x) { return set_scalar(self, VT_BITSET32, x); }
-API int64_t val_SetBitset64(void* self, uint64_t x) { return set_scalar(self, VT_BITSET64, x); }
-API int64_t val_SetTimespan(void* self, int64_t x) { return set_scalar(self, VT_TIMESPAN, x); }
-API int64_t val_SetTimestamp(void* self, int64_t x) { return set_scalar(self, VT_TIMESTAMP, x); }
-API int64_t val_SetOp(void* self, int op, uint32_t x) { return set_scalar(self, op_type(op, VT_UINT32), x); }
+API int64_t val_SetBool(void* self, int x) { LOCK; return set_scalar(self, VT_BOOL, (uint8_t)(x & 0xFF ? 1 : 0)); }
+API int64_t val_SetU8(void* self, uint8_t x) { LOCK; return set_scalar(self, VT_UINT8, x); }
+API int64_t val_SetI8(void* self, int8_t x) { LOCK; return set_scalar(self, VT_INT8, x); }
+API int64_t val_SetU16(void* self, uint16_t x) { LOCK; return set_scalar(self, VT_UINT16, x); }
+API int64_t val_SetI16(void* self, int16_t x) { LOCK; return set_scalar(self, VT_INT16, x); }
+API int64_t val_SetU32(void* self, uint32_t x) { LOCK; return set_scalar(self, VT_UINT32, x); }
+API int64_t val_SetI32(void* self, int32_t x) { LOCK; return set_scalar(self, VT_INT32, x); }
+API int64_t val_SetU64(void* self, uint64_t x) { LOCK; return set_scalar(self, VT_UINT64, x); }
+API int64_t val_SetI64(void* self, int64_t x) { LOCK; return set_scalar(self, VT_INT64, x); }
+API int64_t val_SetF32(void* self, float x) { LOCK; return set_scalar(self, VT_REAL32, x); }
+API int64_t val_SetF64(void* self, double x) { LOCK; return set_scalar(self, VT_REAL64, x); }
+API int64_t val_SetBitset8(void* self, uint8_t x) { LOCK; return set_scalar(self, VT_BITSET8, x); }
+API int64_t val_SetBitset16(void* self, uint16_t x) { LOCK; return set_scalar(self, VT_BITSET16, x); }
+API int64_t val_SetBitset32(void* self, uint32_t x) { LOCK; return set_scalar(self, VT_BITSET32, x); }
+API int64_t val_SetBitset64(void* self, uint64_t x) { LOCK; return set_scalar(self, VT_BITSET64, x); }
+API int64_t val_SetTimespan(void* self, int64_t x) { LOCK; return set_scalar(self, VT_TIMESPAN, x); }
+API int64_t val_SetTimestamp(void* self, int64_t x) { LOCK; return set_scalar(self, VT_TIMESTAMP, x); }
+API int64_t val_SetOp(void* self, int op, uint32_t x) { LOCK; return set_scalar(self, op_type(op, VT_UINT32), x); }
 
 EXPORT("?GetValue@Value@OMSpWrapper@@QEAA_JAEA_N@Z", val_GetBool)
 EXPORT("?GetValue@Value@OMSpWrapper@@QEAA_JPEAE@Z", val_GetU8)
@@ -311,6 +316,7 @@ EXPORT("?SetValue@Value@OMSpWrapper@@QEAA_JW4ValueOpcode@2@I@Z", val_SetOp)
 
 API int64_t val_SetString(void* self, const uint8_t* s, uint32_t len)
 {
+    LOCK;
     Val* v = val_of(self);
     v->clear();
     v->vt = VT_STRING;
@@ -322,6 +328,7 @@ API int64_t val_SetString(void* self, const uint8_t* s, uint32_t len)
 // A copy the caller frees with ReleaseString.
 API int64_t val_GetString(void* self, uint8_t** s, uint32_t* len)
 {
+    LOCK;
     Val* v = val_of(self);
     if (!v || v->vt != VT_STRING)
         return type_error();
@@ -332,11 +339,12 @@ API int64_t val_GetString(void* self, uint8_t** s, uint32_t* len)
     return ok();
 }
 
-API void val_ReleaseString(uint8_t* s) { free(s); }
+API void val_ReleaseString(uint8_t* s) { LOCK; free(s); }
 
 // A byte array is a dynamic array of UINT8.
 API int64_t val_SetBytes(void* self, const uint8_t* bytes, int len)
 {
+    LOCK;
     Val* v = val_of(self);
     make_empty(v, make_vt(VT_UINT8, AK_DYN), len < 0 ? 0 : (uint32_t)len);
     for (int i = 0; i < len; i++)
@@ -346,6 +354,7 @@ API int64_t val_SetBytes(void* self, const uint8_t* bytes, int len)
 
 API int64_t val_GetBytes(void* self, int8_t** bytes, uint32_t* len)
 {
+    LOCK;
     Val* v = val_of(self);
     *bytes = nullptr;
     *len = 0;
@@ -359,7 +368,7 @@ API int64_t val_GetBytes(void* self, int8_t** bytes, uint32_t* len)
     return ok();
 }
 
-API void val_ReleaseGetValue(void*, int8_t* bytes) { free(bytes); }
+API void val_ReleaseGetValue(void*, int8_t* bytes) { LOCK; free(bytes); }
 
 EXPORT("?SetStringValue@Value@OMSpWrapper@@QEAA_JQEAEI@Z", val_SetString)
 EXPORT("?GetStringValue@Value@OMSpWrapper@@QEAA_JPEAPEAEAEAI@Z", val_GetString)
@@ -372,6 +381,7 @@ EXPORT("?ReleaseGetValue@Value@OMSpWrapper@@QEAAXPEAC@Z", val_ReleaseGetValue)
 
 API int64_t val_SetEmptyArray(void* self, uint32_t vt, uint32_t count)
 {
+    LOCK;
     if (array_of(vt) == AK_SCALAR)
         return type_error();
     make_empty(val_of(self), vt, count);
@@ -381,6 +391,7 @@ API int64_t val_SetEmptyArray(void* self, uint32_t vt, uint32_t count)
 // An array of struct values, each laid out as the struct describes.
 API int64_t val_SetEmptyStructArray(void* self, uint32_t vt, uint32_t count, void* str, uint64_t modTime, int isClassic)
 {
+    LOCK;
     ClassDef* s = as<ClassDef>(str);
     if (!s || !s->isStruct)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
@@ -400,16 +411,19 @@ API int64_t val_SetEmptyStructArray(void* self, uint32_t vt, uint32_t count, voi
 
 API int64_t val_SetEmptyStructArray3(void* self, uint32_t vt, uint32_t count, void* str)
 {
+    LOCK;
     return val_SetEmptyStructArray(self, vt, count, str, 0, 0);
 }
 
 API int64_t val_SetEmptyStructArray7(void* self, uint32_t vt, uint32_t count, void* str, uint64_t modTime, int isClassic, uint32_t, int)
 {
+    LOCK;
     return val_SetEmptyStructArray(self, vt, count, str, modTime, isClassic);
 }
 
 API int64_t val_SetEmptyVarTypeArray(void* self, uint32_t vt, uint32_t count, void* varType, uint64_t modTime, int isClassic)
 {
+    LOCK;
     VarDef* d = as<VarDef>(varType);
     if (!d)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
@@ -422,12 +436,14 @@ API int64_t val_SetEmptyVarTypeArray(void* self, uint32_t vt, uint32_t count, vo
 
 API int64_t val_SetEmptyValue(void* self, uint32_t vt)
 {
+    LOCK;
     make_empty(val_of(self), vt, 0);
     return ok();
 }
 
 API int64_t val_SetEmptyValueVarType(void* self, uint32_t vt, void* varType)
 {
+    LOCK;
     VarDef* d = as<VarDef>(varType);
     make_empty(val_of(self), vt, d && array_of(vt) == AK_FIX ? d->designTimeMaxCount : 0);
     if (d && d->structRid)
@@ -437,6 +453,7 @@ API int64_t val_SetEmptyValueVarType(void* self, uint32_t vt, void* varType)
 
 API int64_t val_SetEmptyValueScalar(void* self, int scalar)
 {
+    LOCK;
     if (scalar < 0 || scalar > VT_S7_WSTRING)
         return type_error();
     make_empty(val_of(self), (uint32_t)scalar, 0);
@@ -446,6 +463,7 @@ API int64_t val_SetEmptyValueScalar(void* self, int scalar)
 // A void value; a scalar already set is kept.
 API int64_t val_SetVoid(void* self)
 {
+    LOCK;
     Val* v = val_of(self);
     if (v->valid && array_of(v->vt) == AK_SCALAR && !individual_length(v->vt))
         return ok();
@@ -456,6 +474,7 @@ API int64_t val_SetVoid(void* self)
 
 API int64_t val_SetEmptyBlobWithTypeInfoRid(void* self, uint32_t rid, uint32_t len, uint64_t modTime, int isClassic)
 {
+    LOCK;
     Val* v = val_of(self);
     v->clear();
     v->vt = VT_BLOB;
@@ -469,6 +488,7 @@ API int64_t val_SetEmptyBlobWithTypeInfoRid(void* self, uint32_t rid, uint32_t l
 
 API uint32_t val_GetElementCount(void* self)
 {
+    LOCK;
     Val* v = val_of(self);
     if (!v || !v->valid)
         return 0;
@@ -477,6 +497,7 @@ API uint32_t val_GetElementCount(void* self)
 
 API uint32_t val_GetElementSize(void* self, uint32_t index)
 {
+    LOCK;
     Val* v = val_of(self);
     if (!v)
         return 0;
@@ -488,6 +509,7 @@ API uint32_t val_GetElementSize(void* self, uint32_t index)
 
 API int64_t val_GetKey(void* self, uint32_t key, void* out)
 {
+    LOCK;
     Val* v = val_of(self);
     if (!out)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
@@ -502,6 +524,7 @@ API int64_t val_GetKey(void* self, uint32_t key, void* out)
 
 API int64_t val_SetKey(void* self, uint32_t key, void* value)
 {
+    LOCK;
     Val* x = as<Val>(value);
     if (!x)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
@@ -510,6 +533,7 @@ API int64_t val_SetKey(void* self, uint32_t key, void* value)
 
 API int64_t val_GetAddress(void* self, const uint32_t* address, uint32_t count, void* out)
 {
+    LOCK;
     Val* e = walk(val_of(self), address, count);
     if (!out)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
@@ -521,6 +545,7 @@ API int64_t val_GetAddress(void* self, const uint32_t* address, uint32_t count, 
 
 API int64_t val_SetAddress(void* self, const uint32_t* address, uint32_t count, void* value)
 {
+    LOCK;
     Val* x = as<Val>(value);
     if (!x || count == 0)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
@@ -533,6 +558,7 @@ API int64_t val_SetAddress(void* self, const uint32_t* address, uint32_t count, 
 // Removes the element key of a sparse or dynamic array; a dynamic array closes the gap.
 API int64_t val_DeleteKey(void* self, uint32_t key)
 {
+    LOCK;
     Val* v = val_of(self);
     uint32_t kind = array_of(v->vt);
     if (kind != AK_SPARSE && kind != AK_DYN)
@@ -552,10 +578,11 @@ API int64_t val_DeleteKey(void* self, uint32_t key)
     return ok();
 }
 
-API void val_Delete(void* self) { val_of(self)->clear(); }
+API void val_Delete(void* self) { LOCK; val_of(self)->clear(); }
 
 API int64_t val_CopyValue(void* self, void* src)
 {
+    LOCK;
     Val* s = as<Val>(src);
     if (!s)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
@@ -565,6 +592,7 @@ API int64_t val_CopyValue(void* self, void* src)
 
 API int val_Equals(void* self, void* other)
 {
+    LOCK;
     Val* a = as<Val>(self);
     Val* b = as<Val>(other);
     return a && b && a->equals(*b);
@@ -594,26 +622,28 @@ EXPORT("?Equals@Value@OMSpWrapper@@QEAA_NPEAV12@@Z", val_Equals)
 
 // ---- type and state ------------------------------------------------------------------------------
 
-API uint32_t val_GetValType(void* self) { Val* v = val_of(self); return v ? v->vt : 0; }
+API uint32_t val_GetValType(void* self) { LOCK; Val* v = val_of(self); return v ? v->vt : 0; }
 
 // A variant's type is the type of what it holds.
 API uint32_t val_GetVariantType(void* self)
 {
+    LOCK;
     Val* v = val_of(self);
     if (v && scalar_of(v->vt) == VT_VARIANT && array_of(v->vt) == AK_SCALAR && !v->elems.empty())
         return v->elems.begin()->second->vt;
     return v ? v->vt : 0;
 }
 
-API int val_IsValid(void* self) { Val* v = val_of(self); return v && v->valid; }
-API void val_Validate(void* self) { val_of(self)->valid = true; }
-API int val_IsClassicStruct(void* self) { Val* v = val_of(self); return v && v->classic; }
-API uint64_t val_GetStructModificationTime(void* self) { return val_of(self)->modTime; }
-API void val_SetStructModificationTime(void* self, uint64_t t) { val_of(self)->modTime = t; }
-API uint32_t val_GetTypeinfoRID(void* self) { return val_of(self)->typeinfoRid; }
+API int val_IsValid(void* self) { LOCK; Val* v = val_of(self); return v && v->valid; }
+API void val_Validate(void* self) { LOCK; val_of(self)->valid = true; }
+API int val_IsClassicStruct(void* self) { LOCK; Val* v = val_of(self); return v && v->classic; }
+API uint64_t val_GetStructModificationTime(void* self) { LOCK; return val_of(self)->modTime; }
+API void val_SetStructModificationTime(void* self, uint64_t t) { LOCK; val_of(self)->modTime = t; }
+API uint32_t val_GetTypeinfoRID(void* self) { LOCK; return val_of(self)->typeinfoRid; }
 
 API uint8_t val_GetStruct(void* self, void* str)
 {
+    LOCK;
     Val* v = val_of(self);
     ClassDef* s = v ? find_class(v->typeinfoRid) : nullptr;
     if (!s || !s->isStruct || !str)
@@ -635,12 +665,12 @@ EXPORT("?GetStruct@Value@OMSpWrapper@@QEAAEPEAVStruct@2@@Z", val_GetStruct)
 
 // ---- ValueType ---------------------------------------------------------------------------------
 
-API uint32_t vt_GetCompleteVT(uint32_t scalar) { return make_vt(scalar, AK_SCALAR); }
-API uint32_t vt_GetCompleteVT2(uint32_t scalar, uint32_t array) { return make_vt(scalar, array); }
-API uint32_t vt_GetScalarVT(uint32_t vt) { return scalar_of(vt); }
-API uint32_t vt_GetArrayVT(uint32_t vt) { return array_of(vt); }
-API uint32_t vt_GetElementSize(uint32_t vt) { return element_size(vt); }
-API int vt_HasIndividualLength(uint32_t vt) { return individual_length(vt); }
+API uint32_t vt_GetCompleteVT(uint32_t scalar) { LOCK; return make_vt(scalar, AK_SCALAR); }
+API uint32_t vt_GetCompleteVT2(uint32_t scalar, uint32_t array) { LOCK; return make_vt(scalar, array); }
+API uint32_t vt_GetScalarVT(uint32_t vt) { LOCK; return scalar_of(vt); }
+API uint32_t vt_GetArrayVT(uint32_t vt) { LOCK; return array_of(vt); }
+API uint32_t vt_GetElementSize(uint32_t vt) { LOCK; return element_size(vt); }
+API int vt_HasIndividualLength(uint32_t vt) { LOCK; return individual_length(vt); }
 
 EXPORT("?GetCompleteVT@ValueType@OMSpWrapper@@SAII@Z", vt_GetCompleteVT)
 EXPORT("?GetCompleteVT@ValueType@OMSpWrapper@@SAIII@Z", vt_GetCompleteVT2)
@@ -662,12 +692,14 @@ ArrayIter*& iter_of(void* self) { return *static_cast<ArrayIter**>(self); }
 
 API void* avi_ctor(void* self)
 {
+    LOCK;
     iter_of(self) = new ArrayIter();
     return self;
 }
 
 API void avi_dtor(void* self)
 {
+    LOCK;
     ArrayIter* it = iter_of(self);
     if (it)
         release(it->value);
@@ -677,6 +709,7 @@ API void avi_dtor(void* self)
 
 API int64_t avi_SetIteratingValue(void* self, void* value)
 {
+    LOCK;
     Val* v = as<Val>(value);
     if (!v || array_of(v->vt) == AK_SCALAR)
         return type_error();
@@ -691,11 +724,12 @@ API int64_t avi_SetIteratingValue(void* self, void* value)
     return ok();
 }
 
-API void avi_Next(void* self) { if (iter_of(self)->pos < iter_of(self)->keys.size()) iter_of(self)->pos++; }
-API int avi_Done(void* self) { return iter_of(self)->pos >= iter_of(self)->keys.size(); }
-API void avi_ResetIterator(void* self) { iter_of(self)->pos = 0; }
+API void avi_Next(void* self) { LOCK; if (iter_of(self)->pos < iter_of(self)->keys.size()) iter_of(self)->pos++; }
+API int avi_Done(void* self) { LOCK; return iter_of(self)->pos >= iter_of(self)->keys.size(); }
+API void avi_ResetIterator(void* self) { LOCK; iter_of(self)->pos = 0; }
 API uint32_t avi_GetElementKey(void* self)
 {
+    LOCK;
     ArrayIter* it = iter_of(self);
     return it->pos < it->keys.size() ? it->keys[it->pos] : 0;
 }
