@@ -30,6 +30,9 @@ struct Session : Entity {
     bool hasLocal = false;
     uint8_t proxyPolicy = 0;
     Session* parent = nullptr;  // set for a virtual session
+    Entity* files = nullptr;    // the device's file system that this session sees (rfa.cpp)
+
+    ~Session() override { release(files); }
 };
 
 struct Sessions : Entity {
@@ -66,6 +69,16 @@ Sessions::~Sessions()
 }
 
 }  // namespace
+
+namespace si {
+
+Entity** session_files(void* sessionWrapper)
+{
+    Session* s = as<Session>(sessionWrapper);
+    return s ? &s->files : nullptr;
+}
+
+}  // namespace si
 
 // ---- Root ------------------------------------------------------------------------------
 

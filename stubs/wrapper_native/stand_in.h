@@ -83,6 +83,12 @@ enum Code {
     ExclusiveLockedAgainstDeletion = -165,
     ObjectNotLocked = -167,
     FileOpenError = -201,
+    DirectoryRemoveError = -218,
+    FileInvalidAccess = -219,
+    DirectoryNotFound = -40,
+    InvalidFileHandle = -11,
+    InvalidState = -263,
+    MessageDirAlreadyExists = 36,
     FileWriteError = -226,
     StoreWrongFormat = -232,
     FileNotFound = -215,
@@ -109,6 +115,8 @@ enum Generic {
     GenObjectOrAttributeAlreadyExist = 37,
     GenInvalidStorageFormat = 27,
     GenInvalidFileName = 42,
+    GenGeneralPathNotFound = 68,
+    GenGeneralFSWriteProtected = 70,
     GenInvalidArgumentValue = 43,
     GenSourceFileNotExisting = 63,
     GenServiceNotAvailable = 85,
@@ -272,6 +280,7 @@ void remove_subtree(Node* n);                // unregisters n and its children, 
 int64_t check_deletable(Node* n);            // fails when a lock keeps n or a child from deletion
 Node* guarded_node(void* guardWrapper);      // the object a GuardedObject wrapper guards
 int64_t register_subtree(Node* n);           // gives n and its children their RIDs in the registry
+Entity** session_files(void* sessionWrapper); // a session's remote file system slot, or null
 
 // Struct values and blobs laid out by a struct: reading and writing a member, or a blob's
 // special LIDs.

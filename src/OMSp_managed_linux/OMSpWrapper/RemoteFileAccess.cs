@@ -17,6 +17,11 @@ namespace OMSp_managed_linux.OMSpWrapper
 
             [SuppressUnmanagedCodeSecurity]
             [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
+                EntryPoint="??0RemoteFileAccess@OMSpWrapper@@QEAA@XZ")]
+            internal static extern global::System.IntPtr ctor(global::System.IntPtr __instance);
+
+            [SuppressUnmanagedCodeSecurity]
+            [DllImport("wrapper_native", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="??0RemoteFileAccess@OMSpWrapper@@QEAA@AEBV01@@Z")]
             internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
 
@@ -326,6 +331,15 @@ namespace OMSp_managed_linux.OMSpWrapper
             }
             __ownsNativeInstance = false;
             __Instance = IntPtr.Zero;
+        }
+
+        public RemoteFileAccess()
+            : this((void*) null)
+        {
+            __Instance = Marshal.AllocHGlobal(sizeof(RemoteFileAccess.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
+            __Internal.ctor(__Instance);
         }
 
         public long CloseDir(uint handle)

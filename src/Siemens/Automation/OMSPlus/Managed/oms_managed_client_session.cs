@@ -35,5 +35,19 @@ namespace Siemens.Automation.OMSPlus.Managed
 		{
 			get { return (OMSp_managed_linux.OMSpWrapper.ClientSession)m_obj_ptr; }
 		}
+
+		/// <summary>
+		/// The remote file access of this session, or null when the session has none.
+		/// </summary>
+		public RemoteFileAccess GetRemoteFileAccess()
+		{
+			OMSp_managed_linux.OMSpWrapper.RemoteFileAccess rfa = new OMSp_managed_linux.OMSpWrapper.RemoteFileAccess();
+			if (WrapperClientSessionObject.GetRemoteFileAccess(rfa))
+			{
+				return new RemoteFileAccess(rfa);
+			}
+			rfa.Dispose();
+			return null;
+		}
 	}
 }
