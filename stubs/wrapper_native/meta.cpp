@@ -11,6 +11,7 @@
 //   class 0x300 "Item"       Weight (30, real64)
 //   class 0x301 "Part"       base Item; Serial (31, uint32)
 //   struct 0x400 "Point"     X (1, int32), Y (2, int32)
+//   class 0x500 "TextLibrary" the objects of text libraries (textlib.cpp)
 #include "stand_in.h"
 
 namespace si {
@@ -71,6 +72,7 @@ std::map<uint32_t, ClassDef*>& classes()
         ClassDef* item = cls(0x300, "Item", 0, C_PERSISTENT | C_ABSTRACT);
         ClassDef* part = cls(0x301, "Part", 0x300, C_PERSISTENT);
         ClassDef* point = cls(0x400, "Point", 0, 0);
+        ClassDef* textLibrary = cls(0x500, "TextLibrary", 0, 0);
         point->isStruct = true;
         point->modTime = 0x1122334455667788ULL;
 
@@ -98,7 +100,7 @@ std::map<uint32_t, ClassDef*>& classes()
         var(point, 1, "X", make_vt(VT_INT32, AK_SCALAR), 7, F_READ | F_WRITE);
         var(point, 2, "Y", make_vt(VT_INT32, AK_SCALAR), 7, F_READ | F_WRITE);
 
-        for (ClassDef* c : {root, device, item, part, point})
+        for (ClassDef* c : {root, device, item, part, point, textLibrary})
             all[c->rid] = c;
     }
     return all;

@@ -364,6 +364,7 @@ EXPORT("??1Struct@OMSpWrapper@@QEAA@XZ", obj_dtor)
 EXPORT("??1VariableType@OMSpWrapper@@QEAA@XZ", obj_dtor)
 EXPORT("??1AssociationEnd@OMSpWrapper@@QEAA@XZ", obj_dtor)
 EXPORT("??1Composition@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1TextLibrary@OMSpWrapper@@QEAA@XZ", obj_dtor)
 
 // ---- creating, adding and deleting children -----------------------------------------------------
 

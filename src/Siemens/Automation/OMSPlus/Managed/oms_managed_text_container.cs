@@ -198,11 +198,11 @@ using OMSp_managed_linux.OMSpWrapper;
 
    /// <summary>
    /// Converts ALI RID to lcid and text library class id that is understood by HCC. Note that this only works for text libraries.
-   /// In case the RID doesn't represent a text library the type parameter will be null.
+   /// In case the RID doesn't represent a text library, InvalidRID is returned.
    /// </summary>
    /// <param name="rid">ali rid that needs to be converted</param>
    /// <param name="lcid">language specific ID or project specific ID (ALI interprets this as language specific ID)</param>
-   /// <param name="type">null : the RID doesn't represent a text library, whereas non-null : the classId of the TextLibrary</param>
+   /// <param name="type">receives the classId of the TextLibrary</param>
    /// <returns>whether the conversion succeeded</returns>
     unsafe public static Error parseRid (UInt32 rid, ushort* lcid, TextLibraryType *type)
     {
@@ -214,14 +214,14 @@ using OMSp_managed_linux.OMSpWrapper;
            // sRidLanguageContainer fails, since 0x8A38 & 0x8A36 = 0x8A30, and gets InvalidRID.
            if ((rid & sRidAlarmTextLib) == sRidAlarmTextLib)
            {
-               lcid = (ushort*)(rid & s_MaskLCID);
+               *lcid = (ushort)(rid & s_MaskLCID);
                if ((rid & sRidTextListsLib) == sRidTextListsLib)
                {
-                   type = (TextLibraryType*)(uint)TextLibraryType.TextListLib;
+                   *type = TextLibraryType.TextListLib;
                }
                else
                {
-                   type = null;
+                   *type = TextLibraryType.AlarmTextLib;
                }
             }
             else
