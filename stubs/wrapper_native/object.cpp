@@ -365,6 +365,9 @@ EXPORT("??1VariableType@OMSpWrapper@@QEAA@XZ", obj_dtor)
 EXPORT("??1AssociationEnd@OMSpWrapper@@QEAA@XZ", obj_dtor)
 EXPORT("??1Composition@OMSpWrapper@@QEAA@XZ", obj_dtor)
 EXPORT("??1TextLibrary@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1ResponseExtension@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1ResponseExtensionContainer@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1Subscription@OMSpWrapper@@QEAA@XZ", obj_dtor)
 
 // ---- creating, adding and deleting children -----------------------------------------------------
 
@@ -712,16 +715,28 @@ API int64_t obj_GetVariable(void* self, uint32_t aid, void* value, void*)
     LOCK;
     if (!value)
         return bad_argument();
-    return read_attr(as<Node>(self), aid, val_of(value));
+    Val* v = val_of(value);
+    if (!v->stream)
+        return read_attr(as<Node>(self), aid, v);
+    Val kept;
+    int64_t r = read_attr(as<Node>(self), aid, &kept);
+    return failed(r) ? r : stream_out(v->stream, as<Node>(self)->rid, aid, kept.data);
 }
 
 API int64_t obj_SetVariable(void* self, uint32_t aid, void* value, void*)
 {
     LOCK;
     Val* v = as<Val>(value);
+    Node* n = as<Node>(self);
     if (!v)
         return bad_argument();
-    return write_attr(as<Node>(self), aid, *v);
+    if (!v->stream || !n || !find_var(n->cls, aid))
+        return write_attr(n, aid, *v);
+    Val streamed;
+    streamed.vt = VT_BLOB;
+    streamed.valid = true;
+    int64_t r = stream_in(v->stream, n->rid, aid, streamed.data);
+    return failed(r) ? r : write_attr(n, aid, streamed);
 }
 
 API int64_t obj_GetSyncVariable(void* self, uint32_t aid, void* value) { LOCK; return obj_GetVariable(self, aid, value, nullptr); }
