@@ -368,6 +368,12 @@ EXPORT("??1TextLibrary@OMSpWrapper@@QEAA@XZ", obj_dtor)
 EXPORT("??1ResponseExtension@OMSpWrapper@@QEAA@XZ", obj_dtor)
 EXPORT("??1ResponseExtensionContainer@OMSpWrapper@@QEAA@XZ", obj_dtor)
 EXPORT("??1Subscription@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1TypeInfo@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1PlainStructure@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1SharedDataBlock@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1FunctionBlockInterface@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1FirstLevelTypeInfo@OMSpWrapper@@QEAA@XZ", obj_dtor)
+EXPORT("??1TypeInfoContainer@OMSpWrapper@@QEAA@XZ", obj_dtor)
 
 // ---- creating, adding and deleting children -----------------------------------------------------
 

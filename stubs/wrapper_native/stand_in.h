@@ -88,6 +88,7 @@ enum Code {
     DirectoryNotFound = -40,
     InvalidFileHandle = -11,
     InvalidState = -263,
+    InvalidLID = -255,
     MessageDirAlreadyExists = 36,
     FileWriteError = -226,
     StoreWrongFormat = -232,
