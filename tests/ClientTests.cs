@@ -21,6 +21,12 @@ public class ClientTests
         root.GetRIDRange(ref start, ref end);
         Assert.Equal((100u, 102u), (start, end));
         Assert.Equal(new uint[] { 100, 101, 102, 0 }, new[] { root.GetFreeRID(), root.GetFreeRID(), root.GetFreeRID(), root.GetFreeRID() });
+
+        uint cached = Root.GetCacheCount();
+        Siemens.Automation.OMSPlus.Managed.Object device = null;
+        root.CreateChildObject(new Rid(0x200), ref device);
+        Assert.Equal(cached + 1, Root.GetCacheCount());
+        root.DeleteChildObject(device);
         root.StopClient();
     }
 

@@ -11,10 +11,13 @@ public class SessionTests
         OMS_ACE_INET_Addr address = new OMS_ACE_INET_Addr();
         Assert.True(address.SetHost("localhost", 4711).Succeeded);
         Assert.Equal("localhost:4711", address.GetAddress());
+        OMS_ACE_Addr plain = new OMS_ACE_Addr();
+        Assert.True(plain.SetAddress("localhost:102", 0, true).Succeeded);
+        Assert.Equal("localhost:102", plain.GetAddress());
 
         ClientSessions sessions = root.ClientSessionContainer;
         ClientSession session = null, virtualSession = null;
-        Assert.True(sessions.CreateSession(address, ProxyUpdatePolicyOptions.DoNotUpdateProxy, ref session).Succeeded);
+        Assert.True(sessions.CreateSession(address, plain, ProxyUpdatePolicyOptions.DoNotUpdateProxy, ref session).Succeeded);
         Assert.True(sessions.CreateVirtualSession(session, ref virtualSession).Succeeded);
         Assert.NotNull(virtualSession);
 
