@@ -41,6 +41,7 @@ public class ObjectTreeTests
         Object device = null, other = null, part = null, found = null;
         Assert.Equal(ErrorCode.ClassNotFound, root.CreateChildObject(new Rid(0x999), ref device).Code);
         Assert.Equal(ErrorCode.ClassNotFound, root.CreateChildObject(new Rid(Point), ref device).Code);
+        Assert.Equal(ErrorCode.CannotCreateAbstractObject, root.CreateChildObject(new Rid(0x300), ref device).Code);
         root.CreateChildObject(new Rid(Device), ref device, null, new ObjectPlacement(), new Rid(0x7010));
         Assert.Equal(ErrorCode.CompositionNotAllowed, device.CreateChildObject(new Rid(Device), ref part).Code);
         Assert.Null(part);

@@ -158,6 +158,7 @@ namespace {
 const uint32_t FLAG_NATIVE_FIXED = 16, FLAG_PERSISTENT = 32, FLAG_NATIVE_PLUGGED = 8192,
                FLAG_CLIENT_ONLY = 65536, FLAG_SEPARATE_FILE = 2097152, FLAG_DISTRIBUTED = 16777216,
                FLAG_DISTRIBUTED_ROOT = 33554432;
+const uint32_t CLASS_ABSTRACT = 4;
 // Facade placement hints.
 enum { FIRST_CHILD, LAST_CHILD, BEFORE_CHILD, AFTER_CHILD, DONT_CARE };
 
@@ -199,6 +200,8 @@ int64_t check_child(Node* parent, uint32_t classRid, AssocDef* wanted, AssocDef*
     ClassDef* c = find_class(classRid);
     if (!c || c->isStruct)
         return status(ClassNotFound, GenClassNotAllowed);
+    if (c->flags & CLASS_ABSTRACT)
+        return status(CannotCreateAbstractObject, GenClassNotAllowed);
     *comp = composition_for(parent, classRid, wanted);
     if (!*comp)
         return status(CompositionNotAllowed, GenClassNotAllowed);

@@ -65,6 +65,7 @@ enum Code {
     InvalidRID = -30,
     InvalidAID = -32,
     ClassNotAllowed = -38,
+    CannotCreateAbstractObject = -45,
     LinkNotFound = -48,
     DuplicateLink = -52,
     NoFreeRID = -54,
