@@ -1,3 +1,4 @@
+using System;
 using Siemens.Automation.OMSPlus.Managed;
 using Xunit;
 using Object = Siemens.Automation.OMSPlus.Managed.Object;
@@ -32,6 +33,16 @@ public class NotificationAndLockTests
 
         Assert.Equal(new[] { (device.RID.RID, 2u, 5) }, seen);
         Assert.Equal(1, children);
+
+        uint linked = 0;
+        Object.AfterAddLinkCBHandler linkHandler = (src, dst, end) => linked = end.AID.AID;
+        device.RegisterNotificationAfterAddLink(linkHandler);
+        device.AddLink(other, new Aid(21));
+        Assert.Equal(21u, linked);
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        device.RemoveLink(other, new Aid(21));
+        Assert.True(device.AddLink(other, new Aid(21)).Succeeded);
         root.DeleteChildObject(device);
         root.DeleteChildObject(other);
     }

@@ -108,14 +108,17 @@ void notify(Node* n, int kind, Node* other, AssocDef* assoc, uint32_t aid, const
     std::vector<void*> cbs = it->second;
     Inst self = {object_vtable, n};
     Inst oth = {object_vtable, other};
-    Inst end = {object_vtable, assoc};
     Inst val = {nullptr, value};
     for (void* cb : cbs) {
         switch (kind) {
         case N_AFTER_ADD_LINK:
-        case N_BEFORE_REMOVE_LINK:
-            ((void (*)(void*, void*, void*))cb)(&self, &oth, &end);
+        case N_BEFORE_REMOVE_LINK: {
+            // The caller copies the association end's record byte for byte (24 bytes), so the
+            // copy takes over a counted reference.
+            void* end[3] = {object_vtable, retain(assoc), nullptr};
+            ((void (*)(void*, void*, void*))cb)(&self, &oth, end);
             break;
+        }
         case N_AFTER_WRITE:
             ((void (*)(void*, uint32_t, void*))cb)(&self, aid, &val);
             break;
