@@ -175,7 +175,6 @@ struct Val : Entity {
 };
 
 Val* val_of(void* valueWrapper);             // the wrapper's value (created when missing)
-void set_val(void* valueWrapper, Val* v);    // the wrapper takes v
 
 // ---- Objects and the metamodel ------------------------------------------------------------------
 

@@ -79,8 +79,6 @@ Val* val_of(void* w)
     return v;
 }
 
-void set_val(void* w, Val* v) { assign(w, v); }
-
 }  // namespace si
 
 using namespace si;
