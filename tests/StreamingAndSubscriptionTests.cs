@@ -9,9 +9,10 @@ public class StreamingAndSubscriptionTests
     class Source : StreamSource
     {
         public byte[] Data;
+        public uint Announced;
         int pos;
         public bool Finished;
-        public override Error GetLength(ref uint length) { length = (uint)Data.Length; return new Error(ErrorCode.OK); }
+        public override Error GetLength(ref uint length) { length = Math.Max(Announced, (uint)Data.Length); return new Error(ErrorCode.OK); }
         public override Error Read(byte[] buffer, ref uint count)
         {
             count = (uint)Math.Min(count, Data.Length - pos);
@@ -35,17 +36,24 @@ public class StreamingAndSubscriptionTests
     {
         public Source Source;
         public Target Target = new Target();
+        public int Asked;
         public override Error GetStreamSource(ref StreamSource source, uint rid, uint aid, StreamingCallback cb)
         {
+            Asked++;
             source = Source;
+            cb(new Error(ErrorCode.OK));
             return Source == null ? new Error(ErrorCode.ObjectNotFound) : new Error(ErrorCode.OK);
         }
         public override Error GetStreamTarget(ref StreamTarget target, uint rid, uint aid, StreamingCallback cb)
         {
+            Asked++;
             target = Target;
+            cb(new Error(ErrorCode.OK));
             return new Error(ErrorCode.OK);
         }
     }
+
+    static Value InlineStream(byte[] bytes) => new Value(new Interface { Source = new Source { Data = bytes } });
 
     [Fact]
     public void StreamedAttributeGoesFromSourceToTarget()
@@ -64,6 +72,22 @@ public class StreamingAndSubscriptionTests
         Assert.Equal(bytes, intf.Target.Data.ToArray());
 
         Assert.Equal(ErrorCode.ObjectNotFound, device.SetVariable(new Aid(7), new Value(new Interface())).Code);
+        Value inline = InlineStream(new byte[] { 1, 2, 3 });
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        Assert.True(device.SetVariable(new Aid(7), inline).Succeeded);
+        var back = new Interface();
+        Assert.True(device.GetVariable(new Aid(7), new Value(back)).Succeeded);
+        Assert.Equal(new byte[] { 1, 2, 3 }, back.Target.Data.ToArray());
+
+        // Only a streamed blob attribute streams, and a source that stops short fails.
+        var name = new Interface { Source = new Source { Data = bytes } };
+        Assert.Equal(ErrorCode.InvalidValueType, device.SetVariable(new Aid(1), new Value(name)).Code);
+        Assert.Equal(ErrorCode.InvalidValueType, device.GetVariable(new Aid(2), new Value(name)).Code);
+        Assert.Equal(0, name.Asked);
+        var shortSource = new Interface { Source = new Source { Data = bytes, Announced = 20000 } };
+        Assert.True(device.SetVariable(new Aid(7), new Value(shortSource)).Failed);
+        Assert.False(shortSource.Source.Finished);
         root.DeleteChildObject(device);
     }
 

@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-# Part of the stand-in build for wrapper_native (see README.md beside it): linkers read '@' in a
+# Part of the stand-in build for wrapper_native (see the project's README.md): linkers read '@' in a
 # symbol name as a version separator, so the MSVC-mangled export names cross the linker with
 # byte 0x01 in place of '@'.
 #   elfsyms.py obj FILE.o  : '@' -> 0x01 in the object's .strtab

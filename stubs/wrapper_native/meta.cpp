@@ -18,7 +18,7 @@ namespace si {
 
 namespace {
 
-const uint32_t F_READ = 1, F_WRITE = 2, F_PERSISTENT = 32, F_STREAMING = 0x10000,
+const uint32_t F_READ = 1, F_WRITE = 2, F_PERSISTENT = 32,
                F_HMI_ACCESSIBLE = 0x100000, F_HMI_VISIBLE = 0x800000;
 const uint32_t C_ABSTRACT = 4, C_PERSISTENT = 32, C_CREATEABLE_IN_RUN = 64;
 const uint32_t A_PERSISTENT = 32, A_CHANGEABLE_IN_RUN = 8192;

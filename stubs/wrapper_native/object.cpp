@@ -722,6 +722,19 @@ EXPORT("?GetConfiguredState@Object@OMSpWrapper@@QEAA_KXZ", obj_GetConfiguredStat
 
 // ---- attributes ---------------------------------------------------------------------------------
 
+namespace {
+
+// Only a streamed blob attribute streams; for others the source or target is asked for nothing.
+int64_t streamed_attr(Node* n, uint32_t aid)
+{
+    VarDef* d = n ? find_var(n->cls, aid) : nullptr;
+    if (!d)
+        return no_attribute();
+    return (d->flags & F_STREAMING) && scalar_of(d->vt) == VT_BLOB ? ok() : type_error();
+}
+
+}  // namespace
+
 API int64_t obj_GetVariable(void* self, uint32_t aid, void* value, void*)
 {
     LOCK;
@@ -731,7 +744,9 @@ API int64_t obj_GetVariable(void* self, uint32_t aid, void* value, void*)
     if (!v->stream)
         return read_attr(as<Node>(self), aid, v);
     Val kept;
-    int64_t r = read_attr(as<Node>(self), aid, &kept);
+    int64_t r = streamed_attr(as<Node>(self), aid);
+    if (!failed(r))
+        r = read_attr(as<Node>(self), aid, &kept);
     return failed(r) ? r : stream_out(v->stream, as<Node>(self)->rid, aid, kept.data);
 }
 
@@ -742,12 +757,14 @@ API int64_t obj_SetVariable(void* self, uint32_t aid, void* value, void*)
     Node* n = as<Node>(self);
     if (!v)
         return bad_argument();
-    if (!v->stream || !n || !find_var(n->cls, aid))
+    if (!v->stream)
         return write_attr(n, aid, *v);
     Val streamed;
     streamed.vt = VT_BLOB;
     streamed.valid = true;
-    int64_t r = stream_in(v->stream, n->rid, aid, streamed.data);
+    int64_t r = streamed_attr(n, aid);
+    if (!failed(r))
+        r = stream_in(v->stream, n->rid, aid, streamed.data);
     return failed(r) ? r : write_attr(n, aid, streamed);
 }
 

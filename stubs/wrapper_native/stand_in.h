@@ -61,6 +61,7 @@ enum Code {
     ObjectNotFound = -12,
     ClassNotFound = -14,
     NoMoreDataAvailable = -22,
+    ReadingDataError = -21,
     ObjectExistsWithSameID = -29,
     InvalidRID = -30,
     InvalidAID = -32,
@@ -118,6 +119,7 @@ enum Generic {
     GenInvalidStorageFormat = 27,
     GenInvalidFileName = 42,
     GenGeneralPathNotFound = 68,
+    GenGeneralEndOfFile = 69,
     GenGeneralFSWriteProtected = 70,
     GenInvalidArgumentValue = 43,
     GenSourceFileNotExisting = 63,
@@ -180,6 +182,8 @@ Val* val_of(void* valueWrapper);             // the wrapper's value (created whe
 
 struct ClassDef;
 struct AssocDef;
+
+const uint32_t F_STREAMING = 0x10000;   // variable flag of a streamed attribute
 
 struct VarDef : Entity {
     uint32_t aid = 0;

@@ -72,6 +72,8 @@ int64_t stream_in(void* intf, uint32_t rid, uint32_t aid, std::vector<uint8_t>& 
             break;
         out.insert(out.end(), buf.begin(), buf.begin() + std::min(count, want));
     }
+    if (!failed(r) && length != UNKNOWN_LENGTH && out.size() < length)
+        r = status(ReadingDataError, GenGeneralEndOfFile);   // the source ended before its length
     if (src.readFinished)
         src.readFinished(failed(r) ? r : ok());
     return failed(r) ? r : ok();

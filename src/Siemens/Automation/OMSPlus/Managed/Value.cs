@@ -19,6 +19,10 @@ namespace Siemens.Automation.OMSPlus.Managed
     [NonSerialized]
     private OMSp_managed_linux.OMSpWrapper.Value m_oms_value_ptr;
 
+    // The streaming interface a value was made from lives as long as the value.
+    [NonSerialized]
+    private StreamingInterface m_streaming_interface;
+
     //
     // Constructors
     //
@@ -241,6 +245,7 @@ namespace Siemens.Automation.OMSPlus.Managed
     {
       // A null StreamingInterface passes a null handle to the native constructor.
       m_oms_value_ptr = new OMSp_managed_linux.OMSpWrapper.Value((v != null) ? v.UnmanagedObject : null);
+      m_streaming_interface = v;
     }
 
     /// <summary>

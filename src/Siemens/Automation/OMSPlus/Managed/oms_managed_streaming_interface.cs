@@ -396,11 +396,11 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             StreamSource source = null;
             StreamingCallback streamingCB = null;
-            // A native callback pointer is turned into a delegate only when it is set; otherwise
-            // the override receives null.
-            if (streamingCBPtr != IntPtr.Zero)
+            // Native code passes the address of its callback pointer; the callback is turned into
+            // a delegate only when it is set, otherwise the override receives null.
+            if ((streamingCBPtr != IntPtr.Zero) && (*(IntPtr*)streamingCBPtr != IntPtr.Zero))
             {
-                streamingCB = Marshal.GetDelegateForFunctionPointer(streamingCBPtr, typeof(StreamingCallback)) as StreamingCallback;
+                streamingCB = Marshal.GetDelegateForFunctionPointer(*(IntPtr*)streamingCBPtr, typeof(StreamingCallback)) as StreamingCallback;
             }
             Error err = GetStreamSource(ref source, rid, aid, streamingCB);
 
@@ -427,9 +427,9 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             StreamTarget target = null;
             StreamingCallback streamingCB = null;
-            if (streamingCBPtr != IntPtr.Zero)
+            if ((streamingCBPtr != IntPtr.Zero) && (*(IntPtr*)streamingCBPtr != IntPtr.Zero))
             {
-                streamingCB = Marshal.GetDelegateForFunctionPointer(streamingCBPtr, typeof(StreamingCallback)) as StreamingCallback;
+                streamingCB = Marshal.GetDelegateForFunctionPointer(*(IntPtr*)streamingCBPtr, typeof(StreamingCallback)) as StreamingCallback;
             }
             Error err = GetStreamTarget(ref target, rid, aid, streamingCB);
 
