@@ -20,7 +20,8 @@ public class NotificationAndLockTests
         var seen = new System.Collections.Generic.List<(uint, uint, int)>();
         Object.AfterWriteAttributeCBHandler handler = (o, aid, v) => { int x = 0; v.GetValue(ref x); seen.Add((o.RID.RID, aid, x)); };
         int children = 0;
-        Object.AfterAddChildCBHandler childHandler = o => children++;
+        uint childRid = 0;
+        Object.AfterAddChildCBHandler childHandler = o => { children++; childRid = o.RID.RID; };
 
         Assert.True(device.RegisterNotificationAfterWriteAttribute(handler).Succeeded);
         Assert.True(root.RegisterNotificationAfterAddChild(childHandler).Succeeded);
@@ -33,6 +34,7 @@ public class NotificationAndLockTests
 
         Assert.Equal(new[] { (device.RID.RID, 2u, 5) }, seen);
         Assert.Equal(1, children);
+        Assert.Equal(other.RID.RID, childRid);
 
         uint linked = 0;
         Object.AfterAddLinkCBHandler linkHandler = (src, dst, end) => linked = end.AID.AID;
@@ -45,6 +47,28 @@ public class NotificationAndLockTests
         Assert.True(device.AddLink(other, new Aid(21)).Succeeded);
         root.DeleteChildObject(device);
         root.DeleteChildObject(other);
+    }
+
+    static void RegisterAndDrop(Root root, uint rid)
+    {
+        Object dropped = null;
+        root.GetObjectFromID(rid, ref dropped);
+        dropped.RegisterNotificationAfterWriteAttribute((o, aid, v) => { });
+    }
+
+    [Fact]
+    public void DroppedObjectTakesItsHandlersAlong()
+    {
+        Root root = new Root();
+        Object device = NewDevice(root);
+        RegisterAndDrop(root, device.RID.RID);
+        for (int i = 0; i < 2; i++)   // the handler outlives its finalized object by one collection
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+        Assert.True(device.SetVariable(new Aid(2), new Value(3)).Succeeded);
+        root.DeleteChildObject(device);
     }
 
     [Fact]
@@ -70,6 +94,26 @@ public class NotificationAndLockTests
         Assert.Equal(1, device.LockingCounterWriteLock);
         Assert.True(device.LockingReleaseWriteLock(strategy).Succeeded);
         Assert.False(device.LockingIsWriteLocked);
+
+        // Queued again, the strategy gets its second grant.
+        granted = false;
+        device.LockingTryAcquireWriteLock();
+        strategy.SetWriteLockCallback(() => granted = true);
+        Assert.Equal(ErrorCode.MessageLockPending, device.LockingAcquireWriteLock(strategy).Code);
+        device.LockingReleaseWriteLock();
+        Assert.True(granted);
+
+        // Each strategy releases only the kind of lock it holds.
+        Assert.Equal(ErrorCode.LockingStrategyNotInProgress, device.LockingReleaseReadLock(strategy).Code);
+        Assert.True(device.LockingIsWriteLocked);
+        Assert.True(device.LockingReleaseWriteLock(strategy).Succeeded);
+        LockingStrategy reader = new LockingStrategy();
+        Assert.True(device.LockingAcquireLockForDeletion(strategy).Succeeded);
+        Assert.True(device.LockingAcquireReadLock(reader).Succeeded);
+        Assert.True(device.LockingRemoveLockingStrategy(strategy).Succeeded);
+        Assert.False(device.LockingIsLockedForDeletion);
+        Assert.True(device.LockingIsReadLocked);
+        device.LockingReleaseReadLock(reader);
         root.DeleteChildObject(device);
     }
 

@@ -85,7 +85,7 @@ Entity** session_files(void* sessionWrapper)
 API void* root_ctor(void* self)
 {
     LOCK;
-    init(self, object_vtable, the_root());
+    init_object(self, object_vtable, the_root());
     static_cast<void**>(self)[3] = nullptr;
     return self;
 }
@@ -186,7 +186,7 @@ EXPORT("?GetClientSessionsContainer@Root@OMSpWrapper@@QEAAPEAVClientSessions@2@P
 API void* sessions_ctor(void* self)
 {
     LOCK;
-    init(self, object_vtable, new Sessions());
+    init_object(self, object_vtable, new Sessions());
     return self;
 }
 
@@ -271,7 +271,7 @@ static void* session_vtable[] = {
 API void* session_ctor(void* self)
 {
     LOCK;
-    init(self, session_vtable, nullptr);
+    init_object(self, session_vtable, nullptr);
     memset(static_cast<char*>(self) + 16, 0, 32);
     return self;
 }

@@ -18,7 +18,7 @@ struct Strategy : Entity {
     void* writeUser = nullptr;
     void (*readCb)(void*) = nullptr;
     void* readUser = nullptr;
-    std::vector<Node*> activeOn;   // objects whose lock it holds
+    std::vector<std::pair<Node*, int>> activeOn;   // objects whose lock it holds, and its kind
 };
 
 struct Guard : Entity {
@@ -53,27 +53,27 @@ bool can_grant(Node* n, int kind)
     return n->againstDeletion == 0 && n->writeLocks == 0 && n->readLocks == 0;
 }
 
-void take(Node* n, int kind)
+uint16_t& counter(Node* n, int kind)
 {
-    if (kind == WRITE)
-        n->writeLocks++;
-    else if (kind == READ)
-        n->readLocks++;
-    else
-        n->forDeletion++;
+    return kind == WRITE ? n->writeLocks : kind == READ ? n->readLocks : n->forDeletion;
 }
 
 void activate(Node* n, Strategy* s, int kind, bool callback)
 {
-    take(n, kind);
+    counter(n, kind)++;
     n->activeStrategies.push_back(retain(s));
-    s->activeOn.push_back(n);
+    s->activeOn.push_back({n, kind});
     if (!callback)
         return;
-    if (kind == READ && s->readCb)
-        s->readCb(s->readUser);
-    else if (kind != READ && s->writeCb)
-        s->writeCb(s->writeUser);
+    // A callback is called once; a new Set*Callback sets it again.
+    auto& cb = kind == READ ? s->readCb : s->writeCb;
+    void*& user = kind == READ ? s->readUser : s->writeUser;
+    void (*call)(void*) = cb;
+    void* arg = user;
+    cb = nullptr;
+    user = nullptr;
+    if (call)
+        call(arg);
 }
 
 // Hands the lock to the strategies that wait for it, in their order.
@@ -127,18 +127,20 @@ int64_t counted_release(Node* n, uint16_t& counter)
     return ok();
 }
 
-int64_t release_strategy(void* self, void* strategy, uint16_t Node::*counter)
+// A strategy releases the kind of lock it was granted, and no other.
+int64_t release_strategy(void* self, void* strategy, int kind)
 {
     Node* n = as<Node>(self);
     Strategy* s = as<Strategy>(strategy);
     if (!n || !s)
         return status(NullPointer, GenInvalidArgumentValue);
-    if (!is_active(n, s))
+    auto held = std::find(s->activeOn.begin(), s->activeOn.end(), std::make_pair(n, kind));
+    if (!is_active(n, s) || held == s->activeOn.end())
         return status(LockingStrategyNotInProgress, GenInvalidArgumentValue);
     n->activeStrategies.erase(std::find(n->activeStrategies.begin(), n->activeStrategies.end(), s));
-    s->activeOn.erase(std::find(s->activeOn.begin(), s->activeOn.end(), n));
-    if (n->*counter)
-        (n->*counter)--;
+    s->activeOn.erase(held);
+    if (counter(n, kind))
+        counter(n, kind)--;
     release(s);
     grant_waiting(n);
     return ok();
@@ -275,9 +277,9 @@ API int64_t lock_ReleaseReadLock(void* self)
 API int64_t lock_AcquireWriteLock(void* self, void* s) { LOCK; return acquire(self, s, WRITE); }
 API int64_t lock_AcquireReadLock(void* self, void* s) { LOCK; return acquire(self, s, READ); }
 API int64_t lock_AcquireLockForDeletion(void* self, void* s) { LOCK; return acquire(self, s, FOR_DELETION); }
-API int64_t lock_ReleaseWriteLockS(void* self, void* s) { LOCK; return release_strategy(self, s, &Node::writeLocks); }
-API int64_t lock_ReleaseReadLockS(void* self, void* s) { LOCK; return release_strategy(self, s, &Node::readLocks); }
-API int64_t lock_ReleaseLockForDeletionS(void* self, void* s) { LOCK; return release_strategy(self, s, &Node::forDeletion); }
+API int64_t lock_ReleaseWriteLockS(void* self, void* s) { LOCK; return release_strategy(self, s, WRITE); }
+API int64_t lock_ReleaseReadLockS(void* self, void* s) { LOCK; return release_strategy(self, s, READ); }
+API int64_t lock_ReleaseLockForDeletionS(void* self, void* s) { LOCK; return release_strategy(self, s, FOR_DELETION); }
 
 API int lock_IsStrategyActive(void* self, void* s)
 {
@@ -309,10 +311,10 @@ API int64_t lock_RemoveLockingStrategy(void* self, void* s)
             return ok();
         }
     }
-    if (!is_active(n, x))
-        return status(LockingStrategyNotInProgress, GenInvalidArgumentValue);
-    uint16_t Node::*counter = n->writeLocks ? &Node::writeLocks : n->readLocks ? &Node::readLocks : &Node::forDeletion;
-    return release_strategy(self, s, counter);
+    for (auto& held : x->activeOn)
+        if (held.first == n)
+            return release_strategy(self, s, held.second);
+    return status(LockingStrategyNotInProgress, GenInvalidArgumentValue);
 }
 
 API int lock_GetActiveLockingStrategy(void* self, void* s)

@@ -188,7 +188,7 @@ template <class T> uint8_t hand(void* target, T* e)
 API void* class_ctor(void* self)
 {
     LOCK;
-    init(self, object_vtable, nullptr);
+    init_object(self, object_vtable, nullptr);
     return self;
 }
 
@@ -311,7 +311,7 @@ EXPORT("?GetCompositionFromAid@Class@OMSpWrapper@@QEAAEIPEAVComposition@2@@Z", c
 API void* vartype_ctor(void* self)
 {
     LOCK;
-    init(self, object_vtable, nullptr);
+    init_object(self, object_vtable, nullptr);
     return self;
 }
 
@@ -437,7 +437,7 @@ EXPORT("?GetStructRID@VariableType@OMSpWrapper@@QEAAIXZ", vartype_GetStructRID)
 API void* assoc_ctor(void* self)
 {
     LOCK;
-    init(self, object_vtable, nullptr);
+    init_object(self, object_vtable, nullptr);
     return self;
 }
 
@@ -535,7 +535,7 @@ EXPORT("?ComposedClassRID@Composition@OMSpWrapper@@QEAAIXZ", comp_ComposedClassR
 API void* struct_ctor(void* self)
 {
     LOCK;
-    init(self, object_vtable, nullptr);
+    init_object(self, object_vtable, nullptr);
     return self;
 }
 

@@ -23,6 +23,12 @@ void init(void* self, void** vtable, Entity* e)
     inst->ent = retain(e);
 }
 
+void init_object(void* self, void** vtable, Entity* e)
+{
+    init(self, vtable, e);
+    static_cast<ObjectInst*>(self)->listeners = nullptr;
+}
+
 std::recursive_mutex& big_lock()
 {
     static std::recursive_mutex m;
@@ -252,11 +258,12 @@ int64_t create_child(void* self, uint32_t classRid, void* target, void* compWrap
     n->flags = (flag && flag->dontMakePersistent ? 0 : FLAG_PERSISTENT) | (flag && flag->nativePlugged ? FLAG_NATIVE_PLUGGED : 0) |
                (flag ? flag->userFlags : 0);
     retain(n);
+    register_rid(n, rid);   // before the after-add notifications, which may look the RID up
     r = insert_child(parent, n, comp, placement);
-    if (!failed(r)) {
-        register_rid(n, rid);
+    if (!failed(r))
         assign(target, n);
-    }
+    else
+        registry().erase(rid);
     release(n);
     return r;
 }
@@ -341,18 +348,32 @@ void* si::object_vtable[] = {(void*)obj_SetObject, (void*)obj_SetObject};
 API void* obj_ctor(void* self)
 {
     LOCK;
-    init(self, object_vtable, nullptr);
+    init_object(self, object_vtable, nullptr);
     return self;
 }
 
 API void* obj_cctor(void* self, void* other)
 {
     LOCK;
-    init(self, static_cast<Inst*>(other)->vfptr, ent(other));
+    init_object(self, static_cast<Inst*>(other)->vfptr, ent(other));
     return self;
 }
 
-API void obj_dtor(void* self, int) { LOCK; assign(self, nullptr); }
+// The wrapper lets go of its entity and takes back the notifications registered through it.
+API void obj_dtor(void* self, int)
+{
+    LOCK;
+    ObjectInst* w = static_cast<ObjectInst*>(self);
+    for (size_t i = 0; w->listeners && i < w->listeners->size(); i++) {
+        Listener& l = (*w->listeners)[i];
+        auto& list = l.node->callbacks[l.kind];
+        list.erase(std::remove(list.begin(), list.end(), l.cb), list.end());
+        release(l.node);
+    }
+    delete w->listeners;
+    w->listeners = nullptr;
+    assign(self, nullptr);
+}
 API void obj_Shallowcopyobject(void* dst, void* src) { LOCK; assign(dst, ent(src)); }
 API void obj_DeleteUnmanagedObject(void* obj) { LOCK; free(obj); }
 
@@ -1007,10 +1028,23 @@ static int64_t reg(void* self, int kind, void* cb, bool add)
         return status(NullPointer, GenInvalidArgumentValue);
     auto& list = n->callbacks[kind];
     auto it = std::find(list.begin(), list.end(), cb);
-    if (add && it == list.end())
+    ObjectInst* w = static_cast<ObjectInst*>(self);
+    if (add && it == list.end()) {
         list.push_back(cb);
-    if (!add && it != list.end())
+        if (!w->listeners)
+            w->listeners = new std::vector<Listener>();
+        w->listeners->push_back({static_cast<Node*>(retain(n)), kind, cb});
+    }
+    if (!add && it != list.end()) {
         list.erase(it);
+        std::vector<Listener>* mine = w->listeners;
+        for (size_t i = 0; mine && i < mine->size(); i++)
+            if ((*mine)[i].node == n && (*mine)[i].kind == kind && (*mine)[i].cb == cb) {
+                mine->erase(mine->begin() + i);
+                release(n);
+                break;
+            }
+    }
     return ok();
 }
 

@@ -40,6 +40,21 @@ struct Inst {
     Entity* ent;
 };
 
+struct Node;
+struct Listener {
+    Node* node;   // counted
+    int kind;
+    void* cb;
+};
+
+// The Object family's wrappers carry, after the entity, the notifications registered through them
+// (m_notification_list_ptr); they go when the wrapper is destroyed.
+struct ObjectInst : Inst {
+    std::vector<Listener>* listeners;
+};
+
+void init_object(void* self, void** vtable, Entity* e);   // init, with no notifications yet
+
 inline Entity* ent(void* self) { return self ? static_cast<Inst*>(self)->ent : nullptr; }
 template <class T> T* as(void* self) { return dynamic_cast<T*>(ent(self)); }
 

@@ -168,7 +168,7 @@ uint8_t give(const std::string& s, uint8_t** out, uint32_t* len)
 }
 }  // namespace
 
-API void* rec_ctor(void* self) { LOCK; init(self, object_vtable, nullptr); return self; }
+API void* rec_ctor(void* self) { LOCK; init_object(self, object_vtable, nullptr); return self; }
 
 // A container the caller creates holds no extensions.
 API int64_t rec_GetResponseExtensions(void* self, void** extensions, int32_t* len)
@@ -179,7 +179,7 @@ API int64_t rec_GetResponseExtensions(void* self, void** extensions, int32_t* le
     return ok();
 }
 
-API void* re_ctor(void* self) { LOCK; init(self, object_vtable, new RespExt()); return self; }
+API void* re_ctor(void* self) { LOCK; init_object(self, object_vtable, new RespExt()); return self; }
 API void re_DeleteUnmanagedObject(void* p) { LOCK; if (p) { assign(p, nullptr); free(p); } }
 API void re_ReleaseString(uint8_t* p) { LOCK; free(p); }
 

@@ -62,7 +62,7 @@ uint32_t* copy_address(const Ref& r, uint32_t* count)
 
 }  // namespace
 
-API void* sub_ctor(void* self) { LOCK; init(self, object_vtable, new Sub()); return self; }
+API void* sub_ctor(void* self) { LOCK; init_object(self, object_vtable, new Sub()); return self; }
 
 API int64_t sub_AddAttributeReference(void* self, uint32_t* handle, uint32_t rid, uint32_t aid, uint32_t container, uint8_t mode, uint64_t userId, uint32_t crc)
 {

@@ -84,7 +84,7 @@ static TextLibNode* new_text_library()
 API void* tl_ctor(void* self)
 {
     LOCK;
-    init(self, object_vtable, new_text_library());
+    init_object(self, object_vtable, new_text_library());
     return self;
 }
 
@@ -92,7 +92,7 @@ API void* tl_ctor(void* self)
 API void* tl_ctor_native(void* self, void* textLibrary)
 {
     LOCK;
-    init(self, object_vtable, ent(textLibrary));
+    init_object(self, object_vtable, ent(textLibrary));
     return self;
 }
 

@@ -182,7 +182,7 @@ void* make(void* self, int32_t structureType)
     TypeInfoEnt* t = new TypeInfoEnt();
     t->isStruct = true;
     t->structureType = structureType;
-    init(self, ti_vtable, t);
+    init_object(self, ti_vtable, t);
     return self;
 }
 
@@ -371,7 +371,7 @@ struct SortMode : Entity {
 };
 }  // namespace
 
-API void* tic_ctor(void* self) { LOCK; init(self, object_vtable, new SortMode()); return self; }
+API void* tic_ctor(void* self) { LOCK; init_object(self, object_vtable, new SortMode()); return self; }
 API uint32_t tic_GetMemberSortMode(void* self) { LOCK; SortMode* s = as<SortMode>(self); return s ? s->mode : 0; }
 API int64_t tic_SetMemberSortMode(void* self, uint32_t mode)
 {
