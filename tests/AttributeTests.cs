@@ -50,6 +50,20 @@ public class AttributeTests
         Assert.Equal(b.RID.RID, rid.RID);
         Assert.True(a.RemoveLink(b, Partner).Succeeded);
 
+        // A passive link (AID 0) is kept on the source only.
+        Assert.True(a.AddLink(b).Succeeded);
+        Assert.Equal(ErrorCode.DuplicateLink, a.AddLink(b).Code);
+        Assert.True(a.GetLink(new Aid(0), link).Succeeded);
+        link.GetValue(0, ref target);
+        target.GetValue(ref rid);
+        Assert.Equal(b.RID.RID, rid.RID);
+        Iterator links = new Iterator();
+        Assert.True(links.InitLinkIterator(a, new AssociationEnd()).Succeeded);
+        Assert.Equal(b.RID.RID, links.CurrentObject.RID.RID);
+        Assert.True(b.GetLink(new Aid(22), link).Succeeded);
+        Assert.Equal(0u, link.ElementCount);
+        Assert.True(a.RemoveLink(b).Succeeded);
+
         root.DeleteChildObject(a);
         root.DeleteChildObject(b);
     }
@@ -65,7 +79,14 @@ public class AttributeTests
         Assert.Equal(ErrorCode.LinkNotFound, a.RemoveLink(b, Partner).Code);
         Assert.True(a.AddLink(b, Partner).Succeeded);
         Assert.Equal(ErrorCode.DuplicateLink, a.AddLink(b, Partner).Code);
+        // a's Partner end holds one link at most, also when the link is made from the far end.
+        Object c = NewDevice(root);
+        Assert.Equal(ErrorCode.CardinalityOverflow, c.AddLink(a, new Aid(22)).Code);
+        Value link = new Value();
+        c.GetLink(new Aid(22), link);
+        Assert.Equal(0u, link.ElementCount);
         root.DeleteChildObject(a);
         root.DeleteChildObject(b);
+        root.DeleteChildObject(c);
     }
 }

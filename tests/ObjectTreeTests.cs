@@ -49,6 +49,10 @@ public class ObjectTreeTests
         root.CreateChildObject(new Rid(Device), ref other);
         Assert.Equal(ErrorCode.ObjectNotFound, device.DeleteChildObject(other).Code);
         Assert.Equal(ErrorCode.ObjectNotFound, root.GetObjectFromID(0x7FFF, ref found).Code);
+        Object copy = null;
+        device.Duplicate(ref copy, false);
+        Assert.Equal(ErrorCode.InvalidArgumentValue, root.AddObject(copy, new ObjectPlacement { NewPosition = PlacementHint.PlacementAddBeforeChild }, null).Code);
+        Assert.Equal(ErrorCode.ObjectNotFound, root.GetObjectFromID(copy.RID.RID, ref found).Code);
         Assert.True(root.DeleteChildObject(device).Succeeded);
         Assert.True(root.DeleteChildObject(other).Succeeded);
     }

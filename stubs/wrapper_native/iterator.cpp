@@ -95,9 +95,9 @@ API int64_t iter_InitLink(void* self, void* obj, void* assoc, int)
     AssocDef* a = as<AssocDef>(assoc);
     Iter* it = iter_of(self);
     it->clear();
-    if (!n || !a)
+    if (!n || !assoc)
         return not_found();
-    for (uint32_t rid : n->links[a->aid])
+    for (uint32_t rid : n->links[a ? a->aid : 0])   // an end with no definition: AID 0, passive links
         if (Node* target = find_object(rid))
             it->add(target);
     return ok();

@@ -217,7 +217,8 @@ int64_t check_child(Node* parent, uint32_t classRid, AssocDef* wanted, AssocDef*
     return ok();
 }
 
-int64_t insert_child(Node* parent, Node* child, AssocDef* comp, void* placementWrapper)
+// Where a placement puts a new child among parent's children.
+int64_t position(Node* parent, void* placementWrapper, size_t* index)
 {
     Placement* p = placementWrapper ? static_cast<Placement*>(placementWrapper) : nullptr;
     int hint = p ? p->hint : LAST_CHILD;
@@ -232,7 +233,17 @@ int64_t insert_child(Node* parent, Node* child, AssocDef* comp, void* placementW
         if (hint == AFTER_CHILD)
             ++pos;
     }
-    parent->children.insert(pos, static_cast<Node*>(retain(child)));
+    *index = pos - parent->children.begin();
+    return ok();
+}
+
+int64_t insert_child(Node* parent, Node* child, AssocDef* comp, void* placementWrapper)
+{
+    size_t index = 0;
+    int64_t r = position(parent, placementWrapper, &index);
+    if (failed(r))
+        return r;
+    parent->children.insert(parent->children.begin() + index, static_cast<Node*>(retain(child)));
     child->parent = parent;
     child->comp = comp;
     notify(child, N_AFTER_ADD);
@@ -429,12 +440,12 @@ API int64_t obj_AddObject(void* self, void* obj, void* placement, void* comp, vo
         return status(ObjectAlreadyInTree, GenInvalidPlacement);
     AssocDef* c = nullptr;
     int64_t r = check_child(parent, n->cls->rid, comp ? as<AssocDef>(comp) : nullptr, &c);
-    if (failed(r))
-        return r;
-    r = register_subtree(n);
-    if (failed(r))
-        return r;
-    return insert_child(parent, n, c, placement);
+    size_t index = 0;
+    if (!failed(r))
+        r = position(parent, placement, &index);   // a refused placement leaves no RIDs behind
+    if (!failed(r))
+        r = register_subtree(n);
+    return failed(r) ? r : insert_child(parent, n, c, placement);
 }
 
 API int64_t obj_DeleteChildObject(void* self, void* obj, void*, void*)
@@ -884,6 +895,22 @@ EXPORT("?SetMultiVariables@Object@OMSpWrapper@@QEAA_JIQEAIPEAPEAVValue@2@PEAVOCB
 
 // ---- links ---------------------------------------------------------------------------------------
 
+namespace {
+
+// A new link from n to rid over a (none for a passive link): not there yet, and within a's
+// cardinality.
+int64_t can_link(Node* n, AssocDef* a, uint32_t aid, uint32_t rid)
+{
+    auto& targets = n->links[aid];
+    if (std::find(targets.begin(), targets.end(), rid) != targets.end())
+        return status(DuplicateLink, GenObjectOrAttributeAlreadyExist);
+    if (a && targets.size() >= a->maxCard)
+        return status(CardinalityOverflow, GenCardinalityOverflow);
+    return ok();
+}
+
+}  // namespace
+
 API int64_t obj_AddLink(void* self, void* dst, uint32_t aid, void*)
 {
     LOCK;
@@ -891,20 +918,22 @@ API int64_t obj_AddLink(void* self, void* dst, uint32_t aid, void*)
     Node* d = as<Node>(dst);
     if (!n || !d)
         return not_found();
-    AssocDef* a = find_assoc(n->cls, aid);
-    if (!a || a->composition)
+    // AID 0 is a passive link: kept on the source only, with no far end and no association end.
+    AssocDef* a = aid ? find_assoc(n->cls, aid) : nullptr;
+    if (aid && (!a || a->composition))
         return no_attribute();
-    if (!is_kind_of(d->cls->rid, a->target))
+    if (a && !is_kind_of(d->cls->rid, a->target))
         return status(ClassNotAllowed, GenClassNotAllowed);
-    auto& targets = n->links[aid];
-    if (std::find(targets.begin(), targets.end(), d->rid) != targets.end())
-        return status(DuplicateLink, GenObjectOrAttributeAlreadyExist);
-    if (targets.size() >= a->maxCard)
-        return status(CardinalityOverflow, GenCardinalityOverflow);
-    targets.push_back(d->rid);
-    if (a->opposite)
+    int64_t r = can_link(n, a, aid, d->rid);
+    if (!failed(r) && a && a->opposite)
+        r = can_link(d, a->opposite, a->opposite->aid, n->rid);   // the far end has its limits too
+    if (failed(r))
+        return r;
+    n->links[aid].push_back(d->rid);
+    if (a && a->opposite)
         d->links[a->opposite->aid].push_back(n->rid);
-    notify(n, N_AFTER_ADD_LINK, d, a);
+    if (a)
+        notify(n, N_AFTER_ADD_LINK, d, a);
     return ok();
 }
 
@@ -915,27 +944,28 @@ API int64_t obj_RemoveLink(void* self, void* dst, uint32_t aid, void*)
     Node* d = as<Node>(dst);
     if (!n || !d)
         return not_found();
-    AssocDef* a = find_assoc(n->cls, aid);
+    AssocDef* a = aid ? find_assoc(n->cls, aid) : nullptr;
     auto& targets = n->links[aid];
     auto it = std::find(targets.begin(), targets.end(), d->rid);
-    if (!a || it == targets.end())
+    if ((aid && !a) || it == targets.end())
         return status(LinkNotFound, GenNotLinked);
-    notify(n, N_BEFORE_REMOVE_LINK, d, a);
+    if (a)
+        notify(n, N_BEFORE_REMOVE_LINK, d, a);
     targets.erase(it);
-    if (a->opposite) {
+    if (a && a->opposite) {
         auto& back = d->links[a->opposite->aid];
         back.erase(std::remove(back.begin(), back.end(), n->rid), back.end());
     }
     return ok();
 }
 
-// The RIDs an association links to, as a dynamic array of RID values.
+// The RIDs an association (AID 0: the passive links) links to, as a dynamic array of RID values.
 API int64_t obj_GetLink(void* self, uint32_t aid, void* value)
 {
     LOCK;
     Node* n = as<Node>(self);
-    AssocDef* a = n ? find_assoc(n->cls, aid) : nullptr;
-    if (!a || a->composition || !value)
+    AssocDef* a = n && aid ? find_assoc(n->cls, aid) : nullptr;
+    if (!n || (aid && (!a || a->composition)) || !value)
         return no_attribute();
     Val* v = val_of(value);
     v->clear();
