@@ -66,6 +66,9 @@ public class BrowseTests
 
         VariableType mode = device.GetVariableTypeFromAid(new Aid(4));
         Assert.Equal(new[] { 0, 1, 2 }, mode.EnumValues);
+        // Special flags are selected by negative numbers, not masks; the built-in metamodel sets none.
+        Assert.True(mode.FlagVariableApplicationReadable);
+        Assert.False(mode.FlagEncryption || mode.FlagVariableDownloadOnly || mode.FlagVariableChangableInErrorState || mode.FlagTransactional);
         VariableType position = device.GetVariableTypeFromAid(new Aid(5));
         Assert.Equal(8u, position.GetStruct().StructLength);
         Assert.Equal("Y", device.GetVariableTypeFromLIDPath(new uint[] { 5, 2 }, root).Name);

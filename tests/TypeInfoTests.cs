@@ -39,6 +39,15 @@ public class TypeInfoTests
         Assert.True(ps.CalculateCRC(new uint[] { 2 }, ref crc1).Succeeded);
         Assert.True(ps.CalculateCRC(new uint[] { 3 }, ref crc2).Succeeded);
         Assert.NotEqual(crc1, crc2);
+        // A member's CRC follows its description, and V2 has its own.
+        PlainStructure other = new PlainStructure();
+        other.AddMember(new PlainStructure.Scalar("speed", 1, SoftDataType.sdt_Int, true, true, false, false, At(0)));
+        uint v1 = 0, v2 = 0, otherV1 = 0;
+        Assert.True(ps.CalculateCRC(new uint[] { 1 }, ref v1).Succeeded);
+        Assert.True(ps.CalculateCRC_V2(new uint[] { 1 }, ref v2).Succeeded);
+        Assert.True(other.CalculateCRC(new uint[] { 1 }, ref otherV1).Succeeded);
+        Assert.NotEqual(v1, otherV1);
+        Assert.NotEqual(v1, v2);
         Assert.False(ps.CanChangeStructureType);
     }
 

@@ -319,6 +319,8 @@ API int vartype_GetFlag(void* self, int64_t mask)
 {
     LOCK;
     VarDef* v = as<VarDef>(self);
+    if (mask < 0)
+        return 0;   // the special flags (-1..-4): the built-in metamodel sets none of them
     return v && (v->flags & mask) != 0;
 }
 

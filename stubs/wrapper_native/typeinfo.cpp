@@ -91,11 +91,15 @@ uint32_t element_bytes(const Member& m)
 
 uint32_t member_crc(const Member& m, bool v2)
 {
-    uLong crc = crc32(v2 ? 0x5632 : 0L, Z_NULL, 0);
-    crc = crc32(crc, (const Bytef*)m.name.data(), (uInt)m.name.size());
+    // V2 starts from its own seed. crc32 with a null buffer gives 0 whatever it was handed, so
+    // empty parts are left out.
+    uLong crc = v2 ? 0x5632 : 0L;
+    if (!m.name.empty())
+        crc = crc32(crc, (const Bytef*)m.name.data(), (uInt)m.name.size());
     uint32_t fields[] = {m.lid, (uint32_t)m.sdt, m.additionalInfo, m.dim, m.vtSmallType, m.instanceFlags};
     crc = crc32(crc, (const Bytef*)fields, sizeof fields);
-    crc = crc32(crc, (const Bytef*)m.counts.data(), (uInt)(m.counts.size() * 4));
+    if (!m.counts.empty())
+        crc = crc32(crc, (const Bytef*)m.counts.data(), (uInt)(m.counts.size() * 4));
     return (uint32_t)crc;
 }
 

@@ -12,7 +12,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// <summary>
 		/// Creates no wrapper: the derived class sets its own.
 		/// </summary>
-		public FirstLevelTypeInfo() : base((OMSpWrapper.TypeInfo)null)
+		protected FirstLevelTypeInfo() : base((OMSpWrapper.TypeInfo)null)
 		{
 		}
 

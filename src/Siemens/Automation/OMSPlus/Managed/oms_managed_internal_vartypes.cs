@@ -207,11 +207,12 @@ namespace Siemens.Automation.OMSPlus.Managed
 
 				if (Name != null)
 				{
-					// The length below comes from this buffer; subtracting 1 assumes StringToUTF8
-					// adds a terminator, e.g. "ab" gives 3 bytes and NameLen 2.
+					// The name is copied into unmanaged memory, as LowerBounds and Counts are, until
+					// FreeMemory. The length leaves out the terminator that StringToUTF8 adds, e.g.
+					// "ab" gives 3 bytes and NameLen 2.
 					byte[] buffer = Value.StringToUTF8(Name);
-					fixed (byte* p = Value.StringToUTF8(Name))
-						wm.Name = p;
+					wm.Name = (byte*)Marshal.AllocHGlobal(buffer.Length).ToPointer();
+					Marshal.Copy(buffer, 0, (IntPtr)wm.Name, buffer.Length);
 
 					wm.NameLen = (uint)(buffer.Length - 1);
 				}
@@ -259,6 +260,9 @@ namespace Siemens.Automation.OMSPlus.Managed
 		{
 			// Frees only when the managed arrays are non-null, matching the allocations made in
 			// CopyOut; the managed arrays must not be changed between the two calls.
+			if (Name != null)
+				Marshal.FreeHGlobal(wm.__Instance.Name);
+
 			if (LowerBounds != null)
 				Marshal.FreeHGlobal(wm.__Instance.LowerBounds);
 
