@@ -28,6 +28,33 @@ public class TextLibraryTests
     }
 
     [Fact]
+    public void MultiLanguageEntryKeepsEveryLanguageWhole()
+    {
+        Root root = new Root();
+        TextContainer container = new TextContainer();
+        container.Initialize(root);
+        var entries = new TextLibMultiLanguageEntry();
+        entries.Add(0x0407, "Motor überhitzt");
+        entries.Add(0x0411, "温度");
+        Assert.True(container.Add(TextLibraryType.TextListLib, new TextLibraryKey(new uint[] { 3 }, 4), entries).Succeeded);
+        uint size = 0;
+        container.GetTextsSize(ref size, 1);
+        Assert.Equal(2u * (4 + 4 + 2) + 16 + 6, size);
+        Assert.True(container.CreateObjectsTree().Succeeded);
+        Object library = null;
+        uint german = TextContainer.createRid(0x0407, TextLibraryType.TextListLib);
+        Assert.True(root.GetObjectFromID(german, ref library).Succeeded);
+        Assert.True(root.GetObjectFromID(TextContainer.createRid(0x0411, TextLibraryType.TextListLib), ref library).Succeeded);
+
+        // A delete by key words removes the texts whatever their range, and emptied libraries go.
+        container.Delete(TextLibraryType.TextListLib, new TextLibraryKey(new uint[] { 3 }, 1));
+        container.GetTextsSize(ref size, 1);
+        Assert.Equal(0u, size);
+        Assert.True(container.CreateObjectsTree().Succeeded);
+        Assert.Equal(ErrorCode.ObjectNotFound, root.GetObjectFromID(german, ref library).Code);
+    }
+
+    [Fact]
     public unsafe void RidRoundTrip()
     {
         ushort lcid = 0;

@@ -1,6 +1,6 @@
 // Stand-in for wrapper_native (see stand_in.h): text libraries and text containers. A container
-// keeps the texts it is given per library type, language and key; CreateObjectsTree makes one
-// text library object per type and language under the object the container was initialized
+// keeps the texts it is given per library type, language and key words; CreateObjectsTree makes
+// one text library object per type and language under the object the container was initialized
 // with, with the RID that createRid gives.
 #include "stand_in.h"
 
@@ -12,8 +12,12 @@ const uint32_t RID_ALARM_TEXT_LIB = 0x8A360000, RID_TEXT_LISTS_LIB = 0x8A370000;
 const uint32_t TEXT_LIBRARY_CLASS = 0x500;
 const int TextLib_Not_Initialized = -403;
 
-typedef std::pair<std::vector<uint32_t>, uint32_t> Key;   // key words, range size
-typedef std::map<Key, std::vector<uint8_t>> Texts;
+struct Text {
+    uint32_t range = 0;   // range size
+    std::vector<uint8_t> data;
+};
+typedef std::vector<uint32_t> Key;   // key words: a text's range is no part of its key
+typedef std::map<Key, Text> Texts;
 
 // A text library object: an object of the tree holding its texts.
 struct TextLibNode : Node {
@@ -51,7 +55,14 @@ struct MultiRec {   // layout of the binding TextLibMultiLanguageEntry
     void* tled;     // a TextLibraryEntryData
 };
 
-Key key_of(const uint32_t* key, uint16_t len, uint32_t range) { return {std::vector<uint32_t>(key, key + (key ? len : 0)), range}; }
+Key key_of(const uint32_t* key, uint16_t len) { return Key(key, key + (key ? len : 0)); }
+
+void put(Texts& texts, const uint32_t* key, uint16_t len, uint32_t range, const uint8_t* data, uint16_t dataLen)
+{
+    Text& t = texts[key_of(key, len)];
+    t.range = range;
+    t.data.assign(data, data + (data ? dataLen : 0));
+}
 
 uint32_t align(uint32_t n, uint32_t a) { return a > 1 ? (n + a - 1) / a * a : n; }
 
@@ -60,7 +71,7 @@ uint32_t size_of(const Texts& texts, uint32_t alignment, bool trim)
 {
     uint32_t total = 0;
     for (auto& t : texts) {
-        uint32_t n = (uint32_t)(t.first.first.size() * 4 + 4 + 2 + t.second.size());
+        uint32_t n = (uint32_t)(t.first.size() * 4 + 4 + 2 + t.second.data.size());
         total += trim ? n : align(n, alignment);
     }
     return total;
@@ -118,7 +129,7 @@ API int64_t tl_SetTexts(void* self, void** entries, uint32_t count)
         EntryRec* e = static_cast<EntryRec*>(entries[i]);
         if (!e || e->keyLength != t->keySizes.size())
             return status(InvalidArgumentValue, GenInvalidArgumentValue);
-        t->texts[key_of(e->key, e->keyLength, e->range)].assign(e->data, e->data + (e->data ? e->dataLen : 0));
+        put(t->texts, e->key, e->keyLength, e->range, e->data, e->dataLen);
     }
     return ok();
 }
@@ -173,7 +184,7 @@ API int64_t tc_AddMulti(void* self, uint8_t type, void* key, void* entries)
     if (!c || !k || !m || !m->tled)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
     DataRec* d = static_cast<DataRec*>(m->tled);
-    c->texts[{type, m->lcid}][key_of(k->key, k->keyLength, k->range)].assign(d->data, d->data + (d->data ? d->dataLen : 0));
+    put(c->texts[{type, m->lcid}], k->key, k->keyLength, k->range, d->data, d->dataLen);
     return ok();
 }
 
@@ -184,7 +195,7 @@ API int64_t tc_Add(void* self, uint16_t lcid, uint8_t type, void* entry)
     EntryRec* e = static_cast<EntryRec*>(entry);
     if (!c || !e)
         return status(InvalidArgumentValue, GenInvalidArgumentValue);
-    c->texts[{type, lcid}][key_of(e->key, e->keyLength, e->range)].assign(e->data, e->data + (e->data ? e->dataLen : 0));
+    put(c->texts[{type, lcid}], e->key, e->keyLength, e->range, e->data, e->dataLen);
     return ok();
 }
 
@@ -198,7 +209,7 @@ API void tc_Delete(void* self, uint8_t type, void* key)
         return;
     for (auto& lib : c->texts)
         if (lib.first.first == type)
-            lib.second.erase(key_of(k->key, k->keyLength, k->range));
+            lib.second.erase(key_of(k->key, k->keyLength));
 }
 
 API int64_t tc_GetTextsSize(void* self, uint32_t* size, uint32_t mallocAlign)
@@ -226,10 +237,13 @@ API int64_t tc_CreateObjectsTree(void* self)
     if (!c || !c->object)
         return not_initialized();
     for (auto& lib : c->texts) {
-        if (lib.second.empty())
-            continue;
         uint32_t rid = tc_createRid(lib.first.second, lib.first.first);
         TextLibNode* t = dynamic_cast<TextLibNode*>(find_object(rid));
+        if (lib.second.empty()) {   // a language with no texts left has no library object
+            if (t)
+                remove_subtree(t);
+            continue;
+        }
         if (!t) {
             if (find_object(rid))
                 return status(ObjectExistsWithSameID, GenObjectOrAttributeAlreadyExist);
@@ -239,7 +253,7 @@ API int64_t tc_CreateObjectsTree(void* self)
             register_rid(t, rid);
         }
         t->texts = lib.second;
-        uint32_t words = lib.second.begin()->first.first.size();
+        uint32_t words = lib.second.begin()->first.size();
         t->keySizes.assign(words ? words : 1, 32);
     }
     return ok();

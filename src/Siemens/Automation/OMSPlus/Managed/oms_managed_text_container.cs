@@ -43,27 +43,15 @@ using OMSp_managed_linux.OMSpWrapper;
          }
          return err;
      }
-     internal void CopyOut(ref OMSp_managed_linux.OMSpWrapper.TextLibMultiLanguageEntry wentries)
-     {        
-        System.Collections.IDictionaryEnumerator IE;
-        IE = this.GetEnumerator();
-        int i = 0;
-        while (IE.MoveNext()) 
-        { 
-            CopyOut(ref wentries, IE.Key, IE.Value);
-            i++;
-        }
-     }
      /// <summary>
-     /// The wrapper receives a raw pointer into the entry's unmanaged buffer. The entry must not be
-     /// disposed until the native Add that uses it has returned.
+     /// Fills the record of one language. The wrapper receives a raw pointer into the entry's
+     /// unmanaged buffer. The entry must not be disposed until the native Add that uses it has
+     /// returned; the caller disposes the data record made here.
      /// </summary>
-     private unsafe void CopyOut(ref OMSp_managed_linux.OMSpWrapper.TextLibMultiLanguageEntry wentries,
-                                 object Key,
-                                 object value)
+     internal unsafe void CopyOut(ref OMSp_managed_linux.OMSpWrapper.TextLibMultiLanguageEntry wentries,
+                                 ushort lcid,
+                                 TextLibraryEntryData v)
      {
-          TextLibraryEntryData v = (TextLibraryEntryData)value;
-          ushort lcid = (ushort)Key;
           wentries.Mlcid = lcid;
           wentries.Mtled = new OMSp_managed_linux.OMSpWrapper.TextLibraryEntryData();
           wentries.Mtled.MData = v.getData();
@@ -142,15 +130,22 @@ using OMSp_managed_linux.OMSpWrapper;
                                               "D:\\2427\\19371\\Sources\\_SrcComponents\\OMSP\\omsp\\oms\\source\\OMSp_managed_linux\\src\\oms_managed_text_container.cs", 
                                               130);
         }
-        // The wrapper key and entries are disposed right after the native Add, whatever its
-        // result.
+        // One native Add per language, each with its own record, which is disposed right after
+        // its call, whatever its result; the first failure ends the adding.
         OMSp_managed_linux.OMSpWrapper.TextLibraryKey wkey = new OMSp_managed_linux.OMSpWrapper.TextLibraryKey();
         key.CopyOut (ref wkey);
-        OMSp_managed_linux.OMSpWrapper.TextLibMultiLanguageEntry wentries = new OMSp_managed_linux.OMSpWrapper.TextLibMultiLanguageEntry();
-        entries.CopyOut (ref wentries);
-        long er = WrapperTextContainer.Add((Byte)type, wkey, wentries);
+        long er = 0;
+        foreach (KeyValuePair<ushort, TextLibraryEntryData> language in entries)
+        {
+            OMSp_managed_linux.OMSpWrapper.TextLibMultiLanguageEntry wentries = new OMSp_managed_linux.OMSpWrapper.TextLibMultiLanguageEntry();
+            entries.CopyOut (ref wentries, language.Key, language.Value);
+            er = WrapperTextContainer.Add((Byte)type, wkey, wentries);
+            wentries.Mtled.Dispose();
+            wentries.Dispose();
+            if (new Error(er).Failed)
+                break;
+        }
         wkey.Dispose();
-        wentries.Dispose();
         return new Error(er);
      }
      public Error Add(ushort lcid, 
@@ -319,11 +314,12 @@ public class TextLibraryEntryData : IDisposable
         clearData();
         if (text != null)
         {
-           // Only the UTF-8 bytes are copied; no terminator is appended.
+           // The UTF-8 bytes are copied with the terminator that StringToUTF8 adds; the length
+           // counts the bytes without it.
            Byte[] strb = Value.StringToUTF8(text);
            mData = (Byte*)Marshal.AllocHGlobal(strb.Length).ToPointer();
            Marshal.Copy(strb, 0, (IntPtr)mData,strb.Length);
-           mDataLen = (ushort)text.Length;
+           mDataLen = (ushort)(strb.Length - 1);
         }
     }
 
