@@ -71,6 +71,30 @@ public class RemoteFileAccessTests
     }
 
     [Fact]
+    public void SessionsToOneAddressShareTheDevicesFiles()
+    {
+        Root root = new Root();
+        ClientSession first, second;
+        RemoteFileAccess a = Open(root, out first), b = Open(root, out second);
+        uint handle = 0, written = 0;
+        a.OpenFile("shared.bin", RemoteFileAccess.FileAccessMode.CreateAccess, ref handle);
+        a.WriteFile(handle, new byte[] { 1, 2, 3 }, 3, 0, ref written);
+        root.ClientSessionContainer.DestroySession(ref first);
+
+        Assert.True(b.OpenFile("shared.bin", RemoteFileAccess.FileAccessMode.WriteAccess, ref handle).Succeeded);
+        byte[] data = null;
+        Assert.True(b.ReadFileCB(handle, uint.MaxValue, 0, (r, d) => data = d).Succeeded);
+        Assert.Equal(new byte[] { 1, 2, 3 }, data);
+        // A deleted file stays deleted, also for a handle opened before.
+        Assert.True(b.DeleteFile("shared.bin").Succeeded);
+        Assert.Equal(ErrorCode.FileNotFound, b.WriteFile(handle, new byte[] { 4 }, 1, 0, ref written).Code);
+        Assert.Equal(ErrorCode.FileNotFound, b.OpenFile("shared.bin", RemoteFileAccess.FileAccessMode.ReadAccess, ref handle).Code);
+        b.CreateDir("shared");
+        Assert.Equal(ErrorCode.ObjectExistsWithSameID, b.OpenFile("shared", RemoteFileAccess.FileAccessMode.CreateAccess, ref handle).Code);
+        root.ClientSessionContainer.DestroySession(ref second);
+    }
+
+    [Fact]
     public void FileSystemErrors()
     {
         Root root = new Root();

@@ -30,9 +30,6 @@ struct Session : Entity {
     bool hasLocal = false;
     uint8_t proxyPolicy = 0;
     Session* parent = nullptr;  // set for a virtual session
-    Entity* files = nullptr;    // the device's file system that this session sees (rfa.cpp)
-
-    ~Session() override { release(files); }
 };
 
 struct Sessions : Entity {
@@ -72,10 +69,12 @@ Sessions::~Sessions()
 
 namespace si {
 
+// The file system (rfa.cpp) belongs to the device: every session to its address sees it.
 Entity** session_files(void* sessionWrapper)
 {
+    static std::map<std::string, Entity*> devices;
     Session* s = as<Session>(sessionWrapper);
-    return s ? &s->files : nullptr;
+    return s ? &devices[s->remote.text()] : nullptr;
 }
 
 }  // namespace si

@@ -1,6 +1,6 @@
 // Stand-in for wrapper_native (see stand_in.h): remote file access. It stands for the device's
-// file system: files and folders of each session are kept in memory as they are written,
-// renamed and deleted. The callback forms do the same work and then call the caller's delegate.
+// file system: files and folders of each device, which all sessions to its address share, are
+// kept in memory as they are written, renamed and deleted. The callback forms do the same work and then call the caller's delegate.
 #include "stand_in.h"
 
 #include <ctime>
@@ -102,6 +102,8 @@ int64_t do_open(void* self, const uint8_t* p, uint32_t len, uint32_t mode, uint3
     if (mode == CREATE_ACCESS) {
         if (!a->fs->dirs.count(parent_of(path)))
             return no_dir();
+        if (a->fs->dirs.count(path))
+            return status(ObjectExistsWithSameID, GenObjectOrAttributeAlreadyExist);
         if (it != a->fs->files.end() && it->second.readOnly)
             return protected_file();
         File& f = a->fs->files[path];
@@ -126,6 +128,23 @@ int64_t do_close(void* self, uint32_t handle)
     return a->openFiles.erase(handle) ? ok() : bad_handle();
 }
 
+// The file behind an open handle, or null with the status in *r; a deleted file stays deleted.
+File* file_of(Access* a, uint32_t handle, OpenFile** of, int64_t* r)
+{
+    auto it = a->openFiles.find(handle);
+    if (it == a->openFiles.end()) {
+        *r = bad_handle();
+        return nullptr;
+    }
+    auto f = a->fs->files.find(it->second.path);
+    if (f == a->fs->files.end()) {
+        *r = not_found();
+        return nullptr;
+    }
+    *of = &it->second;
+    return &f->second;
+}
+
 uint32_t position(OpenFile& of, const File& f, uint32_t offset)
 {
     if (offset == CURRENT_POSITION)
@@ -141,18 +160,18 @@ int64_t do_write(void* self, uint32_t handle, const uint8_t* buf, uint32_t len, 
     Access* a = access_of(self, &r);
     if (!a)
         return r;
-    auto it = a->openFiles.find(handle);
-    if (it == a->openFiles.end())
-        return bad_handle();
-    File& f = a->fs->files[it->second.path];
-    if (it->second.mode == READ_ACCESS || f.readOnly)
+    OpenFile* of = nullptr;
+    File* f = file_of(a, handle, &of, &r);
+    if (!f)
+        return r;
+    if (of->mode == READ_ACCESS || f->readOnly)
         return protected_file();
-    uint32_t pos = position(it->second, f, offset);
-    if (f.data.size() < (size_t)pos + len)
-        f.data.resize((size_t)pos + len);
-    memcpy(f.data.data() + pos, buf, len);
-    f.mtime = now();
-    it->second.pos = pos + len;
+    uint32_t pos = position(*of, *f, offset);
+    if (f->data.size() < (size_t)pos + len)
+        f->data.resize((size_t)pos + len);
+    memcpy(f->data.data() + pos, buf, len);
+    f->mtime = now();
+    of->pos = pos + len;
     *written = len;
     return ok();
 }
@@ -163,14 +182,14 @@ int64_t do_read(void* self, uint32_t handle, uint8_t* buf, uint32_t len, uint32_
     Access* a = access_of(self, &r);
     if (!a)
         return r;
-    auto it = a->openFiles.find(handle);
-    if (it == a->openFiles.end())
-        return bad_handle();
-    File& f = a->fs->files[it->second.path];
-    uint32_t pos = position(it->second, f, offset);
-    uint32_t n = pos >= f.data.size() ? 0 : (uint32_t)std::min<size_t>(len, f.data.size() - pos);
-    memcpy(buf, f.data.data() + pos, n);
-    it->second.pos = pos + n;
+    OpenFile* of = nullptr;
+    File* f = file_of(a, handle, &of, &r);
+    if (!f)
+        return r;
+    uint32_t pos = position(*of, *f, offset);
+    uint32_t n = pos >= f->data.size() ? 0 : (uint32_t)std::min<size_t>(len, f->data.size() - pos);
+    memcpy(buf, f->data.data() + pos, n);
+    of->pos = pos + n;
     *read = n;
     return ok();
 }
@@ -478,9 +497,16 @@ API int64_t rfa_WriteFileCB(void* self, uint32_t handle, const uint8_t* buf, uin
 API int64_t rfa_ReadFileCB(void* self, uint32_t handle, uint32_t max, uint32_t offset, void (*cb)(int64_t, uint32_t, void*, uint8_t*), void* user)
 {
     LOCK;
-    std::vector<uint8_t> buf(max + 1);
+    int64_t r;
+    Access* a = access_of(self, &r);
+    OpenFile* of = nullptr;
+    File* f = a ? file_of(a, handle, &of, &r) : nullptr;
+    // The buffer holds what is left of the file, at most max bytes.
+    size_t pos = f ? std::min<size_t>(position(*of, *f, offset), f->data.size()) : 0;
+    uint32_t want = f ? (uint32_t)std::min<size_t>(max, f->data.size() - pos) : 0;
+    std::vector<uint8_t> buf((size_t)want + 1);
     uint32_t read = 0;
-    int64_t r = do_read(self, handle, buf.data(), max, offset, &read);
+    r = do_read(self, handle, buf.data(), want, offset, &read);
     cb(r, read, user, buf.data());
     return r;
 }

@@ -300,7 +300,7 @@ void remove_subtree(Node* n);                // unregisters n and its children, 
 int64_t check_deletable(Node* n);            // fails when a lock keeps n or a child from deletion
 Node* guarded_node(void* guardWrapper);      // the object a GuardedObject wrapper guards
 int64_t register_subtree(Node* n);           // gives n and its children their RIDs in the registry
-Entity** session_files(void* sessionWrapper); // a session's remote file system slot, or null
+Entity** session_files(void* sessionWrapper); // the file system slot of a session's device, or null
 // Streamed attributes: the bytes a caller's source gives, and the bytes handed to its target.
 int64_t stream_in(void* intf, uint32_t rid, uint32_t aid, std::vector<uint8_t>& out);
 int64_t stream_out(void* intf, uint32_t rid, uint32_t aid, const std::vector<uint8_t>& data);
