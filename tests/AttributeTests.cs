@@ -76,6 +76,14 @@ public class AttributeTests
         Assert.Equal(ErrorCode.InvalidAID, a.SetVariable(new Aid(999), new Value(1)).Code);
         Assert.Equal(ErrorCode.InvalidAID, a.GetVariable(new Aid(999), new Value()).Code);
         Assert.Equal(ErrorCode.InvalidValueType, a.SetVariable(Counter, new Value(1.5)).Code);
+        // A refused multi-write writes nothing.
+        Value name = new Value();
+        name.SetValue("pump");
+        Assert.Equal(ErrorCode.InvalidValueType, a.SetMultiVariables(new[] { Name, Counter }, new[] { name, new Value(1.5) }).Code);
+        string s = "unchanged";
+        a.GetVariable(Name, name);
+        name.GetValue(ref s);
+        Assert.Equal("", s);
         Assert.Equal(ErrorCode.LinkNotFound, a.RemoveLink(b, Partner).Code);
         Assert.True(a.AddLink(b, Partner).Succeeded);
         Assert.Equal(ErrorCode.DuplicateLink, a.AddLink(b, Partner).Code);

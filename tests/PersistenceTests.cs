@@ -46,6 +46,16 @@ public class PersistenceTests
         OMSVersion read = new OMSVersion();
         Assert.True(new Storage().ReadFileVersion(file, read).Succeeded);
         Assert.Equal(3u, read.SystemVersion);
+        // Saved without variables and version info, the objects come back with neither.
+        Assert.True(device.SaveToFile(file, StorageFormat.Binary, StorageWriteFlags.WithoutVariables | StorageWriteFlags.WithoutVersionInfo, version).Succeeded);
+        Assert.True(new Storage().ReadFileVersion(file, read).Succeeded);
+        Assert.Equal(0u, read.SystemVersion);
+        Assert.True(root.LoadFromFile(file, out loaded).Succeeded);
+        Value counter = new Value();
+        int c = -1;
+        loaded.GetVariable(new Aid(2), counter);
+        counter.GetValue(ref c);
+        Assert.Equal(0, c);
 
         MemoryStream stream = new MemoryStream();
         Assert.True(device.SaveToStream(stream).Succeeded);
@@ -83,7 +93,10 @@ public class PersistenceTests
         back.GetValue(ref s);
         Assert.Equal("kept", s);
 
+        int card = 0;
+        Assert.True(storage.WriteCommandFile(drive, 3).Succeeded);
         Assert.True(storage.DeleteStore(drive).Succeeded);
+        Assert.Equal(ErrorCode.FileNotFound, storage.ReadCommandFile(drive, ref card).Code);
         Assert.Equal(ErrorCode.StoreNotExisting, storage.DeleteStore(drive).Code);
         root.DeleteChildObject(device);
         Directory.Delete(drive, true);

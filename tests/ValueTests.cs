@@ -76,6 +76,24 @@ public class ValueTests
     }
 
     [Fact]
+    public void EmptyStructValueHasItsStructuresSize()
+    {
+        Root root = new Root();
+        Siemens.Automation.OMSPlus.Managed.Object device = null;
+        root.CreateChildObject(new Rid(0x200), ref device);
+        Value empty = new Value();
+        Assert.True(empty.SetEmptyValue(new ValueType(ScalarValueType.ScalarVT_OMS_STRUCT), device.ClassObject.GetVariableTypeFromAid(new Aid(5))).Succeeded);
+        Assert.True(device.SetVariable(new Aid(5), empty).Succeeded);
+        Value back = new Value();
+        device.GetVariable(new Aid(5), back);
+        StructValue point = null;
+        Assert.True(back.GetValue(ref point).Succeeded);
+        Value y = null;
+        Assert.True(point.GetValue(new uint[] { 2 }, ref y).Succeeded);
+        root.DeleteChildObject(device);
+    }
+
+    [Fact]
     public void WrongTypeAndRangeAreErrors()
     {
         int i = 0;

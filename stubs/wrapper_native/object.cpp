@@ -327,13 +327,19 @@ int64_t read_attr(Node* n, uint32_t aid, Val* out)
     return ok();
 }
 
+// Whether v can be written to the attribute d describes.
+int64_t check_type(const VarDef* d, const Val& v)
+{
+    bool fits = v.vt == d->vt || scalar_of(d->vt) == VT_VARIANT || (v.stream && scalar_of(d->vt) == VT_BLOB);
+    return !fits || (d->structRid && v.typeinfoRid != d->structRid) ? type_error() : ok();
+}
+
 int64_t write_attr(Node* n, uint32_t aid, const Val& v)
 {
     VarDef* d = n ? find_var(n->cls, aid) : nullptr;
     if (!d)
         return no_attribute();
-    bool fits = v.vt == d->vt || scalar_of(d->vt) == VT_VARIANT || (v.stream && scalar_of(d->vt) == VT_BLOB);
-    if (!fits || (d->structRid && v.typeinfoRid != d->structRid))
+    if (failed(check_type(d, v)))
         return type_error();
     Val* old = n->attrs.count(aid) ? n->attrs[aid] : nullptr;
     n->attrs[aid] = static_cast<Val*>(retain(v.copy()));
@@ -875,6 +881,8 @@ API int64_t obj_SetMultiVariables(void* self, uint32_t count, const uint32_t* ai
             return no_attribute();
         if (!v)
             return bad_argument();
+        if (failed(check_type(d, *v)))
+            return type_error();
     }
     for (uint32_t i = 0; i < count; i++) {
         int64_t r = write_attr(n, aids[i], *as<Val>(values[i]));

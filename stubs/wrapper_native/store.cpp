@@ -7,6 +7,7 @@
 #include <sys/stat.h>
 
 #include <cstdio>
+#include <filesystem>
 
 using namespace si;
 
@@ -31,12 +32,16 @@ struct Version {   // layout of the binding OMSVersion
     uint32_t projectLength;
 };
 
+// Storage write flags (the facade's StorageWriteFlags).
+const uint16_t WITHOUT_VARIABLES = 256, WITHOUT_VERSION_INFO = 512;
+
 int64_t bad_format() { return status(StoreWrongFormat, GenInvalidStorageFormat); }
 int64_t no_file() { return status(FileOpenError, GenSourceFileNotExisting); }
 int64_t bad_argument() { return status(InvalidArgumentValue, GenInvalidArgumentValue); }
 
 struct Writer {
     std::vector<uint8_t> out;
+    bool variables = true;   // a tree saved without variables keeps no attribute values
     void raw(const void* p, size_t n) { out.insert(out.end(), (const uint8_t*)p, (const uint8_t*)p + n); }
     void u32(uint32_t x) { raw(&x, 4); }
     void u64(uint64_t x) { raw(&x, 8); }
@@ -76,8 +81,8 @@ struct Writer {
         u32(n.flags);
         u32(n.hasName);
         str(n.name);
-        u32((uint32_t)n.attrs.size());
-        for (auto& a : n.attrs) {
+        u32(variables ? (uint32_t)n.attrs.size() : 0);
+        for (auto& a : variables ? n.attrs : std::map<uint32_t, Val*>()) {
             u32(a.first);
             value(*a.second);
         }
@@ -228,11 +233,12 @@ bool read_file(const std::string& path, std::vector<uint8_t>& data)
     return true;
 }
 
-std::vector<uint8_t> save_tree(const Node& n, const Version* v)
+std::vector<uint8_t> save_tree(const Node& n, const Version* v, uint16_t flags = 0)
 {
     Writer w;
+    w.variables = !(flags & WITHOUT_VARIABLES);
     w.raw(TREE_TAG, 8);
-    w.version(v);
+    w.version(flags & WITHOUT_VERSION_INFO ? nullptr : v);   // no version: a zero one
     w.node(n);
     return w.out;
 }
@@ -275,13 +281,13 @@ int64_t load_into(Node* target, Node* loaded)
 
 // ---- Object: files, streams, blobs ------------------------------------------------------------------
 
-API int64_t obj_SaveToFile(void* self, const uint8_t* name, uint32_t len, void* version, uint16_t)
+API int64_t obj_SaveToFile(void* self, const uint8_t* name, uint32_t len, void* version, uint16_t formatAndFlags)
 {
     LOCK;
     Node* n = as<Node>(self);
     if (!n)
         return status(NullPointer, GenInvalidObjectIdentifier);
-    if (!write_file(path_of(name, len), save_tree(*n, static_cast<Version*>(version))))
+    if (!write_file(path_of(name, len), save_tree(*n, static_cast<Version*>(version), formatAndFlags)))
         return status(FileOpenError, GenInvalidFileName);
     return ok();
 }
@@ -315,13 +321,13 @@ API int64_t obj_ImportFromFile(void* self, const uint8_t* name, uint32_t len, vo
     return r;
 }
 
-API int64_t obj_SaveToStream(void* self, void (*write)(uint8_t*, int, int), uint16_t, uint16_t, void* version, uint32_t maxChunk)
+API int64_t obj_SaveToStream(void* self, void (*write)(uint8_t*, int, int), uint16_t, uint16_t flags, void* version, uint32_t maxChunk)
 {
     LOCK;
     Node* n = as<Node>(self);
     if (!n || !write)
         return bad_argument();
-    std::vector<uint8_t> data = save_tree(*n, static_cast<Version*>(version));
+    std::vector<uint8_t> data = save_tree(*n, static_cast<Version*>(version), flags);
     size_t chunk = maxChunk ? maxChunk : 4096;
     for (size_t off = 0; off < data.size(); off += chunk)
         write(data.data(), (int)off, (int)std::min(chunk, data.size() - off));
@@ -411,14 +417,14 @@ EXPORT("?CalculateLoadMemorySize@Object@OMSpWrapper@@QEAA_JAEAIGG@Z", obj_Calcul
 
 // ---- Storage -------------------------------------------------------------------------------------
 
-API int64_t st_WriteStore(const uint8_t* drive, uint32_t len, void* obj, uint16_t, uint16_t)
+API int64_t st_WriteStore(const uint8_t* drive, uint32_t len, void* obj, uint16_t, uint16_t flags)
 {
     LOCK;
     Node* n = as<Node>(obj);
     if (!n)
         return bad_argument();
     mkdir(path_of(drive, len).c_str(), 0777);
-    if (!write_file(store_path(drive, len), save_tree(*n, nullptr)))
+    if (!write_file(store_path(drive, len), save_tree(*n, nullptr, flags)))
         return status(FileWriteError, GenInvalidFileName);
     return ok();
 }
@@ -467,11 +473,16 @@ API int64_t st_ReadFileVersion(const uint8_t* name, uint32_t len, void* version)
     return r.ok ? ok() : bad_format();
 }
 
+// Every file in the store's folder goes; its subfolders stay.
 API int64_t st_DeleteStore(const uint8_t* drive, uint32_t len)
 {
     LOCK;
     if (remove(store_path(drive, len).c_str()) != 0)
         return status(StoreNotExisting, GenSourceFileNotExisting);
+    std::error_code error;
+    for (auto& entry : std::filesystem::directory_iterator(path_of(drive, len), error))
+        if (!entry.is_directory())
+            std::filesystem::remove(entry.path(), error);
     return ok();
 }
 

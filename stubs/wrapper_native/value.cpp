@@ -443,9 +443,14 @@ API int64_t val_SetEmptyValueVarType(void* self, uint32_t vt, void* varType)
 {
     LOCK;
     VarDef* d = as<VarDef>(varType);
-    make_empty(val_of(self), vt, d && array_of(vt) == AK_FIX ? d->designTimeMaxCount : 0);
-    if (d && d->structRid)
-        val_of(self)->typeinfoRid = d->structRid;
+    Val* v = val_of(self);
+    make_empty(v, vt, d && array_of(vt) == AK_FIX ? d->designTimeMaxCount : 0);
+    if (d && d->structRid) {
+        v->typeinfoRid = d->structRid;
+        ClassDef* s = find_class(d->structRid);
+        if (s && array_of(vt) == AK_SCALAR)
+            v->data.assign(struct_length(s), 0);   // sized by its structure, as struct array elements are
+    }
     return ok();
 }
 
