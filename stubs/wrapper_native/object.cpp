@@ -339,8 +339,9 @@ int64_t write_attr(Node* n, uint32_t aid, const Val& v)
     VarDef* d = n ? find_var(n->cls, aid) : nullptr;
     if (!d)
         return no_attribute();
-    if (failed(check_type(d, v)))
-        return type_error();
+    int64_t r = check_type(d, v);
+    if (failed(r))
+        return r;
     Val* old = n->attrs.count(aid) ? n->attrs[aid] : nullptr;
     n->attrs[aid] = static_cast<Val*>(retain(v.copy()));
     release(old);

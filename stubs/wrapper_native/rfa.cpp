@@ -1,6 +1,7 @@
 // Stand-in for wrapper_native (see stand_in.h): remote file access. It stands for the device's
 // file system: files and folders of each device, which all sessions to its address share, are
-// kept in memory as they are written, renamed and deleted. The callback forms do the same work and then call the caller's delegate.
+// kept in memory as they are written, renamed and deleted. The callback forms do the same work
+// and then call the caller's delegate.
 #include "stand_in.h"
 
 #include <ctime>
@@ -176,7 +177,8 @@ int64_t do_write(void* self, uint32_t handle, const uint8_t* buf, uint32_t len, 
     return ok();
 }
 
-int64_t do_read(void* self, uint32_t handle, uint8_t* buf, uint32_t len, uint32_t offset, uint32_t* read)
+// At most len bytes from the file, at most what is left of it.
+int64_t do_read(void* self, uint32_t handle, uint32_t len, uint32_t offset, std::vector<uint8_t>* out)
 {
     int64_t r;
     Access* a = access_of(self, &r);
@@ -188,9 +190,8 @@ int64_t do_read(void* self, uint32_t handle, uint8_t* buf, uint32_t len, uint32_
         return r;
     uint32_t pos = position(*of, *f, offset);
     uint32_t n = pos >= f->data.size() ? 0 : (uint32_t)std::min<size_t>(len, f->data.size() - pos);
-    memcpy(buf, f->data.data() + pos, n);
+    out->assign(f->data.begin() + pos, f->data.begin() + pos + n);
     of->pos = pos + n;
-    *read = n;
     return ok();
 }
 
@@ -422,7 +423,17 @@ API int64_t rfa_OpenFile(void* self, const uint8_t* p, uint32_t len, uint32_t mo
 API int64_t rfa_CloseFile(void* self, uint32_t handle) { LOCK; return do_close(self, handle); }
 API int64_t rfa_DeleteFile(void* self, const uint8_t* p, uint32_t len) { LOCK; return do_delete_file(self, p, len); }
 API int64_t rfa_WriteFile(void* self, uint32_t handle, const uint8_t* buf, uint32_t len, uint32_t offset, uint32_t* written) { LOCK; return do_write(self, handle, buf, len, offset, written); }
-API int64_t rfa_ReadFile(void* self, uint32_t handle, uint8_t* buf, uint32_t len, uint32_t offset, uint32_t* read) { LOCK; return do_read(self, handle, buf, len, offset, read); }
+API int64_t rfa_ReadFile(void* self, uint32_t handle, uint8_t* buf, uint32_t len, uint32_t offset, uint32_t* read)
+{
+    LOCK;
+    std::vector<uint8_t> data;
+    int64_t r = do_read(self, handle, len, offset, &data);
+    if (!failed(r)) {
+        std::copy(data.begin(), data.end(), buf);
+        *read = (uint32_t)data.size();
+    }
+    return r;
+}
 API int64_t rfa_RenameFile(void* self, const uint8_t* o, uint32_t olen, const uint8_t* n, uint32_t nlen) { LOCK; return do_rename(self, o, olen, n, nlen); }
 API int64_t rfa_SetFileReadOnly(void* self, const uint8_t* p, uint32_t len, int ro) { LOCK; return do_read_only(self, p, len, ro); }
 API int64_t rfa_CreateDir(void* self, const uint8_t* p, uint32_t len) { LOCK; return do_create_dir(self, p, len); }
@@ -497,17 +508,11 @@ API int64_t rfa_WriteFileCB(void* self, uint32_t handle, const uint8_t* buf, uin
 API int64_t rfa_ReadFileCB(void* self, uint32_t handle, uint32_t max, uint32_t offset, void (*cb)(int64_t, uint32_t, void*, uint8_t*), void* user)
 {
     LOCK;
-    int64_t r;
-    Access* a = access_of(self, &r);
-    OpenFile* of = nullptr;
-    File* f = a ? file_of(a, handle, &of, &r) : nullptr;
-    // The buffer holds what is left of the file, at most max bytes.
-    size_t pos = f ? std::min<size_t>(position(*of, *f, offset), f->data.size()) : 0;
-    uint32_t want = f ? (uint32_t)std::min<size_t>(max, f->data.size() - pos) : 0;
-    std::vector<uint8_t> buf((size_t)want + 1);
-    uint32_t read = 0;
-    r = do_read(self, handle, buf.data(), want, offset, &read);
-    cb(r, read, user, buf.data());
+    std::vector<uint8_t> data;
+    int64_t r = do_read(self, handle, max, offset, &data);
+    uint32_t read = (uint32_t)data.size();
+    data.push_back(0);   // the delegate gets a buffer also for an empty read
+    cb(r, read, user, data.data());
     return r;
 }
 API int64_t rfa_GetFileInfoCB(void* self, const uint8_t* p, uint32_t len, void (*cb)(int64_t, uint32_t, void*, FileInfoRec), void* user)

@@ -82,9 +82,9 @@ struct Writer {
         u32(n.hasName);
         str(n.name);
         u32(variables ? (uint32_t)n.attrs.size() : 0);
-        for (auto& a : variables ? n.attrs : std::map<uint32_t, Val*>()) {
-            u32(a.first);
-            value(*a.second);
+        for (auto a = n.attrs.begin(); variables && a != n.attrs.end(); ++a) {
+            u32(a->first);
+            value(*a->second);
         }
         u32((uint32_t)n.links.size());
         for (auto& l : n.links) {
