@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.InteropServices;
 using OMSp_managed_linux.OMSpWrapper;
 
 namespace Siemens.Automation.OMSPlus.Managed
@@ -154,22 +156,24 @@ namespace Siemens.Automation.OMSPlus.Managed
 
             version.ProjectFormat = this.m_FormatProject;
 
-            // The two byte arrays are allocated before fixing, so they can both be pinned in the
-            // one fixed statement below.
+            // The two strings are copied into unmanaged memory, which stays valid until FreeMemory
+            // after the native call.
             byte[] s1 = Value.StringToUTF8(this.m_strPAOMSystem);
             byte[] s2 = Value.StringToUTF8(this.m_strPAOMProject);
+            version.SystemVersionString = (byte*)Marshal.AllocHGlobal(s1.Length).ToPointer();
+            Marshal.Copy(s1, 0, (IntPtr)version.SystemVersionString, s1.Length);
+            // One byte is subtracted because the length excludes a trailing terminator. For
+            // example, with "V1" and a terminator, s1.Length is 3 and the length passed is 2.
+            version.SystemVersionLength = (uint)s1.Length - 1;
+            version.ProjectVersionString = (byte*)Marshal.AllocHGlobal(s2.Length).ToPointer();
+            Marshal.Copy(s2, 0, (IntPtr)version.ProjectVersionString, s2.Length);
+            version.ProjectVersionLength = (uint)s2.Length - 1;
+        }
 
-            // The pointers are valid only inside this fixed block. Once CopyOut returns, the
-            // buffers may move, so the struct has to be used before the GC relocates them.
-            fixed (byte* ptr1 = s1, ptr2 = s2)
-            {
-                version.SystemVersionString = ptr1;
-                // One byte is subtracted because the length excludes a trailing terminator. For
-                // example, with "V1" and a terminator, s1.Length is 3 and the length passed is 2.
-                version.SystemVersionLength = (uint)s1.Length - 1;
-                version.ProjectVersionString = ptr2;
-                version.ProjectVersionLength = (uint)s2.Length - 1;
-            }
+        internal unsafe void FreeMemory(OMSp_managed_linux.OMSpWrapper.OMSVersion version)
+        {
+            Marshal.FreeHGlobal((IntPtr)version.SystemVersionString);
+            Marshal.FreeHGlobal((IntPtr)version.ProjectVersionString);
         }
     }
 }

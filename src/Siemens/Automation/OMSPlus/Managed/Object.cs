@@ -2028,7 +2028,12 @@ namespace Siemens.Automation.OMSPlus.Managed
             ushort _flags = (ushort)((ushort)format | (ushort)flags);
             byte[] byte_array = Value.StringToUTF8(fileName);
             // Same Length - 1 convention for the file name as in LoadFromFile.
-            return new Error(m_obj_ptr.SaveToFile(byte_array, (uint)(byte_array.Length - 1), _version, _flags));
+            long result = m_obj_ptr.SaveToFile(byte_array, (uint)(byte_array.Length - 1), _version, _flags);
+            if (version != null)
+            {
+                version.FreeMemory(_version);
+            }
+            return new Error(result);
         }
 
         /*! @brief Imports the complete data set from an OMS+ file fileName into the receiver. 
@@ -2998,6 +3003,10 @@ namespace Siemens.Automation.OMSPlus.Managed
             // Keeps wDeleg referenced until the native save has returned, so the GC cannot collect
             // the bridge during the call.
             GC.KeepAlive(wDeleg);
+            if (version != null)
+            {
+                version.FreeMemory(_version);
+            }
             return new Error(result);
         }
 
@@ -3952,7 +3961,12 @@ namespace Siemens.Automation.OMSPlus.Managed
                 version.CopyOut(ref ptr);
             }
 
-            return new Error(m_obj_ptr.SaveToBlob(blob.UnmanagedBlob, ptr));
+            long result = m_obj_ptr.SaveToBlob(blob.UnmanagedBlob, ptr);
+            if (version != null)
+            {
+                version.FreeMemory(ptr);
+            }
+            return new Error(result);
         }
 
         /*! @brief Loads the receiver from memory into an Oms object.
