@@ -114,15 +114,15 @@ namespace OMSp_managed_linux
             }
 
             /// <summary>
-            /// Bitwise copy of the pointer field, so both iterators share the same native iteration
-            /// state. A null argument throws when it is dereferenced.
+            /// Copies through the native copy constructor, so each iterator has its own native
+            /// iteration state. A null argument throws when it is dereferenced.
             /// </summary>
             public ArrayValueIterator(global::OMSp_managed_linux.OMSpWrapper.ArrayValueIterator _0)
             {
                 __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.ArrayValueIterator.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                *((global::OMSp_managed_linux.OMSpWrapper.ArrayValueIterator.__Internal*) __Instance) = *((global::OMSp_managed_linux.OMSpWrapper.ArrayValueIterator.__Internal*) _0.__Instance);
+                global::OMSp_managed_linux.OMSpWrapper.ArrayValueIterator.__Internal.cctor((__Instance + __PointerAdjustment), (_0.__Instance + _0.__PointerAdjustment));
             }
 
             public void Dispose()
