@@ -576,16 +576,16 @@ namespace OMSp_managed_linux
             }
 
             /// <summary>
-            /// This byte-copies all six pointers instead of calling the native copy constructor, so
-            /// the two containers share the native state they point to. Disposing both then runs
-            /// the native destructor twice over that shared state.
+            /// This calls the native copy constructor instead of byte-copying the six pointers, so
+            /// each container holds its own native state and its destructor runs over that state
+            /// only.
             /// </summary>
             public TextContainer(TextContainer _0)
             {
                 __Instance = Marshal.AllocHGlobal(sizeof(TextContainer.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                *((TextContainer.__Internal*) __Instance) = *((TextContainer.__Internal*) _0.__Instance);
+                __Internal.cctor((__Instance + __PointerAdjustment), _0.__Instance);
             }
 
             public void Dispose()
