@@ -109,7 +109,7 @@ namespace OMSp_managed_linux
             }
 
             /// <summary>
-            /// Copies the raw bytes of _0, so both iterators share any native state they point to;
+            /// Copies _0 through the native copy constructor;
             /// a null argument throws after allocation.
             /// </summary>
             public SubscriptionReferenceIterator(global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator _0)
@@ -117,7 +117,7 @@ namespace OMSp_managed_linux
                 __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                *((global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal*) __Instance) = *((global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal*) _0.__Instance);
+                global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal.cctor((global::System.IntPtr)__Instance + __PointerAdjustment, _0.__Instance);
             }
 
             public void Dispose()
