@@ -173,16 +173,15 @@ namespace OMSp_managed_linux
             }
 
             /// <summary>
-            /// Bitwise copy of the source pointer field, with no native copy constructor call. Both
-            /// wrappers then refer to the same underlying native iteration state. A null argument
-            /// throws when it is dereferenced.
+            /// Copies through the native copy constructor, so each wrapper has its own native
+            /// iteration state. A null argument throws when it is dereferenced.
             /// </summary>
             public Iterator(global::OMSp_managed_linux.OMSpWrapper.Iterator _0)
             {
                 __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.Iterator.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                *((global::OMSp_managed_linux.OMSpWrapper.Iterator.__Internal*) __Instance) = *((global::OMSp_managed_linux.OMSpWrapper.Iterator.__Internal*) _0.__Instance);
+                global::OMSp_managed_linux.OMSpWrapper.Iterator.__Internal.cctor((__Instance + __PointerAdjustment), _0.__Instance);
             }
 
             public void Dispose()
