@@ -221,10 +221,9 @@ namespace Siemens.Automation.OMSPlus.Managed
                 // A fresh native object is filled by the call. On the branch that does not return
                 // it, it is disposed here so it does not leak.
                 OMSpWrapper.AssociationEnd assoc = new OMSpWrapper.AssociationEnd();
-                long error = UnmanagedObject.GetOppositeEnd(assoc);
-                // Result code is tested with != 0 as the success path, the opposite of how other
-                // calls here treat errors.
-                if (error != 0)
+                long found = UnmanagedObject.GetOppositeEnd(assoc);
+                // The byte result is non-zero when the opposite end was filled in.
+                if (found != 0)
                 {
                     return new AssociationEnd(assoc);
                 }
@@ -247,8 +246,8 @@ namespace Siemens.Automation.OMSPlus.Managed
                 // Same ownership rule as OppositeEnd: the wrapper either hands cls to the managed
                 // Class or disposes it.
                 OMSpWrapper.Class cls = new OMSpWrapper.Class();
-                long error = UnmanagedObject.GetAssociatedClass(cls);
-                if (error != 0)
+                long found = UnmanagedObject.GetAssociatedClass(cls);
+                if (found != 0)
                 {
                     return new Class(cls);
                 }
