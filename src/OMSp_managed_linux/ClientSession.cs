@@ -61,7 +61,7 @@ namespace OMSp_managed_linux
                 __Instance = new global::System.IntPtr(native);
                 // The first word of every native ClientSession is its vtable pointer (vfptr_Object
                 // at offset 0). Keeping it makes any later SetupVTables call a no-op.
-                __OriginalVTables = new void*[] { *(void**)((global::System.IntPtr) __Instance + 0) };
+                __OriginalVTables = new void*[] { *(void**)(__Instance + 0) };
             }
 
             public ClientSession()
@@ -1122,7 +1122,7 @@ namespace OMSp_managed_linux
                 // ServerSessionRID would call their own hooks again and recurse without end.
                 if (__OriginalVTables != null)
                     return;
-                __OriginalVTables = new void*[] { *(void**)((global::System.IntPtr) __Instance + 0) };
+                __OriginalVTables = new void*[] { *(void**)(__Instance + 0) };
                 // With destructorOnly the native vtable stays in place. Only the original pointer
                 // is recorded, so every virtual call stays in native code.
                 if (destructorOnly)
@@ -1176,7 +1176,7 @@ namespace OMSp_managed_linux
                     *(void**)((global::System.IntPtr) __ManagedVTables + 9 * 8) = _Thunks[9];
                 }
 
-                *(void**)((global::System.IntPtr) __Instance + 0) = (void**) __ManagedVTables;
+                *(void**)(__Instance + 0) = (void**) __ManagedVTables;
             }
         }
     }

@@ -122,7 +122,7 @@ namespace OMSp_managed_linux
                 __Instance = new global::System.IntPtr(native);
                 // Storing the existing vtable marks this instance as set up, so SetupVTables
                 // returns at once and a foreign object keeps its native dispatch.
-                __OriginalVTables = new void*[]{(*(void**) ((IntPtr)__Instance + 0))};
+                __OriginalVTables = new void*[]{(*(void**) (__Instance + 0))};
             }
 
             public FirstLevelTypeInfo(global::OMSp_managed_linux.OMSpWrapper.FirstLevelTypeInfo _0)
@@ -138,7 +138,7 @@ namespace OMSp_managed_linux
                 if (ReferenceEquals(_0, null))
                     throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
-                global::OMSp_managed_linux.OMSpWrapper.FirstLevelTypeInfo.__Internal.cctor((IntPtr)__Instance + __PointerAdjustment, __arg0);
+                global::OMSp_managed_linux.OMSpWrapper.FirstLevelTypeInfo.__Internal.cctor(__Instance + __PointerAdjustment, __arg0);
                 // For an exact FirstLevelTypeInfo only the original vtable is recorded. Derived
                 // managed types get the managed vtable so their overrides receive native virtual
                 // calls.
@@ -151,7 +151,7 @@ namespace OMSp_managed_linux
                 __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.FirstLevelTypeInfo.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                global::OMSp_managed_linux.OMSpWrapper.FirstLevelTypeInfo.__Internal.ctor((IntPtr)__Instance + __PointerAdjustment);
+                global::OMSp_managed_linux.OMSpWrapper.FirstLevelTypeInfo.__Internal.ctor(__Instance + __PointerAdjustment);
                 SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.FirstLevelTypeInfo");
             }
 
@@ -246,7 +246,7 @@ namespace OMSp_managed_linux
                 if (__OriginalVTables != null)
                     return;
 
-                __OriginalVTables = new void*[]{(*(void**) ((IntPtr)__Instance + 0))};
+                __OriginalVTables = new void*[]{(*(void**) (__Instance + 0))};
 
                 if (destructorOnly)
                     return;
@@ -278,7 +278,7 @@ namespace OMSp_managed_linux
                     *((void**)(vfptr0 + 16)) = _Thunks[2];
                     *((void**)(vfptr0 + 24)) = _Thunks[3];
                 }
-                *(void**)((IntPtr)__Instance + 0) = __ManagedVTables[0];
+                *(void**)(__Instance + 0) = __ManagedVTables[0];
             }
         }
     }

@@ -111,7 +111,7 @@ namespace OMSp_managed_linux
                 if (native == null)
                     return;
                 __Instance = new global::System.IntPtr(native);
-                __OriginalVTables = new void*[]{(*(void**) ((IntPtr)__Instance + 0))};
+                __OriginalVTables = new void*[]{(*(void**) (__Instance + 0))};
             }
 
             public FunctionBlockInterface()
@@ -122,7 +122,7 @@ namespace OMSp_managed_linux
                 __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.FunctionBlockInterface.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                global::OMSp_managed_linux.OMSpWrapper.FunctionBlockInterface.__Internal.ctor((IntPtr)__Instance + __PointerAdjustment);
+                global::OMSp_managed_linux.OMSpWrapper.FunctionBlockInterface.__Internal.ctor(__Instance + __PointerAdjustment);
                 // An exact FunctionBlockInterface only records its native vtable. Managed
                 // subclasses have the thunk table installed so their overrides are called from
                 // native code.
@@ -140,7 +140,7 @@ namespace OMSp_managed_linux
                 if (ReferenceEquals(_0, null))
                     throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
-                global::OMSp_managed_linux.OMSpWrapper.FunctionBlockInterface.__Internal.cctor((IntPtr)__Instance + __PointerAdjustment, __arg0);
+                global::OMSp_managed_linux.OMSpWrapper.FunctionBlockInterface.__Internal.cctor(__Instance + __PointerAdjustment, __arg0);
                 SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.FunctionBlockInterface");
             }
 
@@ -246,7 +246,7 @@ namespace OMSp_managed_linux
                 if (__OriginalVTables != null)
                     return;
 
-                __OriginalVTables = new void*[]{(*(void**) ((IntPtr)__Instance + 0))};
+                __OriginalVTables = new void*[]{(*(void**) (__Instance + 0))};
 
                 if (destructorOnly)
                     return;
@@ -277,7 +277,7 @@ namespace OMSp_managed_linux
                     *((void**)(vfptr0 + 16)) = _Thunks[2];
                     *((void**)(vfptr0 + 24)) = _Thunks[3];
                 }
-                *(void**)((IntPtr)__Instance + 0) = __ManagedVTables[0];
+                *(void**)(__Instance + 0) = __ManagedVTables[0];
             }
         }
     }

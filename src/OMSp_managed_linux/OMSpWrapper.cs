@@ -110,7 +110,7 @@ namespace OMSp_managed_linux
                     return;
                 __Instance = new global::System.IntPtr(native);
                 __OriginalVTables = new void*[] {
-                    *(void**)((IntPtr)__Instance + 0)
+                    *(void**)(__Instance + 0)
                 };
             }
 
@@ -251,7 +251,7 @@ namespace OMSp_managed_linux
                 if (__OriginalVTables != null)
                     return;
                 __OriginalVTables = new void*[] {
-                    *(void**)((IntPtr)__Instance + 0)
+                    *(void**)(__Instance + 0)
                 };
 
                 // When destructorOnly is true, only the native vtable pointer is recorded and the
@@ -284,7 +284,7 @@ namespace OMSp_managed_linux
                     *(void**)(native + 8) = _Thunks[1];
                 }
 
-                *(void**)((IntPtr)__Instance + 0) = __ManagedVTables[0];
+                *(void**)(__Instance + 0) = __ManagedVTables[0];
             }
 
             private static Delegates.Func_long_IntPtr_IntPtr _SetObjectDelegateInstance;

@@ -104,7 +104,7 @@ namespace OMSp_managed_linux
                 if (native == null)
                     return;
                 __Instance = new global::System.IntPtr(native);
-                __OriginalVTables = new void*[] { ((void**) ((IntPtr) __Instance + 0))[0] };
+                __OriginalVTables = new void*[] { ((void**) (__Instance + 0))[0] };
             }
 
             public ResponseExtensionContainer()
@@ -214,7 +214,7 @@ namespace OMSp_managed_linux
                 if (__OriginalVTables != null)
                     return;
 
-                __OriginalVTables = new void*[] { ((void**) ((IntPtr) __Instance + 0))[0] };
+                __OriginalVTables = new void*[] { ((void**) (__Instance + 0))[0] };
 
                 if (destructorOnly)
                     return;
@@ -240,7 +240,7 @@ namespace OMSp_managed_linux
                     *(void**) (native + 8) = _Thunks[1];
                 }
 
-                ((void**) ((IntPtr) __Instance + 0))[0] = __ManagedVTables[0];
+                ((void**) (__Instance + 0))[0] = __ManagedVTables[0];
             }
         }
     }

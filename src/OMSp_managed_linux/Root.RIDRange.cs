@@ -9,7 +9,7 @@ namespace OMSp_managed_linux
                 fixed (uint* __startRid = &startRid)
                 fixed (uint* __endRid = &endRid)
                 {
-                    Root.__Internal.GetRIDRange((global::System.IntPtr)__Instance + __PointerAdjustment, __startRid, __endRid);
+                    Root.__Internal.GetRIDRange(__Instance + __PointerAdjustment, __startRid, __endRid);
                 }
             }
         }

@@ -81,7 +81,7 @@ namespace OMSp_managed_linux
                 if (native == null)
                     return;
                 __Instance = new global::System.IntPtr(native);
-                __OriginalVTables = new void*[] { *(void**)((IntPtr) __Instance + 0) };
+                __OriginalVTables = new void*[] { *(void**)(__Instance + 0) };
             }
 
             /// <summary>
@@ -95,7 +95,7 @@ namespace OMSp_managed_linux
                 __Instance = Marshal.AllocHGlobal(sizeof(Root.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                Root.__Internal.ctor((global::System.IntPtr)__Instance + __PointerAdjustment);
+                Root.__Internal.ctor(__Instance + __PointerAdjustment);
                 SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.Root");
             }
             
@@ -112,25 +112,25 @@ namespace OMSp_managed_linux
                 if (ReferenceEquals(_0, null))
                     throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
-                Root.__Internal.cctor((global::System.IntPtr)__Instance + __PointerAdjustment, __arg0);
+                Root.__Internal.cctor(__Instance + __PointerAdjustment, __arg0);
                 SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.Root");
             }
             
             public long StartClient()
             {
-                var __ret = Root.__Internal.StartClient((global::System.IntPtr)__Instance + __PointerAdjustment);
+                var __ret = Root.__Internal.StartClient(__Instance + __PointerAdjustment);
                 return __ret;
             }
             
             public long SetRIDRange(uint startRid, uint endRid)
             {
-                var __ret = Root.__Internal.SetRIDRange((global::System.IntPtr)__Instance + __PointerAdjustment, startRid, endRid);
+                var __ret = Root.__Internal.SetRIDRange(__Instance + __PointerAdjustment, startRid, endRid);
                 return __ret;
             }
             
             public void StopClient()
             {
-                Root.__Internal.StopClient((global::System.IntPtr)__Instance + __PointerAdjustment);
+                Root.__Internal.StopClient(__Instance + __PointerAdjustment);
             }
             
             /// <summary>
@@ -139,7 +139,7 @@ namespace OMSp_managed_linux
             /// </summary>
             public long GetSHA1Hash(byte[] text, uint textlen, byte** hash, byte* len)
             {
-                var __ret = Root.__Internal.GetSHA1Hash((global::System.IntPtr)__Instance + __PointerAdjustment, text, textlen, hash, len);
+                var __ret = Root.__Internal.GetSHA1Hash(__Instance + __PointerAdjustment, text, textlen, hash, len);
                 return __ret;
             }
             
@@ -148,14 +148,14 @@ namespace OMSp_managed_linux
             /// </summary>
             public void ReleaseGetSHA1Hash(byte* value)
             {
-                Root.__Internal.ReleaseGetSHA1Hash((global::System.IntPtr)__Instance + __PointerAdjustment, value);
+                Root.__Internal.ReleaseGetSHA1Hash(__Instance + __PointerAdjustment, value);
             }
             
             public OMSp_managed_linux.OMSpWrapper.ClientSessions GetClientSessionsContainer(OMSp_managed_linux.OMSpWrapper.ClientSessions managed_clientsession)
             {
                 // A null managed argument is passed to native code as a null pointer.
                 var __arg0 = ReferenceEquals(managed_clientsession, null) ? global::System.IntPtr.Zero : managed_clientsession.__Instance;
-                var __ret = Root.__Internal.GetClientSessionsContainer((global::System.IntPtr)__Instance + __PointerAdjustment, __arg0);
+                var __ret = Root.__Internal.GetClientSessionsContainer(__Instance + __PointerAdjustment, __arg0);
                 OMSp_managed_linux.OMSpWrapper.ClientSessions __result0;
                 // Reusing a registered wrapper keeps one managed object per native address. A
                 // wrapper made by __CreateInstance does not own the native memory.
@@ -170,7 +170,7 @@ namespace OMSp_managed_linux
             {
                 get
                 {
-                    var __ret = Root.__Internal.GetFreeRid((global::System.IntPtr)__Instance + __PointerAdjustment);
+                    var __ret = Root.__Internal.GetFreeRid(__Instance + __PointerAdjustment);
                     return __ret;
                 }
             }
@@ -235,7 +235,7 @@ namespace OMSp_managed_linux
                 
                 // The native vtable pointer is saved before it is overwritten, so the original
                 // entries stay reachable.
-                __OriginalVTables = new void*[] { *(void**)((IntPtr) __Instance + 0) };
+                __OriginalVTables = new void*[] { *(void**)(__Instance + 0) };
                 
                 if (destructorOnly)
                     return;
@@ -261,7 +261,7 @@ namespace OMSp_managed_linux
                     *(void**)(vfptr0 + 8) = _Thunks[1];
                 }
                 
-                *(void**)((IntPtr) __Instance + 0) = __ManagedVTables[0];
+                *(void**)(__Instance + 0) = __ManagedVTables[0];
             }
             
             /// <summary>

@@ -151,7 +151,7 @@ namespace OMSp_managed_linux
                 __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.Struct.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                global::OMSp_managed_linux.OMSpWrapper.Struct.__Internal.ctor((global::System.IntPtr)__Instance + __PointerAdjustment);
+                global::OMSp_managed_linux.OMSpWrapper.Struct.__Internal.ctor(__Instance + __PointerAdjustment);
                 // Only an exact Struct gets just the destructor-only setup; a managed subclass
                 // gets the managed vtable so native calls reach its overrides.
                 SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.Struct");
@@ -168,7 +168,7 @@ namespace OMSp_managed_linux
                 if (ReferenceEquals(_0, null))
                     throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
-                global::OMSp_managed_linux.OMSpWrapper.Struct.__Internal.cctor((global::System.IntPtr)__Instance + __PointerAdjustment, __arg0);
+                global::OMSp_managed_linux.OMSpWrapper.Struct.__Internal.cctor(__Instance + __PointerAdjustment, __arg0);
                 SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.Struct");
             }
 
@@ -184,28 +184,28 @@ namespace OMSp_managed_linux
 
             public global::System.Int64 SetModificationTime(ulong modificationTime)
             {
-                var __ret = __Internal.SetModificationTime((global::System.IntPtr)__Instance + __PointerAdjustment, modificationTime);
+                var __ret = __Internal.SetModificationTime(__Instance + __PointerAdjustment, modificationTime);
                 return __ret;
             }
 
             public bool GetFirstVariableType(global::OMSp_managed_linux.OMSpWrapper.VariableType vt)
             {
                 var __arg0 = vt is null ? global::System.IntPtr.Zero : vt.__Instance;
-                var __ret = __Internal.GetFirstVariableType((global::System.IntPtr)__Instance + __PointerAdjustment, __arg0);
+                var __ret = __Internal.GetFirstVariableType(__Instance + __PointerAdjustment, __arg0);
                 return __ret;
             }
 
             public bool GetMemberVariableTypeFromAID(uint aid, global::OMSp_managed_linux.OMSpWrapper.VariableType vt)
             {
                 var __arg1 = vt is null ? global::System.IntPtr.Zero : vt.__Instance;
-                var __ret = __Internal.GetMemberVariableTypeFromAID((global::System.IntPtr)__Instance + __PointerAdjustment, aid, __arg1);
+                var __ret = __Internal.GetMemberVariableTypeFromAID(__Instance + __PointerAdjustment, aid, __arg1);
                 return __ret;
             }
 
             public global::System.Int64 AssignToBlob(global::OMSp_managed_linux.OMSpWrapper.Object objectBlob, uint variableAID)
             {
                 var __arg0 = objectBlob is null ? global::System.IntPtr.Zero : objectBlob.__Instance;
-                var __ret = __Internal.AssignToBlob((global::System.IntPtr)__Instance + __PointerAdjustment, __arg0, variableAID);
+                var __ret = __Internal.AssignToBlob(__Instance + __PointerAdjustment, __arg0, variableAID);
                 return __ret;
             }
 
@@ -213,7 +213,7 @@ namespace OMSp_managed_linux
             {
                 get
                 {
-                    var __ret = __Internal.StructLength((global::System.IntPtr)__Instance + __PointerAdjustment);
+                    var __ret = __Internal.StructLength(__Instance + __PointerAdjustment);
                     return __ret;
                 }
             }
@@ -222,7 +222,7 @@ namespace OMSp_managed_linux
             {
                 get
                 {
-                    var __ret = __Internal.ModificationTime((global::System.IntPtr)__Instance + __PointerAdjustment);
+                    var __ret = __Internal.ModificationTime(__Instance + __PointerAdjustment);
                     return __ret;
                 }
             }

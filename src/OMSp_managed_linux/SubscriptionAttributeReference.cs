@@ -168,7 +168,7 @@ namespace OMSp_managed_linux
                 __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.SubscriptionAttributeReference.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                global::OMSp_managed_linux.OMSpWrapper.SubscriptionAttributeReference.__Internal.ctor((global::System.IntPtr)__Instance + __PointerAdjustment);
+                global::OMSp_managed_linux.OMSpWrapper.SubscriptionAttributeReference.__Internal.ctor(__Instance + __PointerAdjustment);
             }
 
             /// <summary>
@@ -200,7 +200,7 @@ namespace OMSp_managed_linux
                 NativeToManagedMap.TryRemove(__Instance, out __dummy);
                 if (disposing)
                 {
-                    global::OMSp_managed_linux.OMSpWrapper.SubscriptionAttributeReference.__Internal.dtor((global::System.IntPtr)__Instance + __PointerAdjustment, 0);
+                    global::OMSp_managed_linux.OMSpWrapper.SubscriptionAttributeReference.__Internal.dtor(__Instance + __PointerAdjustment, 0);
                 }
                 if (__ownsNativeInstance)
                     Marshal.FreeHGlobal(__Instance);
@@ -228,7 +228,7 @@ namespace OMSp_managed_linux
             public global::System.Int64 GetTargetValue(global::OMSp_managed_linux.OMSpWrapper.Value value)
             {
                 var __arg0 = value is null ? global::System.IntPtr.Zero : value.__Instance;
-                var __ret = __Internal.GetTargetValue((global::System.IntPtr)__Instance + __PointerAdjustment, __arg0);
+                var __ret = __Internal.GetTargetValue(__Instance + __PointerAdjustment, __arg0);
                 return __ret;
             }
 
@@ -239,13 +239,13 @@ namespace OMSp_managed_linux
             public global::System.Int64 GetTargetValueTS(byte* access_result, global::OMSp_managed_linux.OMSpWrapper.Value target_value)
             {
                 var __arg1 = target_value is null ? global::System.IntPtr.Zero : target_value.__Instance;
-                var __ret = __Internal.GetTargetValueTS((global::System.IntPtr)__Instance + __PointerAdjustment, access_result, __arg1);
+                var __ret = __Internal.GetTargetValueTS(__Instance + __PointerAdjustment, access_result, __arg1);
                 return __ret;
             }
 
             public bool GetFlagTransmitted(bool reset)
             {
-                var __ret = __Internal.GetFlagTransmitted((global::System.IntPtr)__Instance + __PointerAdjustment, reset);
+                var __ret = __Internal.GetFlagTransmitted(__Instance + __PointerAdjustment, reset);
                 return __ret;
             }
 
@@ -253,13 +253,13 @@ namespace OMSp_managed_linux
             {
                 get
                 {
-                    var __ret = __Internal.GetFlagTransmitted((global::System.IntPtr)__Instance + __PointerAdjustment);
+                    var __ret = __Internal.GetFlagTransmitted(__Instance + __PointerAdjustment);
                     return __ret;
                 }
 
                 set
                 {
-                    __Internal.SetFlagTransmitted((global::System.IntPtr)__Instance + __PointerAdjustment, value);
+                    __Internal.SetFlagTransmitted(__Instance + __PointerAdjustment, value);
                 }
             }
 
@@ -267,7 +267,7 @@ namespace OMSp_managed_linux
             {
                 get
                 {
-                    var __ret = __Internal.GetUserId((global::System.IntPtr)__Instance + __PointerAdjustment);
+                    var __ret = __Internal.GetUserId(__Instance + __PointerAdjustment);
                     return __ret;
                 }
             }
@@ -276,7 +276,7 @@ namespace OMSp_managed_linux
             {
                 get
                 {
-                    var __ret = __Internal.GetObjectState((global::System.IntPtr)__Instance + __PointerAdjustment);
+                    var __ret = __Internal.GetObjectState(__Instance + __PointerAdjustment);
                     return __ret;
                 }
             }
@@ -285,7 +285,7 @@ namespace OMSp_managed_linux
             {
                 get
                 {
-                    var __ret = __Internal.GetAccessResult((global::System.IntPtr)__Instance + __PointerAdjustment);
+                    var __ret = __Internal.GetAccessResult(__Instance + __PointerAdjustment);
                     return __ret;
                 }
             }
@@ -294,7 +294,7 @@ namespace OMSp_managed_linux
             {
                 get
                 {
-                    var __ret = __Internal.GetTargetRID((global::System.IntPtr)__Instance + __PointerAdjustment);
+                    var __ret = __Internal.GetTargetRID(__Instance + __PointerAdjustment);
                     return __ret;
                 }
             }
@@ -303,7 +303,7 @@ namespace OMSp_managed_linux
             {
                 get
                 {
-                    var __ret = __Internal.GetTargetAID((global::System.IntPtr)__Instance + __PointerAdjustment);
+                    var __ret = __Internal.GetTargetAID(__Instance + __PointerAdjustment);
                     return __ret;
                 }
             }

@@ -105,7 +105,7 @@ namespace OMSp_managed_linux
                 __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal.ctor((global::System.IntPtr)__Instance + __PointerAdjustment);
+                global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal.ctor(__Instance + __PointerAdjustment);
             }
 
             /// <summary>
@@ -117,7 +117,7 @@ namespace OMSp_managed_linux
                 __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal.cctor((global::System.IntPtr)__Instance + __PointerAdjustment, _0.__Instance);
+                global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal.cctor(__Instance + __PointerAdjustment, _0.__Instance);
             }
 
             public void Dispose()
@@ -136,7 +136,7 @@ namespace OMSp_managed_linux
                 NativeToManagedMap.TryRemove(__Instance, out __dummy);
                 if (disposing)
                 {
-                    global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal.dtor((global::System.IntPtr)__Instance + __PointerAdjustment, 0);
+                    global::OMSp_managed_linux.OMSpWrapper.SubscriptionReferenceIterator.__Internal.dtor(__Instance + __PointerAdjustment, 0);
                 }
                 if (__ownsNativeInstance)
                     Marshal.FreeHGlobal(__Instance);
@@ -145,12 +145,12 @@ namespace OMSp_managed_linux
 
             public void Cleanup()
             {
-                SubscriptionReferenceIterator.__Internal.Cleanup((global::System.IntPtr)__Instance + __PointerAdjustment);
+                SubscriptionReferenceIterator.__Internal.Cleanup(__Instance + __PointerAdjustment);
             }
 
             public void Next()
             {
-                SubscriptionReferenceIterator.__Internal.Next((global::System.IntPtr)__Instance + __PointerAdjustment);
+                SubscriptionReferenceIterator.__Internal.Next(__Instance + __PointerAdjustment);
             }
 
             /// <summary>
@@ -160,7 +160,7 @@ namespace OMSp_managed_linux
             public bool Current(global::OMSp_managed_linux.OMSpWrapper.SubscriptionAttributeReference sar)
             {
                 var __arg0 = sar is null ? global::System.IntPtr.Zero : sar.__Instance;
-                var __ret = __Internal.Current((global::System.IntPtr)__Instance + __PointerAdjustment, __arg0);
+                var __ret = __Internal.Current(__Instance + __PointerAdjustment, __arg0);
                 return __ret;
             }
 
@@ -170,7 +170,7 @@ namespace OMSp_managed_linux
             /// </summary>
             public void AdvanceNextTransmitted(bool reset)
             {
-                __Internal.AdvanceNextTransmitted((global::System.IntPtr)__Instance + __PointerAdjustment, reset);
+                __Internal.AdvanceNextTransmitted(__Instance + __PointerAdjustment, reset);
             }
         }
     }

@@ -229,7 +229,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (native == null)
                 return;
             __Instance = new global::System.IntPtr(native);
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
         }
 
         /// <summary>
@@ -568,7 +568,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (__OriginalVTables != null)
                 return;
 
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
 
@@ -597,7 +597,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 *((void**) (vfptr0 + 8)) = _Thunks[1];
             }
 
-            *(void**) ((IntPtr) __Instance + 0) = __ManagedVTables[0];
+            *(void**) (__Instance + 0) = __ManagedVTables[0];
         }
         #endregion
     }

@@ -93,7 +93,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             // Recording the vtable already in the native object marks it as foreign, so
             // SetupVTables later returns at once and never patches memory this wrapper does not
             // own.
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
         }
 
         public Composition()
@@ -102,7 +102,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.Composition.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            global::OMSp_managed_linux.OMSpWrapper.Composition.__Internal.ctor((IntPtr) __Instance + __PointerAdjustment);
+            global::OMSp_managed_linux.OMSpWrapper.Composition.__Internal.ctor(__Instance + __PointerAdjustment);
             // Only the exact Composition type takes the destructor-only path; a derived managed
             // type gets the thunk table so native virtual calls reach its overrides.
             SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.Composition");
@@ -119,7 +119,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
-            global::OMSp_managed_linux.OMSpWrapper.Composition.__Internal.cctor((IntPtr) __Instance + __PointerAdjustment, __arg0);
+            global::OMSp_managed_linux.OMSpWrapper.Composition.__Internal.cctor(__Instance + __PointerAdjustment, __arg0);
             SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.Composition");
         }
 
@@ -211,7 +211,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             // The native vtable pointer is saved before being overwritten so the original table
             // stays recorded; a second call returns at the check above and never saves the managed
             // table as original.
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly) return;
 
             if (_Thunks == null)
@@ -241,7 +241,7 @@ namespace OMSp_managed_linux.OMSpWrapper
 
             }
 
-            ((void**) ((IntPtr) __Instance + 0))[0] = __ManagedVTables[0];
+            ((void**) (__Instance + 0))[0] = __ManagedVTables[0];
         }
     }
 }

@@ -180,7 +180,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (native == null)
                 return;
             __Instance = new global::System.IntPtr(native);
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
         }
 
         public ProxyRoot()
@@ -362,7 +362,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             // Runs at most once per instance. The saved original vtable is never overwritten.
             if (__OriginalVTables != null)
                 return;
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
 
@@ -388,7 +388,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 *(void**) ((IntPtr) vfptr0 + 8) = _Thunks[1];
             }
 
-            *(void**) ((IntPtr) __Instance + 0) = __ManagedVTables[0];
+            *(void**) (__Instance + 0) = __ManagedVTables[0];
         }
     }
 }

@@ -203,7 +203,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             __Instance = new global::System.IntPtr(native);
             // A wrapper over an existing native pointer keeps that object's vtable; setting
             // __OriginalVTables here makes every later SetupVTables call a no-op.
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
         }
 
         public ResponseExtension()
@@ -212,7 +212,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.ResponseExtension.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            global::OMSp_managed_linux.OMSpWrapper.ResponseExtension.__Internal.ctor((IntPtr) __Instance + __PointerAdjustment);
+            global::OMSp_managed_linux.OMSpWrapper.ResponseExtension.__Internal.ctor(__Instance + __PointerAdjustment);
             // The comparison is true only for the exact ResponseExtension type, which then skips
             // installing thunks; a derived managed type gets native calls redirected to its
             // overrides.
@@ -232,7 +232,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             var __arg0 = obj.__Instance;
             // The copy constructor writes into the new block at __Instance; __PointerAdjustment is
             // 0 here, so the address is the block start.
-            global::OMSp_managed_linux.OMSpWrapper.ResponseExtension.__Internal.cctor((IntPtr) __Instance + __PointerAdjustment, __arg0);
+            global::OMSp_managed_linux.OMSpWrapper.ResponseExtension.__Internal.cctor(__Instance + __PointerAdjustment, __arg0);
             SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.ResponseExtension");
         }
 
@@ -442,7 +442,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (__OriginalVTables != null)
                 return;
 
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly) return;
 
             if (_Thunks == null)
@@ -471,7 +471,7 @@ namespace OMSp_managed_linux.OMSpWrapper
 
             }
 
-            ((void**) ((IntPtr) __Instance + 0))[0] = __ManagedVTables[0];
+            ((void**) (__Instance + 0))[0] = __ManagedVTables[0];
         }
     }
 }

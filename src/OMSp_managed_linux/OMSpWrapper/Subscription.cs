@@ -244,7 +244,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             __Instance = new global::System.IntPtr(native);
             // Keeps the native vtable pointer read from offset 0. Because it is now non-null, a
             // later SetupVTables call on this wrapper returns at once.
-            __OriginalVTables = new void*[] {*(void**) ((IntPtr) __Instance + 0)};
+            __OriginalVTables = new void*[] {*(void**) (__Instance + 0)};
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             __Instance = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.Subscription.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            __Internal.ctor((IntPtr) __Instance + __PointerAdjustment);
+            __Internal.ctor(__Instance + __PointerAdjustment);
             // For the exact Subscription type only the original vtable is recorded. Derived types
             // get the managed vtable, so that SetObject and SetObject1 calls from native code
             // reach their overrides.
@@ -275,7 +275,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
-            Subscription.__Internal.cctor((IntPtr) __Instance + __PointerAdjustment, __arg0);
+            Subscription.__Internal.cctor(__Instance + __PointerAdjustment, __arg0);
             SetupVTables(GetType().FullName == "OMSp_managed_linux.OMSpWrapper.Subscription");
         }
 
@@ -463,7 +463,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 return;
 
             // The native vtable pointer is saved before offset 0 is overwritten below.
-            __OriginalVTables = new void*[] {*(void**) ((IntPtr) __Instance + 0)};
+            __OriginalVTables = new void*[] {*(void**) (__Instance + 0)};
 
             if (destructorOnly)
                 return;
@@ -492,7 +492,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 *vfptr2 = _Thunks[1];
             }
 
-            *((void**) ((IntPtr) __Instance + 0)) = __ManagedVTables[0];
+            *((void**) (__Instance + 0)) = __ManagedVTables[0];
         }
     }
 }

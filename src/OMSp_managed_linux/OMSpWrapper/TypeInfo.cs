@@ -218,7 +218,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (native == null)
                 return;
             __Instance = new global::System.IntPtr(native);
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
         }
 
         /// <summary>
@@ -504,7 +504,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (__OriginalVTables != null)
                 return;
 
-            __OriginalVTables = new void*[]{*(void**)((IntPtr) __Instance + 0)};
+            __OriginalVTables = new void*[]{*(void**)(__Instance + 0)};
             if (destructorOnly)
                 return;
 
@@ -535,7 +535,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 ((void**) vfptr0)[2] = _Thunks[2];
                 ((void**) vfptr0)[3] = _Thunks[3];
             }
-            *(void**)((IntPtr) __Instance + 0) = __ManagedVTables[0];
+            *(void**)(__Instance + 0) = __ManagedVTables[0];
         }
     }
 }

@@ -103,7 +103,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (native == null)
                 return;
             __Instance = new global::System.IntPtr(native);
-            __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
+            __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (__OriginalVTables != null)
                 return;
 
-            __OriginalVTables = new void*[]{*(void**)((IntPtr) __Instance + 0)};
+            __OriginalVTables = new void*[]{*(void**)(__Instance + 0)};
             if (destructorOnly)
                 return;
 
@@ -222,7 +222,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 ((void**) vfptr0)[0] = _Thunks[0];
                 ((void**) vfptr0)[1] = _Thunks[1];
             }
-            *(void**)((IntPtr) __Instance + 0) = __ManagedVTables[0];
+            *(void**)(__Instance + 0) = __ManagedVTables[0];
         }
     }
 }
