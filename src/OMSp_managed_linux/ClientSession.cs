@@ -1029,7 +1029,7 @@ namespace OMSp_managed_linux
                 // native object.
                 if (obj_ptr == IntPtr.Zero) __arg0 = null;
                 else if (NativeToManagedMap.ContainsKey(obj_ptr))
-                    __arg0 = (Object) NativeToManagedMap[obj_ptr];
+                    __arg0 = NativeToManagedMap[obj_ptr];
                 else __arg0 = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(obj_ptr);
                 var __ret = __target.SetObject(__arg0);
                 return __ret;

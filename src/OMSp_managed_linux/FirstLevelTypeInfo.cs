@@ -178,7 +178,7 @@ namespace OMSp_managed_linux
                 if (@object == global::System.IntPtr.Zero)
                     __ret = null;
                 else if (global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(@object))
-                    __ret = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
+                    __ret = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
                 else
                     __ret = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(@object);
                 var __ret0 = __target.SetObject(__ret);

@@ -221,7 +221,7 @@ namespace OMSp_managed_linux
                 if (@object == IntPtr.Zero)
                     __dparam0 = null;
                 else if (NativeToManagedMap.ContainsKey(@object))
-                    __dparam0 = (Object) NativeToManagedMap[@object];
+                    __dparam0 = NativeToManagedMap[@object];
                 else
                     __dparam0 = Object.__CreateInstance(@object);
                 var __ret = __target.SetObject(__dparam0);

@@ -141,7 +141,7 @@ namespace OMSp_managed_linux
                 if (obj == global::System.IntPtr.Zero)
                     __dispatchobj = null;
                 else if (NativeToManagedMap.ContainsKey(obj))
-                    __dispatchobj = (Object) NativeToManagedMap[obj];
+                    __dispatchobj = NativeToManagedMap[obj];
                 else __dispatchobj = Object.__CreateInstance(obj);
                 return __target.SetObject(__dispatchobj);
             }
@@ -223,14 +223,14 @@ namespace OMSp_managed_linux
                     __ManagedVTables = new void*[1];
                     var vfptr0 = (void**) Marshal.AllocHGlobal(4 * 8).ToPointer();
                     __ManagedVTables[0] = vfptr0;
-                    vfptr0[0] = (void*) _Thunks[0];
-                    vfptr0[1] = (void*) _Thunks[1];
-                    vfptr0[2] = (void*) _Thunks[2];
-                    vfptr0[3] = (void*) _Thunks[3];
+                    vfptr0[0] = _Thunks[0];
+                    vfptr0[1] = _Thunks[1];
+                    vfptr0[2] = _Thunks[2];
+                    vfptr0[3] = _Thunks[3];
                 }
                 // Overwriting the first pointer-sized field redirects every virtual call on this
                 // native object to the managed thunks.
-                native[0] = (void*) __ManagedVTables[0];
+                native[0] = __ManagedVTables[0];
             }
 
             private static void* __CopyValue(PlainStructure.__Internal native)

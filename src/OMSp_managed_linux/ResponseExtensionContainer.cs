@@ -174,7 +174,7 @@ namespace OMSp_managed_linux
                 // other pointer gets a new non-owning wrapper.
                 if (obj_ptr == IntPtr.Zero) obj_ = null;
                 else if (global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(obj_ptr))
-                    obj_ = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj_ptr];
+                    obj_ = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj_ptr];
                 else obj_ = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(obj_ptr);
                 return __target.SetObject(obj_);
             }

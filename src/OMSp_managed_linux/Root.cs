@@ -205,7 +205,7 @@ namespace OMSp_managed_linux
                 OMSp_managed_linux.OMSpWrapper.Object __result0;
                 if (obj_ptr == IntPtr.Zero) __result0 = null;
                 else if (OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(obj_ptr))
-                    __result0 = (OMSp_managed_linux.OMSpWrapper.Object) OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj_ptr];
+                    __result0 = OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj_ptr];
                 else __result0 = OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(obj_ptr);
                 var __ret = __target.SetObject(__result0);
                 return __ret;

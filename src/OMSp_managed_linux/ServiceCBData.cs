@@ -134,7 +134,7 @@ namespace OMSp_managed_linux
                     OMSp_managed_linux.OMSpWrapper.Object __result0;
                     if (__ret == IntPtr.Zero) __result0 = null;
                     else if (OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(__ret))
-                        __result0 = (OMSp_managed_linux.OMSpWrapper.Object) OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[__ret];
+                        __result0 = OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[__ret];
                     else __result0 = OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(__ret);
                     return __result0;
                 }

@@ -178,7 +178,7 @@ namespace OMSp_managed_linux
                 if (obj == global::System.IntPtr.Zero)
                     __ret = null;
                 else if (global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(obj))
-                    __ret = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj];
+                    __ret = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj];
                 else
                     __ret = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(obj);
                 var __ret0 = __target.SetObject(__ret);

@@ -112,7 +112,7 @@ namespace OMSp_managed_linux
             private static void* __CopyValue(__Internal native)
             {
                 var ret = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.Struct.__Internal));
-                global::OMSp_managed_linux.OMSpWrapper.Struct.__Internal.cctor((global::System.IntPtr)ret,  new IntPtr(&native));
+                global::OMSp_managed_linux.OMSpWrapper.Struct.__Internal.cctor(ret,  new IntPtr(&native));
                 return ret.ToPointer();
             }
 
@@ -247,7 +247,7 @@ namespace OMSp_managed_linux
                 if (@object == IntPtr.Zero)
                     __marshal_object = null;
                 else if (NativeToManagedMap.ContainsKey(@object))
-                    __marshal_object = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
+                    __marshal_object = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
                 else
                     __marshal_object = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(@object);
                 var __ret = __target.SetObject(__marshal_object);

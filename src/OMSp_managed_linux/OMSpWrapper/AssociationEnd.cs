@@ -533,7 +533,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (@object == global::System.IntPtr.Zero)
                 __result0 = null;
             else if (global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(@object))
-                __result0 = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
+                __result0 = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
             else
                 __result0 = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(@object);
             var __ret = __target.SetObject(__result0);

@@ -179,13 +179,13 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (!NativeToManagedMap.ContainsKey(__instance))
                 throw new global::System.Exception("No managed instance was found");
             // The double cast goes through Object because the map entries are typed as Object.
-            var __target = (global::OMSp_managed_linux.OMSpWrapper.ClientSessions) (global::OMSp_managed_linux.OMSpWrapper.Object) NativeToManagedMap[__instance];
+            var __target = (global::OMSp_managed_linux.OMSpWrapper.ClientSessions) NativeToManagedMap[__instance];
             if (__target.__ownsNativeInstance)
                 __target.SetupVTables(false);
             global::OMSp_managed_linux.OMSpWrapper.Object __result0;
             if (@object == global::System.IntPtr.Zero) __result0 = null;
             else if (global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(@object))
-                __result0 = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
+                __result0 = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
             else __result0 = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(@object);
             var __ret = __target.SetObject(__result0);
             return __ret;
@@ -198,7 +198,7 @@ namespace OMSp_managed_linux.OMSpWrapper
         {
             if (!NativeToManagedMap.ContainsKey(__instance))
                 throw new global::System.Exception("No managed instance was found");
-            var __target = (global::OMSp_managed_linux.OMSpWrapper.ClientSessions) (global::OMSp_managed_linux.OMSpWrapper.Object) NativeToManagedMap[__instance];
+            var __target = (global::OMSp_managed_linux.OMSpWrapper.ClientSessions) NativeToManagedMap[__instance];
             if (__target.__ownsNativeInstance)
                 __target.SetupVTables(false);
             var __ret = __target.SetObject1(obj_ptr);

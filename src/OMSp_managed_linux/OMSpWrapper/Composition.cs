@@ -70,7 +70,7 @@ namespace OMSp_managed_linux.OMSpWrapper
         private static void* __CopyValue(global::OMSp_managed_linux.OMSpWrapper.Composition.__Internal native)
         {
             var ret = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.Composition.__Internal));
-            global::OMSp_managed_linux.OMSpWrapper.Composition.__Internal.cctor((global::System.IntPtr) ret, new global::System.IntPtr(&native));
+            global::OMSp_managed_linux.OMSpWrapper.Composition.__Internal.cctor(ret, new global::System.IntPtr(&native));
             return ret.ToPointer();
         }
 
@@ -185,7 +185,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             global::OMSp_managed_linux.OMSpWrapper.Object __result0;
             if (@object == IntPtr.Zero) __result0 = null;
             else if (global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(@object))
-                __result0 = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
+                __result0 = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
             else __result0 = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(@object);
             var __ret = __target.SetObject(__result0);
             return __ret;
@@ -233,7 +233,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 // Two 8-byte slots, one per hook: slot 0 holds the SetObject thunk and slot 1 the
                 // SetObject1 thunk, so 16 bytes in all. This block is shared by every instance and
                 // never released.
-                var vfptrPtr = (IntPtr) Marshal.AllocHGlobal(8 * 2);
+                var vfptrPtr = Marshal.AllocHGlobal(8 * 2);
                 __ManagedVTables[0] = vfptrPtr.ToPointer();
                 ((void**) vfptrPtr)[0] = _Thunks[0];
 

@@ -172,7 +172,7 @@ namespace OMSp_managed_linux.OMSpWrapper
         {
             if (!NativeToManagedMap.ContainsKey(__instance))
                 throw new global::System.Exception("No managed instance was found");
-            var __target = (global::OMSp_managed_linux.OMSpWrapper.OMS_ACE_Addr) NativeToManagedMap[__instance];
+            var __target = NativeToManagedMap[__instance];
             if (__target.__ownsNativeInstance)
                 __target.SetupVTables(false);
             __target.Dispose(true);

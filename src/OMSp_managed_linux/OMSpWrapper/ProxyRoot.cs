@@ -154,7 +154,7 @@ namespace OMSp_managed_linux.OMSpWrapper
         private static void* __CopyValue(global::OMSp_managed_linux.OMSpWrapper.ProxyRoot.__Internal native)
         {
             var ret = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.ProxyRoot.__Internal));
-            global::OMSp_managed_linux.OMSpWrapper.ProxyRoot.__Internal.cctor((global::System.IntPtr) ret, new global::System.IntPtr(&native));
+            global::OMSp_managed_linux.OMSpWrapper.ProxyRoot.__Internal.cctor(ret, new global::System.IntPtr(&native));
             return ret.ToPointer();
         }
 
@@ -334,7 +334,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 __arg1 = null;
             }
             else if (global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(obj_ptr))
-                __arg1 = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj_ptr];
+                __arg1 = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj_ptr];
             else
                 __arg1 = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(obj_ptr);
             var __ret = __target.SetObject(__arg1);
@@ -384,8 +384,8 @@ namespace OMSp_managed_linux.OMSpWrapper
                 // 64-bit process.
                 var vfptr0 = Marshal.AllocHGlobal(2 * 8);
                 __ManagedVTables[0] = vfptr0.ToPointer();
-                *(void**) ((IntPtr) vfptr0 + 0) = _Thunks[0];
-                *(void**) ((IntPtr) vfptr0 + 8) = _Thunks[1];
+                *(void**) (vfptr0 + 0) = _Thunks[0];
+                *(void**) (vfptr0 + 8) = _Thunks[1];
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];

@@ -179,7 +179,7 @@ namespace OMSp_managed_linux.OMSpWrapper
         private static void* __CopyValue(global::OMSp_managed_linux.OMSpWrapper.ResponseExtension.__Internal native)
         {
             var ret = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.ResponseExtension.__Internal));
-            global::OMSp_managed_linux.OMSpWrapper.ResponseExtension.__Internal.cctor((global::System.IntPtr) ret, new global::System.IntPtr(&native));
+            global::OMSp_managed_linux.OMSpWrapper.ResponseExtension.__Internal.cctor(ret, new global::System.IntPtr(&native));
             return ret.ToPointer();
         }
 
@@ -417,7 +417,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             // a new wrapper that does not own the object.
             if (obj_ptr == IntPtr.Zero) __result0 = null;
             else if (global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(obj_ptr))
-                __result0 = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj_ptr];
+                __result0 = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[obj_ptr];
             else __result0 = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(obj_ptr);
             var __ret = __target.SetObject(__result0);
             return __ret;
@@ -463,7 +463,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 __ManagedVTables = new void*[1];
                 // One slot per hook, 8 bytes each on 64-bit: 2 * 8 = 16 bytes. The table is built
                 // once, shared by all patched instances and never freed.
-                var vfptrPtr = (IntPtr) Marshal.AllocHGlobal(8 * 2);
+                var vfptrPtr = Marshal.AllocHGlobal(8 * 2);
                 __ManagedVTables[0] = vfptrPtr.ToPointer();
                 ((void**) vfptrPtr)[0] = _Thunks[0];
 

@@ -215,7 +215,7 @@ namespace OMSp_managed_linux.OMSpWrapper
         private static void* __CopyValue(global::OMSp_managed_linux.OMSpWrapper.Subscription.__Internal native)
         {
             var ret = Marshal.AllocHGlobal(sizeof(global::OMSp_managed_linux.OMSpWrapper.Subscription.__Internal));
-            global::OMSp_managed_linux.OMSpWrapper.Subscription.__Internal.cctor((global::System.IntPtr) ret, new global::System.IntPtr(&native));
+            global::OMSp_managed_linux.OMSpWrapper.Subscription.__Internal.cctor(ret, new global::System.IntPtr(&native));
             return ret.ToPointer();
         }
 
@@ -425,7 +425,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             if (obj_ptr == IntPtr.Zero)
                 __slot = null;
             else if (NativeToManagedMap.ContainsKey(obj_ptr))
-                __slot = (global::OMSp_managed_linux.OMSpWrapper.Object) NativeToManagedMap[obj_ptr];
+                __slot = NativeToManagedMap[obj_ptr];
             else
                 __slot = global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(obj_ptr);
             return __target.SetObject(__slot);

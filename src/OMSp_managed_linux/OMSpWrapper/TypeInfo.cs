@@ -445,7 +445,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 __target.SetupVTables();
             // A zero pointer becomes null. A known pointer reuses its registered wrapper, and an
             // unknown one gets a new non-owning wrapper.
-            var __ret = __target.SetObject(@object == global::System.IntPtr.Zero ? null : NativeToManagedMap.ContainsKey(@object) ? (global::OMSp_managed_linux.OMSpWrapper.Object) NativeToManagedMap[@object] : global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(@object));
+            var __ret = __target.SetObject(@object == global::System.IntPtr.Zero ? null : NativeToManagedMap.ContainsKey(@object) ? NativeToManagedMap[@object] : global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(@object));
             return __ret;
         }
 

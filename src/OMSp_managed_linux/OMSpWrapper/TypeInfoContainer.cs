@@ -169,7 +169,7 @@ namespace OMSp_managed_linux.OMSpWrapper
                 __target.SetupVTables();
             // A zero pointer becomes null, a known pointer reuses its wrapper, and an unknown one
             // is wrapped without ownership.
-            var __ret = __target.SetObject(@object == global::System.IntPtr.Zero ? null : NativeToManagedMap.ContainsKey(@object) ? (global::OMSp_managed_linux.OMSpWrapper.Object) NativeToManagedMap[@object] : global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(@object));
+            var __ret = __target.SetObject(@object == global::System.IntPtr.Zero ? null : NativeToManagedMap.ContainsKey(@object) ? NativeToManagedMap[@object] : global::OMSp_managed_linux.OMSpWrapper.Object.__CreateInstance(@object));
             return __ret;
         }
 

@@ -161,7 +161,7 @@ namespace OMSp_managed_linux.OMSpWrapper
             }
             else if (global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap.ContainsKey(@object))
             {
-                __object0 = (global::OMSp_managed_linux.OMSpWrapper.Object) global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
+                __object0 = global::OMSp_managed_linux.OMSpWrapper.Object.NativeToManagedMap[@object];
             }
             else
             {
@@ -457,8 +457,8 @@ namespace OMSp_managed_linux.OMSpWrapper
                 // order of SetObject and SetObject1.
                 __ManagedVTables = Marshal.AllocHGlobal(2 * 8).ToPointer();
                 var vfptr0 = (void**)__ManagedVTables;
-                vfptr0[0] = (void*) _Thunks[0];
-                vfptr0[1] = (void*) _Thunks[1];
+                vfptr0[0] = _Thunks[0];
+                vfptr0[1] = _Thunks[1];
             }
 
             *(void**)(__Instance + 0) = __ManagedVTables;
