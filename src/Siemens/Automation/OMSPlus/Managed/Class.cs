@@ -179,7 +179,7 @@ namespace Siemens.Automation.OMSPlus.Managed
             if (WrapperClassObject.GetVariableTypeFromAid(aid.AID, wVariableType) != 0)
                 return new VariableType(wVariableType);
             else
-                ((OMSp_managed_linux.OMSpWrapper.VariableType)wVariableType).Dispose(true);
+                wVariableType.Dispose(true);
             return null;
         }
         #endregion
@@ -380,7 +380,7 @@ namespace Siemens.Automation.OMSPlus.Managed
             if (WrapperClassObject.GetCompositionTo(classChild.WrapperClassObject, wComposition) != 0)
                 return new Composition(wComposition);
             else
-                ((OMSp_managed_linux.OMSpWrapper.Composition)wComposition).Dispose(true);               
+                wComposition.Dispose(true);               
             return null;
         }
 
@@ -415,7 +415,7 @@ namespace Siemens.Automation.OMSPlus.Managed
                 if (WrapperClassObject.GetBaseClass(wClass) != 0)
                     return new Class(wClass);
                 else
-                    ((OMSp_managed_linux.OMSpWrapper.Class)wClass).Dispose(true);                    
+                    wClass.Dispose(true);                    
                 return null;                
             }
         }
@@ -460,7 +460,7 @@ namespace Siemens.Automation.OMSPlus.Managed
             if (WrapperClassObject.GetAssociationFromAid(aid.AID, wAssociationEnd) != 0)
                 return new AssociationEnd(wAssociationEnd);
             else
-                ((OMSp_managed_linux.OMSpWrapper.AssociationEnd)wAssociationEnd).Dispose(true);
+                wAssociationEnd.Dispose(true);
             return null;
         }
 
@@ -478,7 +478,7 @@ namespace Siemens.Automation.OMSPlus.Managed
             if (WrapperClassObject.GetCompositionFromAid(aid.AID, wComposition) != 0)
                 return new Composition(wComposition);
             else
-                ((OMSp_managed_linux.OMSpWrapper.Composition)wComposition).Dispose(true);
+                wComposition.Dispose(true);
             return null;
         }
 
@@ -520,7 +520,7 @@ namespace Siemens.Automation.OMSPlus.Managed
             if (WrapperClassObject.GetVariableTypeFromLIDPath(addressArray, (uint)addressArray.Length, obj.UnmanagedObject, wVariableType) != 0)
                 return new VariableType(wVariableType);
             else
-                ((OMSp_managed_linux.OMSpWrapper.VariableType)wVariableType).Dispose(true);
+                wVariableType.Dispose(true);
             return null;
         }
         #endregion
@@ -549,7 +549,7 @@ namespace Siemens.Automation.OMSPlus.Managed
             if (WrapperClassObject.GetAssociationTo(classLink.WrapperClassObject, wAssociationEnd) != 0)
                 return new AssociationEnd(wAssociationEnd);
             else
-                ((OMSp_managed_linux.OMSpWrapper.AssociationEnd)wAssociationEnd).Dispose(true);           
+                wAssociationEnd.Dispose(true);           
             return null;
         }
 

@@ -145,7 +145,7 @@ namespace Siemens.Automation.OMSPlus.Managed
     /// </summary>
     private MemberBaseImpl CreateSeekedType()
     {
-      VariableTypeSmallType vts_type = (VariableTypeSmallType)m_Iterator.VtSmallType;
+      VariableTypeSmallType vts_type = m_Iterator.VtSmallType;
       SoftDataType vts_dataType = (SoftDataType)(int)m_Iterator.SoftDataType;
       bool bIsVTSStructNested = false;
 

@@ -247,7 +247,7 @@ namespace Siemens.Automation.OMSPlus.Managed
                 this.PathList[i].CRC = ar->m_CRC;
                 // The LID values are copied into a new managed array, so the result does not
                 // depend on the native buffer after CopyIn returns.
-                uint* ptr = (uint*)((IntPtr)ar->m_LIDPath).ToPointer();
+                uint* ptr = (uint*)ar->m_LIDPath.ToPointer();
                 this.PathList[i].LIDPath = new uint[ar->m_LIDCount];
                 for (int j = 0; j < ar->m_LIDCount; j++)
                 {

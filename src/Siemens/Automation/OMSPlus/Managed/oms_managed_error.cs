@@ -135,7 +135,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 
 		public byte GenericCodeNumber
 		{
-			get { return (byte) OMSp_managed_linux.OMSpWrapper.Error.OmsGetErrorGeneric(m_error); }
+			get { return OMSp_managed_linux.OMSpWrapper.Error.OmsGetErrorGeneric(m_error); }
 		}
 
 		public GenericErrorCode GenericCode

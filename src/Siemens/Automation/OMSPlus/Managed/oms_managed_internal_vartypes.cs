@@ -137,9 +137,9 @@ namespace Siemens.Automation.OMSPlus.Managed
 
 				if (fbpPtr.HasValue == true)
 				{
-					_object.fbpPtr.SizeClassic = (uint)fbpPtr.Value.SizeClassic;
-					_object.fbpPtr.SizeRetain = (uint)fbpPtr.Value.SizeRetain;
-					_object.fbpPtr.SizeVolatile = (uint)fbpPtr.Value.SizeVolatile;
+					_object.fbpPtr.SizeClassic = fbpPtr.Value.SizeClassic;
+					_object.fbpPtr.SizeRetain = fbpPtr.Value.SizeRetain;
+					_object.fbpPtr.SizeVolatile = fbpPtr.Value.SizeVolatile;
 					// StructTypeFlag collects one bit per filled section: 1 struct member, 2
 					// struct bool, 4 plain, 8 plain bool, 16 multi-instance, 32 simple padding, 64
 					// FB padding. It is never cleared, so calling CopyOut again with another
@@ -149,8 +149,8 @@ namespace Siemens.Automation.OMSPlus.Managed
 
 				if (spPtr.HasValue == true)
 				{
-					_object.spPtr.SizeClassic = (uint)spPtr.Value.SizeClassic;
-					_object.spPtr.SizeNena = (uint)spPtr.Value.SizeNena;
+					_object.spPtr.SizeClassic = spPtr.Value.SizeClassic;
+					_object.spPtr.SizeNena = spPtr.Value.SizeNena;
 					StructTypeFlag |= 32;
 				}
 
@@ -169,8 +169,8 @@ namespace Siemens.Automation.OMSPlus.Managed
 					case TypeInfoStructOpCode.PlainMemberBool:
 						_object.pmbPtr.Accessability = (uint)pmbPtr.Value.Accessability;
 						_object.pmbPtr.Section = (uint)pmbPtr.Value.Section;
-						_object.pmbPtr.TComOffset = (uint)pmbPtr.Value.TComOffset;
-						_object.pmbPtr.Offset = (uint)pmbPtr.Value.Offset;
+						_object.pmbPtr.TComOffset = pmbPtr.Value.TComOffset;
+						_object.pmbPtr.Offset = pmbPtr.Value.Offset;
 						_object.pmbPtr.BitOffset = pmbPtr.Value.BitOffset;
 						_object.pmbPtr.TComBitOffset = pmbPtr.Value.TComBitOffset;
 						StructTypeFlag |= 8;
@@ -178,15 +178,15 @@ namespace Siemens.Automation.OMSPlus.Managed
 
 					case TypeInfoStructOpCode.StructMember:
 						_object.smPtr.Accessability = (uint)smPtr.Value.Accessability;
-						_object.smPtr.OffsetClassic = (uint)smPtr.Value.OffsetClassic;
-						_object.smPtr.OffsetNena = (uint)smPtr.Value.OffsetNena;
+						_object.smPtr.OffsetClassic = smPtr.Value.OffsetClassic;
+						_object.smPtr.OffsetNena = smPtr.Value.OffsetNena;
 						StructTypeFlag |= 1;
 						break;
 
 					case TypeInfoStructOpCode.StructMemberBool:
 						_object.smbPtr.Accessability = (uint)smbPtr.Value.Accessability;
-						_object.smbPtr.OffsetClassic = (uint)smbPtr.Value.OffsetClassic;
-						_object.smbPtr.OffsetNena = (uint)smbPtr.Value.OffsetNena;
+						_object.smbPtr.OffsetClassic = smbPtr.Value.OffsetClassic;
+						_object.smbPtr.OffsetNena = smbPtr.Value.OffsetNena;
 						_object.smbPtr.BitOffsetClassic = smbPtr.Value.BitOffsetClassic;
 						_object.smbPtr.BitOffsetNena = smbPtr.Value.BitOffsetNena;
 						StructTypeFlag |= 2;
@@ -195,10 +195,10 @@ namespace Siemens.Automation.OMSPlus.Managed
 					case TypeInfoStructOpCode.MultiInstanceMember:
 						_object.mmPtr.Accessability = (uint)mmPtr.Value.Accessability;
 						_object.mmPtr.Section = (uint)mmPtr.Value.Section;
-						_object.mmPtr.TComOffset = (uint)mmPtr.Value.TComOffset;
-						_object.mmPtr.OffsetClassic = (uint)mmPtr.Value.OffsetClassic;
-						_object.mmPtr.OffsetRetain = (uint)mmPtr.Value.OffsetRetain;
-						_object.mmPtr.OffsetVolatile = (uint)mmPtr.Value.OffsetVolatile;
+						_object.mmPtr.TComOffset = mmPtr.Value.TComOffset;
+						_object.mmPtr.OffsetClassic = mmPtr.Value.OffsetClassic;
+						_object.mmPtr.OffsetRetain = mmPtr.Value.OffsetRetain;
+						_object.mmPtr.OffsetVolatile = mmPtr.Value.OffsetVolatile;
 						StructTypeFlag |= 16;
 						break;
 				}
@@ -241,7 +241,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 					// FreeMemory.
 					wm.LowerBounds = (int*)Marshal.AllocHGlobal(LowerBounds.Length * sizeof(int)).ToPointer();
 					for (uint i = 0; i < LowerBounds.Length; i++)
-						*((int*)wm.LowerBounds + i) = LowerBounds[i];
+						*(wm.LowerBounds + i) = LowerBounds[i];
 				}
 
 				if (Counts != null)
@@ -475,7 +475,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 				lowerBounds = new int[uiSize];
 				for (uint i = 0; i < uiSize; i++)
 				{
-					lowerBounds[i] = *((int*)nativearray + i);
+					lowerBounds[i] = *(nativearray + i);
 				}
 				// Freed only on success, after the copy.
 				UnmanagedObject.ReleaseLowerBounds((System.IntPtr)nativearray);
@@ -498,7 +498,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 			{
 				GetCounts = new uint[uiSize];
 				for (uint i = 0; i < uiSize; i++)
-					GetCounts[i] = *((uint*)nativearray + i);
+					GetCounts[i] = *(nativearray + i);
 
 				UnmanagedObject.ReleaseCounts((System.IntPtr)nativearray);
 			}

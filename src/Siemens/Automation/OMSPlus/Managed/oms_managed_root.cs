@@ -202,7 +202,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 
             // size is a single byte, so at most 255 hash bytes can be copied.
             hash = new Byte[size];
-            for (int i = 0; i < (int)size; i++)
+            for (int i = 0; i < size; i++)
             {
                 hash[i] = wtext[i];
             }

@@ -123,7 +123,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             OMSpWrapper.ActivateResponse.__Internal* pAR = (OMSpWrapper.ActivateResponse.__Internal*)pActivateResponse;
             m_requestType = pAR->itemType;
-            m_error = new Error((long)pAR->error);
+            m_error = new Error(pAR->error);
             // The activate response's rid and aid are wrapped by value; the native block is not
             // kept after construction.
             m_rid1 = new Rid(pAR->rid);

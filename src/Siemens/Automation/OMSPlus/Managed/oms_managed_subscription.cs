@@ -37,7 +37,7 @@ namespace Siemens.Automation.OMSPlus.Managed
       {
           if (obj == null || obj.UnmanagedObject==null)
           {
-              return Error.OmsSetOmsError (ErrorCode.ClassNotAllowed, (GenericErrorCode)GenericErrorCode.ClassNotAllowed, "D:\\2427\\19371\\Sources\\_SrcComponents\\OMSP\\omsp\\oms\\source\\OMSp_managed_linux\\src\\oms_managed_subscription.cs", 28);
+              return Error.OmsSetOmsError (ErrorCode.ClassNotAllowed, GenericErrorCode.ClassNotAllowed, "D:\\2427\\19371\\Sources\\_SrcComponents\\OMSP\\omsp\\oms\\source\\OMSp_managed_linux\\src\\oms_managed_subscription.cs", 28);
           }
 
           return base.SetObject(obj);

@@ -30,14 +30,14 @@ using OMSp_managed_linux.OMSpWrapper;
          catch (ArgumentNullException)
          {
             err = Error.OmsSetOmsError(ErrorCode.InvalidArgumentValue, 
-                                             (GenericErrorCode) GenericErrorCode.InvalidArgumentValue, 
+                                             GenericErrorCode.InvalidArgumentValue, 
                                              "D:\\2427\\19371\\Sources\\_SrcComponents\\OMSP\\omsp\\oms\\source\\OMSp_managed_linux\\src\\oms_managed_text_container.cs", 
                                              36);
          }
          catch (ArgumentException)
          {
             err = Error.OmsSetOmsError(ErrorCode.TextLib_DuplicatedTextID,
-                                             (GenericErrorCode) GenericErrorCode.InvalidArgumentValue,
+                                             GenericErrorCode.InvalidArgumentValue,
                                              "D:\\2427\\19371\\Sources\\_SrcComponents\\OMSP\\omsp\\oms\\source\\OMSp_managed_linux\\src\\oms_managed_text_container.cs", 
                                              41);
          }
@@ -188,7 +188,7 @@ using OMSp_managed_linux.OMSpWrapper;
     /// <returns>RID as understood by the ALI</returns>
     public static UInt32 createRid (UInt16 lcid, TextLibraryType type)
     {
-        return OMSp_managed_linux.OMSpWrapper.TextContainer.CreateRid ((ushort)lcid, (byte) type);
+        return OMSp_managed_linux.OMSpWrapper.TextContainer.CreateRid (lcid, (byte) type);
     }
 
    /// <summary>

@@ -79,7 +79,7 @@ namespace Siemens.Automation.OMSPlus.Managed
             }
             if (disposing)
             {
-                Marshal.FreeHGlobal(new IntPtr((void*)mKey));
+                Marshal.FreeHGlobal(new IntPtr(mKey));
                 this.mKey = (uint*)0;
             }
         }
@@ -197,7 +197,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             if (mKey != (void*)0)
             {
-                Marshal.FreeHGlobal(new IntPtr((void*)mKey));
+                Marshal.FreeHGlobal(new IntPtr(mKey));
                 this.mKey = (uint*)0;
             }
             if ((key) != null)
