@@ -197,7 +197,7 @@ namespace Siemens.Automation.OMSPlus.Managed
             {
                 // Each flag property tests one single-bit mask. FlagClassStoreInSeperateFile below
                 // also passes 8, so the two masks must stay distinct if either one is edited.
-                return WrapperClassObject.GetFlag(4u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassAbstract);
             }
         }
 
@@ -208,7 +208,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(16u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassNativeFixed);
             }
         }
 
@@ -219,7 +219,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(8192u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassNativePlugged);
             }
         }
 
@@ -230,7 +230,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(16384u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassNeedsLegitimzation);
             }
         }
 
@@ -241,7 +241,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(32768u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassNormalAccess);
             }
         }
 
@@ -253,7 +253,7 @@ namespace Siemens.Automation.OMSPlus.Managed
             get
             {
                 // This uses the same mask as another flag property in this region.
-                return WrapperClassObject.GetFlag(8u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassStoreInSeperateFile);
             }
         }
 
@@ -264,7 +264,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(32u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassPersistent);
             }
         }
 
@@ -275,7 +275,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(64u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassCreateableInRun);
             }
         }
 
@@ -297,7 +297,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(512u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassClientOnly);
             }
         }
 
@@ -308,7 +308,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(1024u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassServerOnly);
             }
         }
 
@@ -319,7 +319,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(131072u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassPersistentDontCare);
             }
         }
 
@@ -330,7 +330,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(128u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassSeparateLoadMemoryFileAllowed);
             }
         }
 
@@ -352,7 +352,7 @@ namespace Siemens.Automation.OMSPlus.Managed
         {
             get
             {
-                return WrapperClassObject.GetFlag(256u);
+                return WrapperClassObject.GetFlag((uint)FlagsClass.FlagClassASEvaluationRequired);
             }
         }
         #endregion /// property members

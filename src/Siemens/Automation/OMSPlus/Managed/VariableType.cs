@@ -98,9 +98,8 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariablePersistent
 		{
-			// Each flag reads one bit mask from the native instance flags; the masks are passed to
-			// GetFlag exactly as written.
-			get { return WrapperObject.GetFlag(32); }
+			// Each flag reads one bit mask, its FlagsVariable value, from the native instance flags.
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariablePersistent); }
 		}
 
 		/// <summary>
@@ -108,7 +107,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableChangableInRun
 		{
-			get { return WrapperObject.GetFlag(0x2000); }	/* OMSFCT_DEV_VAR_INSTANCE_VALUE_CHANGABLE_IN_RUN */
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableChangeableInRun); }	/* OMSFCT_DEV_VAR_INSTANCE_VALUE_CHANGABLE_IN_RUN */
 		}
 
 		/// <summary>
@@ -116,7 +115,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableCore
 		{
-			get { return WrapperObject.GetFlag(16); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableCore); }
 		}
 
 		/// <summary>
@@ -134,7 +133,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableClientReadOnly
 		{
-			get { return WrapperObject.GetFlag(0x0400); }	/* OMSFCT_DEV_VAR_INSTANCE_VALUE_CLIENT_READONLY */
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableClientReadonly); }	/* OMSFCT_DEV_VAR_INSTANCE_VALUE_CLIENT_READONLY */
 		}
 
 		/// <summary>
@@ -142,7 +141,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableApplicationReadable
 		{
-			get { return WrapperObject.GetFlag(1); }	/* OMSFCT_DEV_VAR_INSTANCE_READABLE */
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableApplicationReadable); }	/* OMSFCT_DEV_VAR_INSTANCE_READABLE */
 		}
 
 		/// <summary>
@@ -158,7 +157,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableBL
 		{
-			get { return WrapperObject.GetFlag(0x0040); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableBL); }
 		}
 
 		/// <summary>
@@ -166,7 +165,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableApplicationWritable
 		{
-			get { return WrapperObject.GetFlag(2); }	/* OMSFCT_DEV_VAR_INSTANCE_WRITABLE */
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableApplicationWritable); }	/* OMSFCT_DEV_VAR_INSTANCE_WRITABLE */
 		}
 
 		/// <summary>
@@ -174,7 +173,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableProtectionNeedsLegitimization
 		{
-			get { return WrapperObject.GetFlag(0x4000); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableNeedsLegitimzation); }
 		}
 
 		/// <summary>
@@ -182,7 +181,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableProtectionNormalAccess
 		{
-			get { return WrapperObject.GetFlag(0x8000); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableNormalAccess); }
 		}
 
 		/// <summary>
@@ -190,7 +189,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableSavedInSeparatedFile
 		{
-			get { return WrapperObject.GetFlag(0x200); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableSeparateLoadMemoryFileAllowed); }
 		}
 
 		/// <summary>
@@ -198,7 +197,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableASEvaluationRequired
 		{
-			get { return WrapperObject.GetFlag(0x100); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableASEvaluationRequired); }
 		}
 
 		/// <summary>
@@ -206,7 +205,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableServerOnly
 		{
-			get { return WrapperObject.GetFlag(0x800); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableServerOnly); }
 		}
 
 		/// <summary>
@@ -214,7 +213,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableStreaming
 		{
-			get { return WrapperObject.GetFlag(0x00010000); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableStreaming); }
 		}
 
 		/// <summary>
@@ -222,7 +221,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableIsQualifier
 		{
-			get { return WrapperObject.GetFlag(0x00040000); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableIsQualifier); }
 		}
 
 		/// <summary>
@@ -238,7 +237,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 		/// </summary>
 		public bool FlagVariableIsHostRelevant
 		{
-			get { return WrapperObject.GetFlag(0x08000000); }
+			get { return WrapperObject.GetFlag((long)FlagsVariable.FlagVariableIsHostRelevant); }
 		}
 
 		/// <summary>
