@@ -13,10 +13,10 @@ namespace OMSp_managed_linux
         internal unsafe class SubscriptionAttributeReference : IDisposable
         {
             /// <summary>
-            /// No size is declared, so sizeof(__Internal) here depends on the struct as written,
-            /// not on the native object's real size; allocations use that value.
+            /// The native reference holds a single pointer, as the binding's iterators do;
+            /// allocations use this size.
             /// </summary>
-            [StructLayout(LayoutKind.Explicit)]
+            [StructLayout(LayoutKind.Explicit, Size = 8)]
             public struct __Internal
             {
                 [SuppressUnmanagedCodeSecurity]

@@ -13,9 +13,10 @@ namespace OMSp_managed_linux
         internal unsafe class SubscriptionReferenceIterator : IDisposable
         {
             /// <summary>
-            /// No explicit size, so allocations rely on sizeof of this struct as declared.
+            /// The native iterator holds a single pointer, as Iterator does; allocations use this
+            /// size.
             /// </summary>
-            [StructLayout(LayoutKind.Explicit)]
+            [StructLayout(LayoutKind.Explicit, Size = 8)]
             public struct __Internal
             {
                 [SuppressUnmanagedCodeSecurity]

@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.InteropServices;
 using OMSp_managed_linux.OMSpWrapper;
 
 namespace Siemens.Automation.OMSPlus.Managed
@@ -143,24 +145,33 @@ namespace Siemens.Automation.OMSPlus.Managed
             byte[] s3 = Value.StringToUTF8(this.Host);
             byte[] s4 = Value.StringToUTF8(this.User);
 
-            // All four buffers are pinned together, and the pointers written into wLoginData are
-            // valid only inside this block.
-            fixed (byte* ptr1 = s1, ptr2 = s2, ptr3 = s3, ptr4 = s4)
-            {
-                wLoginData.Application = ptr1;
-                // Each length excludes the trailing terminator byte. For example, "ab" gives a
-                // 3-byte array and a length of 2.
-                wLoginData.ApplicationLen = (uint)s1.Length - 1;
+            // The four strings are copied into unmanaged memory, which stays valid until
+            // FreeMemory after the native call.
+            wLoginData.Application = (byte*)Marshal.AllocHGlobal(s1.Length).ToPointer();
+            Marshal.Copy(s1, 0, (IntPtr)wLoginData.Application, s1.Length);
+            // Each length excludes the trailing terminator byte. For example, "ab" gives a
+            // 3-byte array and a length of 2.
+            wLoginData.ApplicationLen = (uint)s1.Length - 1;
 
-                wLoginData.Comment = ptr2;
-                wLoginData.CommentLen = (uint)s2.Length - 1;
+            wLoginData.Comment = (byte*)Marshal.AllocHGlobal(s2.Length).ToPointer();
+            Marshal.Copy(s2, 0, (IntPtr)wLoginData.Comment, s2.Length);
+            wLoginData.CommentLen = (uint)s2.Length - 1;
 
-                wLoginData.Host = ptr3;
-                wLoginData.HostLen = (uint)s3.Length - 1;
+            wLoginData.Host = (byte*)Marshal.AllocHGlobal(s3.Length).ToPointer();
+            Marshal.Copy(s3, 0, (IntPtr)wLoginData.Host, s3.Length);
+            wLoginData.HostLen = (uint)s3.Length - 1;
 
-                wLoginData.User = ptr4;
-                wLoginData.UserLen = (uint)s4.Length - 1;
-            }
+            wLoginData.User = (byte*)Marshal.AllocHGlobal(s4.Length).ToPointer();
+            Marshal.Copy(s4, 0, (IntPtr)wLoginData.User, s4.Length);
+            wLoginData.UserLen = (uint)s4.Length - 1;
+        }
+
+        internal unsafe void FreeMemory(OMSp_managed_linux.OMSpWrapper.LoginData wLoginData)
+        {
+            Marshal.FreeHGlobal((IntPtr)wLoginData.Application);
+            Marshal.FreeHGlobal((IntPtr)wLoginData.Comment);
+            Marshal.FreeHGlobal((IntPtr)wLoginData.Host);
+            Marshal.FreeHGlobal((IntPtr)wLoginData.User);
         }
     }
 }
